@@ -1,0 +1,74 @@
+using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.NoggingUtils;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Services.GetFrameElement;
+using JalvoFen.Revit.FramingExtensions4D.ToCopy;
+using JalvoFen.Revit.FramingExtensions4D.ToCopy.Base;
+using JalvoFen.Revit.FramingExtensions4D.ToCopy.NoggingUtils;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging.VerticalAlongLines;
+using JalvoFen.Geometry;
+using System.Collections.Concurrent;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Helpers;
+using JalvoFen.Repository.Nogging;
+using JalvoFen.Repository;
+using Page_F = JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.Page_F;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.F.F_305;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.F.FF_SettingNoggingAlongBeam;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame.ClassicFreeNogging;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame;
+using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame.FreeNogging;
+using Page_H = JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.H.Page_H;
+using JalvoFen.Revit.FramingExtensions4D.Utilities;
+using System.Windows;
+using Autodesk.Revit.DB.Structure;
+
+namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging {
+	public class VerticalFreeNoggingCalculator {
+		readonly FramingHost _frameHost;
+		readonly TotalFrame _frame;
+		TwoArrayNoggingsManager _twoArrayManager;
+
+		public VerticalFreeNoggingCalculator(FramingHost frameHost, TotalFrame frame) {
+			this._frameHost = frameHost;
+			this._frame = frame;
+		}
+
+		/// <summary>
+		/// Collects the vertical studs and lines between which free vertical noggings can be
+		/// placed.
+		/// </summary>
+		public List<LineBeamAndSegmentUID> GetMainFrameLines(bool isByCurrentFrame) {
+			List<LineBeamAndSegmentUID> result = new List<LineBeamAndSegmentUID>();
+			try {
+				TotalFrame mainFrame;
+				// When true, lines come from this frame itself; otherwise from the main frame it
+				// aligns with, which may be null and then yields an empty list.
+				if (isByCurrentFrame) {
+					mainFrame = _frame;
+				}
+				else {
+					mainFrame = TotalFrameUtils.GetMainFrameForAlignWithMainFrame(_frameHost, _frame);
+				}
+				if (mainFrame != null) {
+					// Only a VerticalFreeNogingInfo configuration supplies the settings needed;
+					// any other settings type leaves the result empty.
+					if (_frame.VerticalFreeNoggingManager.Settings.Settings is DefaultConfig.VerticalFreeNogingInfo verticalSetting) {
+						var settings = verticalSetting.Settings;
+						// Cleared on the shared settings object before the query, so
+						// built-in-place openings are always included; the change stays on the
+						// frame's vertical free nogging settings after this call returns.
+						settings.OpeningSettings.DontTakeBuildInPlace = false;
+
+						result = TotalFrameUtils.GetVerticalLinesAndBeams(mainFrame, _frameHost.Document, null, settings, true);
+					}
+				}
+			}
+			catch {
+			}
+			return result;
+		}
+	}
+}

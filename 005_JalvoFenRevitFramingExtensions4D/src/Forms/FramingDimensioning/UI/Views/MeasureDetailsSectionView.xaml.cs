@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.Views
+{
+    public partial class MeasureDetailsSectionView : UserControl
+    {
+        /// <summary>
+        /// Content and bindings come from the XAML markup.
+        /// </summary>
+        public MeasureDetailsSectionView() => InitializeComponent();
+    }
+}

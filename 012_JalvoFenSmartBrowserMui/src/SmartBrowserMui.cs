@@ -1,0 +1,34 @@
+using System;
+using System.Text;
+using System.Windows;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Ac.Mui;
+using MlCode = System.String;
+
+namespace JalvoFen.SmartBrowser.Mui
+{
+    public static class SmartBrowserMui
+    {
+
+        /// <summary>
+        /// Inlining is blocked so that GetExecutingAssembly returns this assembly rather than the
+        /// assembly of whatever code calls GetString.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetString(MlCode mlCode, string defaultValue = "")
+        {
+            return Localization.GetString(System.Reflection.Assembly.GetExecutingAssembly(), mlCode, defaultValue, null, false, false);
+        }
+
+        public static void SetControlsText(Control container)
+        {
+            Localization.SetControlsText(container);
+        }
+
+    }
+
+    public class SmartBrowserMuiHack { }
+
+}
