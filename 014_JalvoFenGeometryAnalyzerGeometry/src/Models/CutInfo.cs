@@ -1,0 +1,9 @@
+namespace JalvoFen.GeometryAnalyzer.Models
+{
+    /// <summary>
+    /// One cut of an element.
+    /// </summary>
+    public class CutInfo
+    {
+    }
+}

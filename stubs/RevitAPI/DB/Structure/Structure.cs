@@ -1,0 +1,2 @@
+// Stand-in namespace for Revit structural types.
+namespace Autodesk.Revit.DB.Structure { }
