@@ -1,2 +1,5 @@
-// Stand-in namespace for Revit structural types.
-namespace Autodesk.Revit.DB.Structure { }
+// Stand-in for Revit's structural types.
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum StructuralMaterialType { Undefined, Steel, Concrete, Wood, Other, PrecastConcrete, Generic, Aluminum }
+}

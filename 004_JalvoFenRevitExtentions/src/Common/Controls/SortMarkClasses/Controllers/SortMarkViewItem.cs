@@ -1,8 +1,6 @@
 using System;
-using JalvoFen.Common.Utilities;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using JalvoFen.Utilities.RevitUtils.Units;
 
 namespace JalvoFen.Revit.Extentions.Common.Controls.SortMarkClasses.Controllers
 {
