@@ -542,9 +542,12 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                             return Result.Succeeded;
                         }
                     } // while (true)
-                    // Reached after any break out of the dialog loop. The method still reports
-                    // Succeeded even though nothing was kept.
-                    transAction.RollBack();
+                    // Reached after any break out of the dialog loop, where a pick may have rolled
+                    // back already. The method still reports Succeeded even though nothing was kept.
+                    if (transAction.GetStatus() == TransactionStatus.Started)
+                    {
+                        transAction.RollBack();
+                    }
                     return Result.Succeeded;
                 }
                 catch

@@ -12,5 +12,10 @@ namespace JalvoFen.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToList();
         }
+
+        public static void DeleteElement(Document doc, Element element)
+        {
+            doc.Delete(element.Id);
+        }
     }
 }

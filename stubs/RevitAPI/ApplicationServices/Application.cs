@@ -4,5 +4,7 @@ namespace Autodesk.Revit.ApplicationServices
     public class Application
     {
         public string VersionNumber => "2024";
+
+        public Creation.Application Create { get; } = new Creation.Application();
     }
 }

@@ -37,7 +37,7 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Used by the creation methods of the stand-in: needs an open transaction, undone by rollback.</summary>
-        internal T Create<T>(T element) where T : Element
+        internal T CreateElement<T>(T element) where T : Element
         {
             EnsureModifiable();
             AddElement(element);
@@ -117,6 +117,12 @@ namespace Autodesk.Revit.DB
             _scopes.Last().PostFailure(message);
             return new FailureMessageKey();
         }
+
+        public ApplicationServices.Application Application => UIApplication?.Application ?? (_application = _application ?? new ApplicationServices.Application());
+        private ApplicationServices.Application _application;
+
+        /// <summary>Stand-in only: the session that shows the document, so that a new UIDocument knows it.</summary>
+        internal UI.UIApplication UIApplication { get; set; }
     }
 
     public class FailureMessageKey { }

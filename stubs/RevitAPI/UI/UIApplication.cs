@@ -10,6 +10,7 @@ namespace Autodesk.Revit.UI
         {
             ActiveUIDocument = activeUIDocument;
             activeUIDocument.Application = this;
+            activeUIDocument.Document.UIApplication = this;
         }
 
         public UIDocument ActiveUIDocument { get; }
@@ -22,6 +23,7 @@ namespace Autodesk.Revit.UI
         {
             Document = document;
             Selection = new Selection.Selection(document);
+            Application = document.UIApplication;
         }
 
         public Document Document { get; }

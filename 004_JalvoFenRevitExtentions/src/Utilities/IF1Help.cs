@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace JalvoFen.Revit.Extentions.Utilities
+{
+    /// <summary>A window that opens the help when the user presses F1.</summary>
+    public interface IF1Help
+    {
+        void OpenHelp(object sender, HelpEventArgs hlpevent);
+    }
+}

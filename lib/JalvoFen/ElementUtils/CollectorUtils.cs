@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace JalvoFen.ElementUtils
+{
+    public static class CollectorUtils
+    {
+        public static Element GetElement(Document doc, ElementId id)
+        {
+            return doc.GetElement(id);
+        }
+
+        /// <summary>The element of a stored id number; null when there is none.</summary>
+        public static Element GetElement(Document doc, long id)
+        {
+            return doc.GetElement(new ElementId(id));
+        }
+
+        /// <summary>The elements of the category, on the view's level when a view is given.</summary>
+        public static List<Element> GetElementsOfCategory(Document doc, Category category, View view)
+        {
+            var elements = new FilteredElementCollector(doc).OfCategoryId(category.Id).WhereElementIsNotElementType();
+            return elements.Where(e => view?.GenLevel == null || e.LevelId == view.GenLevel.Id).ToList();
+        }
+    }
+}

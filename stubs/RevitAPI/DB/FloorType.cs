@@ -1,0 +1,13 @@
+// Stand-in for Revit's Autodesk.Revit.DB.FloorType: a type of floor, foundation slabs among them.
+namespace Autodesk.Revit.DB
+{
+    public class FloorType : ElementType
+    {
+        public bool IsFoundationSlab { get; internal set; }
+        protected override BuiltInCategory DefaultCategory => BuiltInCategory.OST_Floors;
+
+        /// <summary>Stand-in only: the total thickness of the type's layers, as the model gives it.</summary>
+        public double Thickness { get; internal set; }
+        public CompoundStructure GetCompoundStructure() => new CompoundStructure(Thickness);
+    }
+}
