@@ -19,6 +19,7 @@ using MessageBox = System.Windows.MessageBox;
 using TextBox = System.Windows.Controls.TextBox;
 using JalvoFen.Wpf.Preload;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using JalvoFen.Wpf.Extensions.Converters;
 
 namespace JalvoFen.FloorPanelLayout.View.Panel

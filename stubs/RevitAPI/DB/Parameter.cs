@@ -11,6 +11,10 @@ namespace Autodesk.Revit.DB
     {
         protected Definition(string name) { Name = name; }
         public string Name { get; }
+
+        /// <summary>Stand-in only: the spec of the values, as the element that holds the definition gives it.</summary>
+        internal ForgeTypeId DataType { get; set; } = new ForgeTypeId("");
+        public ForgeTypeId GetDataType() => DataType;
     }
 
     public class InternalDefinition : Definition

@@ -1,0 +1,6 @@
+namespace JalvoFen.Wpf.Styles
+{
+    public class DarkTheme : IThemeResources
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalvoFen.Wpf.Styles
+{
+    public enum ThemeType
+    {
+        Light,
+        Dark
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using JalvoFen.ElementUtils;
+using JalvoFen.FloorPanelLayout.Common;
+using JalvoFen.SplitExtentions.Persistance;
+using Xunit;
+
+namespace JalvoFen.Tests
+{
+    public class FloorPanelLayoutTests
+    {
+        private static string TempFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBackWithoutTheFileLists()
+        {
+            var path = Path.Combine(TempFolder(), "settings", "PanelSettings.xml");
+            var settings = PanelSettings.Load(path);
+            Assert.Null(settings.PrecastFloorType);
+            settings.SharedParameterWidthName = "Panel Width";
+            settings.SharedParameterLengthName = "Panel Length";
+            settings.PrecastFloorType = "Precast 200";
+            settings.CastInPlaceFloorType = "Concrete 250";
+            settings.HoleType = "Round Holes";
+            settings.InsertHoles = true;
+            settings.HoleTypeFiles = new List<string> { "Round Holes" };
+            settings.Save();
+
+            var read = PanelSettings.Load(path);
+            Assert.Equal(new object[] { "Panel Width", "Panel Length", "Precast 200", "Concrete 250", "Round Holes", true, path },
+                new object[] { read.SharedParameterWidthName, read.SharedParameterLengthName, read.PrecastFloorType, read.CastInPlaceFloorType, read.HoleType, read.InsertHoles, read.FilePath });
+            Assert.Empty(read.HoleTypeFiles);
+        }
+
+        [Fact]
+        public void SettingsTellTheBoundNamesOfTheirChanges()
+        {
+            var settings = new PanelSettings();
+            var changed = new List<string>();
+            settings.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            settings.SharedParameterWidthName = "Panel Width";
+            settings.SharedParameterLengthName = "Panel Length";
+            settings.HoleTypeFiles = new List<string>();
+            settings.InsertHoles = true;
+            Assert.Equal(new[] { "SharedParameterWidthName", "SharedParameterLengthName", "HoleTypeFiles", "InsertHoles" }, changed);
+        }
+
+        [Fact]
+        public void HoleTypesAreTheFamiliesOfTheFolderLessTheLayoutLines()
+        {
+            var folder = TempFolder();
+            foreach (var file in new[] { "Square.rfa", "Round.rfa", GlobalParameters.NamePanelLayoutLine + ".rfa", GlobalParameters.NameRegionLayoutLine + ".rfa", "readme.txt" })
+                File.WriteAllText(Path.Combine(folder, file), "");
+            var excluded = new List<string> { GlobalParameters.NameRegionLayoutLine, GlobalParameters.NamePanelLayoutLine };
+
+            Assert.Equal(new[] { "Round", "Square" }, DirectoryVoidSpacingsExtractor.GetFileNames(folder, excluded));
+            Assert.Empty(DirectoryVoidSpacingsExtractor.GetFileNames(Path.Combine(folder, "missing"), excluded));
+        }
+
+        [Fact]
+        public void FloorTypesAreAllTypesOfFloors()
+        {
+            var doc = new Document();
+            doc.AddElement(new FloorType { Name = "Precast 200" });
+            doc.AddElement(new FloorType { Name = "Foundation 400", IsFoundationSlab = true });
+            doc.AddElement(new ElementType { Name = "Wall 200" });
+            Assert.Equal(new[] { "Precast 200", "Foundation 400" }, FloorUtils.FloorTypes(doc).Select(t => t.Name));
+        }
+
+        [Fact]
+        public void OnlySharedParametersOfTheSpecAreOfferedAndPicked()
+        {
+            var doc = new Document();
+            doc.AddElement(new SharedParameterElement { Name = "Panel Width", DataTypeId = SpecTypeId.Length.TypeId });
+            doc.AddElement(new SharedParameterElement { Name = "Panel Area", DataTypeId = "autodesk.spec.aec:area-2.0.0" });
+            doc.AddElement(new SharedParameterElement { Name = "Panel Length", DataTypeId = SpecTypeId.Length.TypeId });
+            string picked = null;
+            object[] offered = null;
+
+            var shown = Dialogs.Handle(() => picked = ParamUtils.GetGlobalSharedParameter(doc, SpecTypeId.Length, "Width"), form =>
+            {
+                var list = form.Controls.OfType<ListBox>().Single();
+                offered = list.Items.Cast<object>().ToArray();
+                list.SelectedIndex = 1;
+                ((Button)form.AcceptButton).PerformClick();
+            });
+
+            Assert.Equal(new[] { "Width" }, shown);
+            Assert.Equal(new object[] { "Panel Length", "Panel Width" }, offered);
+            Assert.Equal("Panel Width", picked);
+            Dialogs.Handle(() => picked = ParamUtils.GetGlobalSharedParameter(doc, SpecTypeId.Length, "Width"));
+            Assert.Null(picked);
+            Assert.True(ParamUtils.ExistsSelectedGlobalSharedParameter(doc, "Panel Area"));
+            Assert.False(ParamUtils.ExistsSelectedGlobalSharedParameter(doc, "Panel Depth") || ParamUtils.ExistsSelectedGlobalSharedParameter(doc, null));
+        }
+    }
+}
