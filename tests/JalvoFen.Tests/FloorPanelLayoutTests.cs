@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
 using JalvoFen.ElementUtils;
 using JalvoFen.FloorPanelLayout.Common;
 using JalvoFen.SplitExtentions.Persistance;
@@ -18,6 +21,17 @@ namespace JalvoFen.Tests
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        [Fact]
+        public void ManifestNamesTheManualCommandOfThePanelSettings()
+        {
+            var folder = AppDomain.CurrentDomain.BaseDirectory;
+            var addIn = XDocument.Load(Path.Combine(folder, "JalvoFen.FloorPanelLayout.View.addin")).Root.Element("AddIn");
+            var assembly = System.Reflection.Assembly.LoadFrom(Path.Combine(folder, (string)addIn.Element("Assembly")));
+            var command = assembly.GetType((string)addIn.Element("FullClassName"), true);
+            Assert.True(typeof(IExternalCommand).IsAssignableFrom(command));
+            Assert.Equal(TransactionMode.Manual, command.GetCustomAttributes(typeof(TransactionAttribute), false).Cast<TransactionAttribute>().Single().Mode);
         }
 
         [Fact]
