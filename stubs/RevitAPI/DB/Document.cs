@@ -37,7 +37,7 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Used by the creation methods of the stand-in: needs an open transaction, undone by rollback.</summary>
-        internal T Create<T>(T element) where T : Element
+        internal T CreateElement<T>(T element) where T : Element
         {
             EnsureModifiable();
             AddElement(element);
@@ -117,6 +117,8 @@ namespace Autodesk.Revit.DB
             _scopes.Last().PostFailure(message);
             return new FailureMessageKey();
         }
+
+        public Creation.Document Create => new Creation.Document(this);
     }
 
     public class FailureMessageKey { }

@@ -1,0 +1,14 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+namespace JalvoFen.ElementExtentions
+{
+    /// <summary>The document a job works on, with its UI document.</summary>
+    public class DocumentContainer
+    {
+        public DocumentContainer(UIDocument uiDoc) { UiDoc = uiDoc; }
+
+        public UIDocument UiDoc { get; }
+        public Document Doc => UiDoc.Document;
+    }
+}
