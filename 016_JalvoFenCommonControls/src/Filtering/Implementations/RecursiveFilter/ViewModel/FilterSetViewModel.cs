@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using JalvoFen.Common.Filtering;
+using JalvoFen.Common.Filtering.Interfaces;
+
+namespace JalvoFen.CommonControls.Filtering.Implementations.RecursiveFilter.ViewModel
+{
+    /// <summary>
+    /// The editor of a stored filter set: the filters it may use and the set's rules. An element passes when
+    /// it matches every rule whose filter is available, and passes the parent set, if any.
+    /// </summary>
+    public class FilterSetViewModel<TElement, TParameter, TValue>
+    {
+        private FilterSetViewModel(IEnumerable<IFilterBy<TElement, TParameter, TValue>> availableFilters, FilterSetModel model,
+            FilterSetViewModel<TElement, TParameter, TValue> parent)
+        {
+            AvailableFilters = availableFilters.ToList();
+            Model = model;
+            Parent = parent;
+        }
+
+        public List<IFilterBy<TElement, TParameter, TValue>> AvailableFilters { get; }
+        public FilterSetModel Model { get; }
+        public FilterSetViewModel<TElement, TParameter, TValue> Parent { get; }
+
+        public static FilterSetViewModel<TElement, TParameter, TValue> ConstructFilteringViewModel(IEnumerable<IFilterBy<TElement, TParameter, TValue>> availableFilters,
+            FilterSetModel model, FilterSetViewModel<TElement, TParameter, TValue> parent)
+        {
+            return new FilterSetViewModel<TElement, TParameter, TValue>(availableFilters, model ?? new FilterSetModel(), parent);
+        }
+
+        public bool Passes(TElement element)
+        {
+            if (Parent != null && !Parent.Passes(element)) return false;
+            return Model.Rules.All(rule =>
+            {
+                var filter = AvailableFilters.FirstOrDefault(f => f.Name == rule.FilterName);
+                return filter == null || filter.Matches(element, (TValue)(object)rule.Value);
+            });
+        }
+    }
+}
