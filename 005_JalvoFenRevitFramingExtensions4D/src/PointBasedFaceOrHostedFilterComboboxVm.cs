@@ -1,10 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using JalvoFen.Common.Model;
 using JalvoFen.CommonControls.UI.DisplayModel;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using JalvoFen.Revit.FramingExtensions4D;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 
 namespace JalvoFen.Revit.FramingExtensions4D
 {

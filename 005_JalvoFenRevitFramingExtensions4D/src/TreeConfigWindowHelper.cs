@@ -1,7 +1,5 @@
 using System;
 using JalvoFen.CommonControls.UI.TreeConfiguration;
-using JalvoFen.Revit.FramingExtensions4D.Classes.CNC.CNCMarker.Utils;
-using JalvoFen.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 
 namespace JalvoFen.Revit.FramingExtensions4D
 {

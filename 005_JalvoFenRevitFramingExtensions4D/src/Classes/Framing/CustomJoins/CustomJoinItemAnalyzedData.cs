@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Media.Media3D;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Connection.CustomJoinItem;
-using JalvoFen.Revit.UnitUtilities;
-using JalvoFen.Wpf.PopupDialogBox;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

@@ -4,7 +4,6 @@ using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Symbols;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model.JoinOption;
-using JalvoFen.Revit.FramingExtensions4D.Model.Statics;
 using JalvoFen.Utilities;
 using Autodesk.Revit.DB;
 

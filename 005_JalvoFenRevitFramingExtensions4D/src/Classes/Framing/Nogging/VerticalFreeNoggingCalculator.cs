@@ -2,26 +2,10 @@ using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.NoggingUtils;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Services.GetFrameElement;
-using JalvoFen.Revit.FramingExtensions4D.ToCopy;
-using JalvoFen.Revit.FramingExtensions4D.ToCopy.Base;
-using JalvoFen.Revit.FramingExtensions4D.ToCopy.NoggingUtils;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging.VerticalAlongLines;
 using JalvoFen.Geometry;
 using System.Collections.Concurrent;
-using JalvoFen.Revit.FramingExtensions4D.Classes.Helpers;
-using JalvoFen.Repository.Nogging;
-using JalvoFen.Repository;
-using Page_F = JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.Page_F;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.F.F_305;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.F.FF_SettingNoggingAlongBeam;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame.ClassicFreeNogging;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame;
-using JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.MainFrame.FreeNogging;
-using Page_H = JalvoFen.Revit.FramingExtensions4D.ViewModel.Framing.PropertyFrame.OpeningFrame.Page.H.Page_H;
-using JalvoFen.Revit.FramingExtensions4D.Utilities;
 using System.Windows;
 using Autodesk.Revit.DB.Structure;
 
@@ -55,7 +39,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging {
 				if (mainFrame != null) {
 					// Only a VerticalFreeNogingInfo configuration supplies the settings needed;
 					// any other settings type leaves the result empty.
-					if (_frame.VerticalFreeNoggingManager.Settings.Settings is DefaultConfig.VerticalFreeNogingInfo verticalSetting) {
+					if (_frame.VerticalFreeNoggingManager.Settings.Settings is DataClasses.DefaultConfig.VerticalFreeNogingInfo verticalSetting) {
 						var settings = verticalSetting.Settings;
 						// Cleared on the shared settings object before the query, so
 						// built-in-place openings are always included; the change stays on the

@@ -1,10 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using JalvoFen.CollectionExtensions.Extensions;
-using JalvoFen.Revit.Extentions.Views;
-using JalvoFen.ElementExtentions.ElementExtentions;
-using JalvoFen.Wpf.Extensions.Extensions;
-using MessageBoxEx;
 
 namespace JalvoFen.Revit.FramingExtensions4D.Classes.Library.View
 {

@@ -1,4 +1,3 @@
-using JalvoFen.GlobalConstants;
 using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses.Opening.OpeningModel.Configurations;
 using JalvoFen.Utilities;
 

@@ -1,0 +1,10 @@
+using System;
+
+namespace JalvoFen.Revit.FramingExtensions4D.Annotations
+{
+    /// <summary>Marks the method that raises PropertyChanged, for code analysis.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
+}

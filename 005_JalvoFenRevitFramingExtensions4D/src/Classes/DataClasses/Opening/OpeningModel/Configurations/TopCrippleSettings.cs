@@ -1,0 +1,7 @@
+namespace JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses.Opening.OpeningModel.Configurations
+{
+    /// <summary>The settings of the cripple studs above an opening.</summary>
+    public class TopCrippleSettings
+    {
+    }
+}
