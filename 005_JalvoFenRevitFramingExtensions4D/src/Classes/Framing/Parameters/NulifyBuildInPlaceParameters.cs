@@ -23,6 +23,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Parameters
 
         public void SetBuildInPlaceToFalse()
         {
+            foreach (var beam in GetBeamsToNulify()) beam.LookupParameter(FramingParameterUtils.BuildInPlaceParameterName)?.Set(0);
         }
 
         private List<FamilyInstance> GetBeamsToNulify()

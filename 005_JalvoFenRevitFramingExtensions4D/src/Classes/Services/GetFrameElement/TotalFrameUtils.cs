@@ -6,6 +6,7 @@ using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses;
 using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Mark;
+using JalvoFen.Revit.FramingExtensions4D.Classes.Utils;
 
 namespace JalvoFen.Revit.FramingExtensions4D.Classes.Services.GetFrameElement
 {
@@ -30,7 +31,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Services.GetFrameElement
             var vertical = frame.Members.Where(m => m.SegmentBeam != null && doc.GetElement(m.SegmentBeam.Id) != null
                     && (studTypes == null || studTypes.Contains(m.StudsType))
                     && Math.Abs(Math.Abs(m.SegmentLine.Direction.DotProduct(frame.Vectors.BottomToTop)) - 1) < ParallelTolerance
-                    && !(settings.OpeningSettings.DontTakeBuildInPlace && m.SegmentBeam.LookupParameter("Build In Place")?.AsInteger() == 1))
+                    && !(settings.OpeningSettings.DontTakeBuildInPlace && m.SegmentBeam.LookupParameter(FramingParameterUtils.BuildInPlaceParameterName)?.AsInteger() == 1))
                 .ToList();
             return orderLeftToRight ? vertical.OrderBy(m => m.SegmentLine.GetEndPoint(0).DotProduct(frame.Vectors.LeftToRight)).ToList() : vertical;
         }
