@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
 using JalvoFen.CommonControls.UI.TreeConfiguration.Classes;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using JalvoFen.Revit.FramingExtensions4D;
@@ -28,6 +32,21 @@ namespace JalvoFen.Tests
             (GLOBAL_STATE.HostType, GLOBAL_STATE.ConcreteTool, GLOBAL_SETTINGS.OPEN_ALL_TREE) = (host, concrete, openAll);
             try { return job(); }
             finally { (GLOBAL_STATE.HostType, GLOBAL_STATE.ConcreteTool, GLOBAL_SETTINGS.OPEN_ALL_TREE) = (FrameHostType.WallFrame, false, false); }
+        }
+
+        [Fact]
+        public void TheManifestNamesTheManualCommandsThatOpenTheWindows()
+        {
+            var folder = AppDomain.CurrentDomain.BaseDirectory;
+            var addIns = XDocument.Load(Path.Combine(folder, "JalvoFen.Revit.FramingExtensions4D.addin")).Root.Elements("AddIn").ToList();
+            var assembly = typeof(TreeNodesInfoVM).Assembly;
+            Assert.Equal(5, addIns.Select(a => (string)a.Element("AddInId")).Distinct().Count());
+            Assert.All(addIns.Select(a => assembly.GetType((string)a.Element("FullClassName"), true)), command =>
+            {
+                Assert.True(typeof(IExternalCommand).IsAssignableFrom(command));
+                Assert.Equal(TransactionMode.Manual, ((TransactionAttribute)Attribute.GetCustomAttribute(command, typeof(TransactionAttribute))).Mode);
+            });
+            Assert.All(addIns, a => Assert.Equal(assembly.GetName().Name + ".dll", (string)a.Element("Assembly")));
         }
 
         [Fact]
