@@ -55,7 +55,6 @@ namespace Autodesk.Revit.DB
         public static CompoundStructure CreateSimpleCompoundStructure(IList<CompoundStructureLayer> layers) => new CompoundStructure(layers);
 
         public IList<CompoundStructureLayer> GetLayers() => _layers.ToList();
-        public double GetWidth() => _layers.Sum(l => l.Width);
     }
 
     /// <summary>A part made from one layer of a host; its "Material" parameter names the layer's material.</summary>

@@ -1,17 +1,16 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Plane: a plane through an origin with a unit normal.
+// Stand-in for Revit's Autodesk.Revit.DB.Plane: a plane through an origin, made from a non-zero normal.
 namespace Autodesk.Revit.DB
 {
     public class Plane : GeometryObject
     {
-        private Plane(XYZ normal, XYZ origin) { Normal = normal.Normalize(); Origin = origin; }
+        private Plane(XYZ origin) { Origin = origin; }
 
-        public XYZ Normal { get; }
         public XYZ Origin { get; }
 
         public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin)
         {
             if (normal.IsZeroLength()) throw new Exceptions.ArgumentException("The normal must not be zero.");
-            return new Plane(normal, origin);
+            return new Plane(origin);
         }
     }
 }

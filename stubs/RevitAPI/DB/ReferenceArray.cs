@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         private readonly List<Reference> _references = new List<Reference>();
 
         public int Size => _references.Count;
-        public bool IsEmpty => _references.Count == 0;
         public void Append(Reference reference) => _references.Add(reference);
         public Reference get_Item(int index) => _references[index];
         public IEnumerator GetEnumerator() => _references.GetEnumerator();
