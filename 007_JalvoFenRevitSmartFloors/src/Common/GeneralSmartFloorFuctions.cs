@@ -38,10 +38,10 @@ namespace JalvoFen.Revit.SmartFloors.Common
             return element.GetParameters(name).FirstOrDefault(p => p.IsShared);
         }
 
-        /// <summary>The thickness of the floor type in the document's display unit.</summary>
+        /// <summary>The thickness of the floor type ("Default Thickness") in the document's display unit.</summary>
         public static string GetFloorThicness(Document doc, FloorType floorType)
         {
-            return MyUnit.CovertFromApiWithRoundingLengthOnly(floorType.GetCompoundStructure().GetWidth(), doc).ToString();
+            return MyUnit.CovertFromApiWithRoundingLengthOnly(floorType.LookupParameter("Default Thickness")?.AsDouble() ?? 0, doc).ToString();
         }
     }
 }

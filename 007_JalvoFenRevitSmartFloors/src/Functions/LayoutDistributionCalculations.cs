@@ -141,7 +141,7 @@ namespace JalvoFen.Revit.SmartFloors.Functions
         }
 
         /// <summary>The thickness of a wall support; lines, grids and beams count as none.</summary>
-        private static double Thickness(Element support) => (support as Wall)?.Width ?? 0;
+        private static double Thickness(Element support) => JalvoFen.ElementUtils.Parameters.GetWallWidthByParam(support);
 
         /// <summary>A bearing is wrong when negative, or deeper than a wall support is thick.</summary>
         private static bool BearingError(double imposition, Element support) =>

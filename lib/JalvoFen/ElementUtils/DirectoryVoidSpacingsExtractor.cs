@@ -25,7 +25,7 @@ namespace JalvoFen.ElementUtils
         /// <summary>The void-spacing families of the suite's folder in the user's application data.</summary>
         public static List<string> GetFileNames()
         {
-            return GetFileNames(Path.Combine(ApplicationData.Folder, "VoidSpacings"), new List<string>());
+            return GetFileNames(Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), "VoidSpacings"), new List<string>());
         }
     }
 }

@@ -123,6 +123,7 @@ namespace Autodesk.Revit.DB
 
         /// <summary>Stand-in only: the session that shows the document, so that a new UIDocument knows it.</summary>
         internal UI.UIApplication UIApplication { get; set; }
+        public Creation.Document Create => new Creation.Document(this);
     }
 
     public class FailureMessageKey { }

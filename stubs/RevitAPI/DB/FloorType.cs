@@ -5,9 +5,5 @@ namespace Autodesk.Revit.DB
     {
         public bool IsFoundationSlab { get; internal set; }
         protected override BuiltInCategory DefaultCategory => BuiltInCategory.OST_Floors;
-
-        /// <summary>Stand-in only: the total thickness of the type's layers, as the model gives it.</summary>
-        public double Thickness { get; internal set; }
-        public CompoundStructure GetCompoundStructure() => new CompoundStructure(Thickness);
     }
 }

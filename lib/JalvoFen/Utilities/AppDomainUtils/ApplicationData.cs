@@ -4,14 +4,21 @@ using System.Xml.Serialization;
 
 namespace JalvoFen.Utilities.AppDomainUtils
 {
-    /// <summary>Settings objects kept as XML files in the user's application-data folder of the suite.</summary>
+    /// <summary>The folders of the tool in the user's application data, and settings objects kept there as XML files.</summary>
     public static class ApplicationData
     {
-        public static string Folder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JalvoFen");
+        private const string ToolFolderName = "JalvoFen";
+
+        public static string GetToolNameFolderName() => ToolFolderName;
+
+        public static string GetFolderNameInFolder(string name, string parentFolder) => Path.Combine(parentFolder, name);
+
+        public static string GetApplicationDataAndToolFolder() =>
+            GetFolderNameInFolder(GetToolNameFolderName(), Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
 
         public static void SerializeXml(object data, string fileName)
         {
-            var path = Path.Combine(Folder, fileName);
+            var path = Path.Combine(GetApplicationDataAndToolFolder(), fileName);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (var writer = new StreamWriter(path))
             {
@@ -22,7 +29,7 @@ namespace JalvoFen.Utilities.AppDomainUtils
         /// <summary>The object read from the file; null when there is no such file.</summary>
         public static object DeserializeXml(Type type, string fileName)
         {
-            var path = Path.Combine(Folder, fileName);
+            var path = Path.Combine(GetApplicationDataAndToolFolder(), fileName);
             if (!File.Exists(path))
             {
                 return null;
