@@ -1,4 +1,5 @@
 using Ac.Mui;
+using Ac.Products;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB.Structure;

@@ -22,10 +22,13 @@ namespace JalvoFen.ElementUtils
                 .Where(name => !excludedFiles.Contains(name)).OrderBy(name => name).ToList();
         }
 
-        /// <summary>The void-spacing families of the suite's folder in the user's application data.</summary>
+        /// <summary>The suite's folder of void-spacing families in the user's application data.</summary>
+        public static string VoidSpacingsFolder => Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), "VoidSpacings");
+
+        /// <summary>The void-spacing families of the suite's folder.</summary>
         public static List<string> GetFileNames()
         {
-            return GetFileNames(Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), "VoidSpacings"), new List<string>());
+            return GetFileNames(VoidSpacingsFolder, new List<string>());
         }
     }
 }

@@ -38,7 +38,7 @@ namespace JalvoFen.ProgressBar
             _cancel.Click += (sender, args) => _terminated = true;
             _window = new Form
             {
-                Text = caption, TopMost = topMost, ClientSize = new Size(360, 110), FormBorderStyle = FormBorderStyle.FixedDialog,
+                Name = "Progress", Text = caption, TopMost = topMost, ClientSize = new Size(360, 110), FormBorderStyle = FormBorderStyle.FixedDialog,
                 ControlBox = false, StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false,
             };
             _window.Controls.Add(_cancel);

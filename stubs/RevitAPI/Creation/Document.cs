@@ -19,5 +19,19 @@ namespace Autodesk.Revit.Creation
             if (dimensionType != null) dimension.DimensionType = dimensionType;
             return dimension;
         }
+
+        /// <summary>An instance of the symbol at the point, hosted by the element (a floor, a wall); on the host's level.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, DB.Structure.StructuralType structuralType)
+        {
+            if (location == null || symbol == null || host == null)
+                throw new Exceptions.ArgumentException("The location, symbol and host are required.");
+            var instance = _document.CreateElement(new FamilyInstance { Host = host });
+            instance.Name = symbol.Name;
+            instance.Category = symbol.Category;
+            instance.ChangeTypeId(symbol.Id);
+            instance.LevelId = host.LevelId;
+            instance.Location = new LocationPoint(location);
+            return instance;
+        }
     }
 }

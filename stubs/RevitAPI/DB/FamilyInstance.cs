@@ -8,5 +8,8 @@ namespace Autodesk.Revit.DB
         public Structure.StructuralMaterialType StructuralMaterialType { get; internal set; }
 
         public Element Host { get; internal set; }
+
+        /// <summary>A hosted instance goes with its host.</summary>
+        internal override bool DependsOn(ElementId id) => Host != null && Host.Id == id;
     }
 }
