@@ -35,6 +35,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             ClientSize = new Size(324, 80);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
             AcceptButton = buttonOk;
             CancelButton = buttonCancel;
             Controls.AddRange(new Control[] { comboBoxVoidSpacing, buttonOk, buttonCancel });

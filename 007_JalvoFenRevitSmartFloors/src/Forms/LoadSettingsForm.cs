@@ -25,6 +25,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             ClientSize = new Size(422, 256);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
             AcceptButton = buttonOk;
             CancelButton = buttonCancel;
             Controls.AddRange(new Control[] { listBoxVoidSpacings, buttonLoad, buttonRemove, buttonOk, buttonCancel });
