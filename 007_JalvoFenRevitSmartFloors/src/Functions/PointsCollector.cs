@@ -12,17 +12,14 @@ namespace JalvoFen.Revit.SmartFloors.Functions
         {
             var floors = new List<TopBottomPoints>();
             var distance = 0.0;
-            for (var i = 0; i < floorInformation.stripWidths.Count; i++)
+            foreach (var width in floorInformation.stripWidths)
             {
-                var width = floorInformation.stripWidths[i];
                 var bottom = floorInformation.origin + floorInformation.layoutDirection * (distance + width / 2);
                 floors.Add(new TopBottomPoints
                 {
                     bottom = bottom,
                     top = bottom + floorInformation.normalVector * floorInformation.spanLength,
                     width = width,
-                    distance = distance,
-                    castInPlace = i == floorInformation.castInPlaceIndex,
                 });
                 distance += width;
             }

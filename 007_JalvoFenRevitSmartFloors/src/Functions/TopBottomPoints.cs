@@ -8,8 +8,5 @@ namespace JalvoFen.Revit.SmartFloors.Functions
         public XYZ bottom;
         public XYZ top;
         public double width;
-        /// <summary>How far the floor begins from the beginning of the layout.</summary>
-        public double distance;
-        public bool castInPlace;
     }
 }

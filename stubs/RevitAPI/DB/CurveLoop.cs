@@ -8,13 +8,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Curve> _curves = new List<Curve>();
 
-        public static CurveLoop Create(IList<Curve> curves)
-        {
-            var loop = new CurveLoop();
-            foreach (var curve in curves) loop.Append(curve);
-            return loop;
-        }
-
         public void Append(Curve curve)
         {
             if (_curves.Count > 0 && !_curves[_curves.Count - 1].GetEndPoint(1).IsAlmostEqualTo(curve.GetEndPoint(0), 1e-6))
