@@ -85,7 +85,7 @@ namespace JalvoFen.Tests
                 transaction.SetFailureHandlingOptions(transaction.GetFailureHandlingOptions().SetFailuresPreprocessor(preprocessor));
                 transaction.Start();
                 var element = new Element();
-                doc.Create(element);
+                doc.AddNew(element);
                 doc.PostFailure(failure);
                 var status = transaction.Commit();
                 return (status, element.IsValidObject, output.ToString());

@@ -12,5 +12,14 @@ namespace JalvoFen.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToList();
         }
+
+        /// <summary>The link instances placed in the document.</summary>
+        public static List<Element> GetLinkedDocumentsInstances(Document doc) => doc.GetElementsOfCategoryClass(typeof(RevitLinkInstance));
+
+        /// <summary>The loaded models of the given link instances, each once.</summary>
+        public static List<Document> GetLinkedDocumentsFromLinkElements(List<Element> linkInstances, Document doc) =>
+            linkInstances.OfType<RevitLinkInstance>().Select(i => i.GetLinkDocument()).Where(d => d != null && d != doc).Distinct().ToList();
+
+        public static List<Document> GetLinkedDocuments(Document doc) => GetLinkedDocumentsFromLinkElements(GetLinkedDocumentsInstances(doc), doc);
     }
 }

@@ -17,5 +17,6 @@ namespace Autodesk.Revit.DB
         OST_StructuralFraming = -2001320,
         OST_Areas = -2003200,
         OST_MEPSpaces = -2003600,
+        OST_AreaSchemeLines = -2000079, // area boundary lines; named only by name in the add-ins
     }
 }

@@ -8,5 +8,18 @@ namespace Autodesk.Revit.DB
         ELEM_TYPE_PARAM = -1002050,
         FLOOR_HEIGHTABOVELEVEL_PARAM = -1001951,
         ROOM_FINISH_FLOOR = -1003263,
+        // The add-ins name these only by name; the numbers are the stand-in's own, kept clear of the
+        // numbers they cast (-1006903 to -1006907).
+        ROOM_NUMBER = -1006921,
+        ROOM_NAME = -1006922,
+        ROOM_AREA = -1006923,
+        ROOM_VOLUME = -1006924,
+        ROOM_NUMBER_OF_PEOPLE_PARAM = -1006925,
+        ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM = -1006926,
+        ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM = -1006927,
+        ELEMHEADER_INSTANCE_PROPERTIES = -1002101,
+        WALL_ATTR_WIDTH_PARAM = -1002102,
+        WALL_KEY_REF_PARAM = -1002103,
+        CURTAINGRIDCOL_INNER_ANGLE = -1002104,
     }
 }

@@ -37,7 +37,7 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Used by the creation methods of the stand-in: needs an open transaction, undone by rollback.</summary>
-        internal T Create<T>(T element) where T : Element
+        internal T AddNew<T>(T element) where T : Element
         {
             EnsureModifiable();
             AddElement(element);
@@ -117,6 +117,21 @@ namespace Autodesk.Revit.DB
             _scopes.Last().PostFailure(message);
             return new FailureMessageKey();
         }
+
+        public DisplayUnit DisplayUnitSystem { get; internal set; } = DisplayUnit.METRIC;
+
+        private Units _units;
+        public Units GetUnits() => _units ?? (_units = new Units(DisplayUnitSystem == DisplayUnit.METRIC ? UnitSystem.Metric : UnitSystem.Imperial));
+
+        public PhaseArray Phases => new PhaseArray(_elements.Values.OfType<Phase>());
+
+        private Creation.Document _create;
+        public Creation.Document Create => _create ?? (_create = new Creation.Document(this));
+
+        private BindingMap _bindings;
+        public BindingMap ParameterBindings => _bindings ?? (_bindings = new BindingMap(this));
+
+        public ApplicationServices.Application Application { get; } = new ApplicationServices.Application();
     }
 
     public class FailureMessageKey { }

@@ -117,5 +117,18 @@ namespace Autodesk.Revit.DB
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
 
         public override string ToString() => $"{GetType().Name} {Id} '{Name}'";
+
+        public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
+
+        /// <summary>The box around the element's location; null for an element without one.</summary>
+        public virtual BoundingBoxXYZ get_BoundingBox(View view)
+        {
+            var points = Location is LocationPoint point ? new[] { point.Point }
+                : Location is LocationCurve curve ? new[] { curve.Curve.GetEndPoint(0), curve.Curve.GetEndPoint(1) } : null;
+            return points == null ? null : BoundingBoxXYZ.Around(points);
+        }
+
+        /// <summary>Stand-in only: takes away a parameter that a binding gave, when the binding is undone.</summary>
+        internal void RemoveParameter(Parameter parameter) => _parameters.Remove(parameter);
     }
 }

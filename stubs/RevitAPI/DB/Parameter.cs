@@ -26,6 +26,14 @@ namespace Autodesk.Revit.DB
     {
         public ExternalDefinition(string name, Guid guid) : base(name) { GUID = guid; }
         public Guid GUID { get; }
+
+        /// <summary>Stand-in only: the spec of the parameter's values, as the shared parameter file gives it.</summary>
+        internal ForgeTypeId DataType { get; set; } = SpecTypeId.String.Text;
+        public ForgeTypeId GetDataType() => DataType;
+        public bool Visible { get; internal set; } = true;
+
+        internal StorageType StorageType => DataType == SpecTypeId.String.Text ? StorageType.String
+            : DataType == SpecTypeId.Int.Integer ? StorageType.Integer : StorageType.Double;
     }
 
     public class Parameter

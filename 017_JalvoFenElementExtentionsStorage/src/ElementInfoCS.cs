@@ -1,0 +1,19 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
+
+namespace JalvoFen.ElementExtentions
+{
+    /// <summary>An element as the element browser shows it; with spatial info, the number of the space it is in.</summary>
+    public class ElementInfoCS
+    {
+        public ElementInfoCS(Element element, bool withSpatialInfo)
+        {
+            Element = element;
+            if (withSpatialInfo)
+                SpaceNumber = (element as Space ?? (element as FamilyInstance)?.Space)?.Number ?? string.Empty;
+        }
+
+        public Element Element { get; }
+        public string SpaceNumber { get; } = string.Empty;
+    }
+}

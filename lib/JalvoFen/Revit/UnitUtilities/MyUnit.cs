@@ -1,0 +1,14 @@
+using Autodesk.Revit.DB;
+
+namespace JalvoFen.Revit.UnitUtilities
+{
+    /// <summary>Values as the user sees them to Revit's internal units.</summary>
+    public static class MyUnit
+    {
+        /// <summary>A value of the spec in the unit the document shows that spec in.</summary>
+        public static double CovertToAPI(double value, Document document, ForgeTypeId specTypeId) =>
+            UnitUtils.ConvertToInternalUnits(value, document.GetUnits().GetFormatOptions(specTypeId).GetUnitTypeId());
+
+        public static double CovertToAPI(double value, ForgeTypeId unitTypeId) => UnitUtils.ConvertToInternalUnits(value, unitTypeId);
+    }
+}

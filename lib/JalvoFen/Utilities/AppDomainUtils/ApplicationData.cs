@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace JalvoFen.Utilities.AppDomainUtils
+{
+    /// <summary>The suite's settings files in the user's application-data folder, written and read as XML.</summary>
+    public static class ApplicationData
+    {
+        public static string Folder { get; set; } =
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JalvoFen");
+
+        public static string GetFilePath(string fileName) => Path.Combine(Folder, fileName ?? string.Empty);
+
+        /// <summary>The object read from the file; throws when it is missing or unreadable.</summary>
+        public static object DeserializeXml(Type type, string fileName) => DeserializeXmlFromPath(type, GetFilePath(fileName), false);
+
+        /// <summary>The object read from the file; when silent, null instead of an exception.</summary>
+        public static object DeserializeXml(Type type, string fileName, bool silent) => DeserializeXmlFromPath(type, GetFilePath(fileName), silent);
+
+        public static object DeserializeXmlFromPath(Type type, string path, bool silent)
+        {
+            try
+            {
+                using (var stream = File.OpenRead(path))
+                    return new XmlSerializer(type).Deserialize(stream);
+            }
+            catch (Exception) when (silent)
+            {
+                return null;
+            }
+        }
+
+        public static void SerializeXml(object value, string fileName)
+        {
+            if (value == null) throw new ArgumentNullException(nameof(value));
+            Directory.CreateDirectory(Folder);
+            using (var stream = File.Create(GetFilePath(fileName)))
+                new XmlSerializer(value.GetType()).Serialize(stream, value);
+        }
+    }
+}

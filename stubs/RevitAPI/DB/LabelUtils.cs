@@ -1,0 +1,23 @@
+// Stand-in for Revit's LabelUtils: the user-visible label of a built-in parameter.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public static class LabelUtils
+    {
+        private static readonly Dictionary<BuiltInParameter, string> Labels = new Dictionary<BuiltInParameter, string>
+        {
+            [BuiltInParameter.ROOM_NUMBER] = "Number",
+            [BuiltInParameter.ROOM_NAME] = "Name",
+            [BuiltInParameter.ROOM_AREA] = "Area",
+            [BuiltInParameter.ROOM_VOLUME] = "Volume",
+            [BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM] = "Number of People",
+            [BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM] = "Specified Supply Airflow",
+            [BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM] = "Specified Exhaust Airflow",
+        };
+
+        /// <summary>The label; for a parameter the stand-in has no label of, its enum name or number.</summary>
+        public static string GetLabelFor(BuiltInParameter parameter) =>
+            Labels.TryGetValue(parameter, out var label) ? label : parameter.ToString();
+    }
+}
