@@ -1,22 +1,28 @@
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
 
 namespace JalvoFen.ElementExtentions
 {
-    /// <summary>An element as a row of the element browser shows it.</summary>
+    /// <summary>
+    /// An element as the element browser shows it; with spatial info, the name of its level and the number
+    /// of the space it is in.
+    /// </summary>
     public class ElementInfoCS
     {
-        public ElementInfoCS(Element element, bool readInfo)
+        public ElementInfoCS(Element element, bool withSpatialInfo)
         {
             Element = element;
-            if (readInfo)
+            if (withSpatialInfo)
             {
+                SpaceNumber = (element as Space ?? (element as FamilyInstance)?.Space)?.Number ?? string.Empty;
                 Level = (element.Document?.GetElement(element.LevelId) as Level)?.Name ?? string.Empty;
             }
         }
 
         public Element Element { get; }
+        public string SpaceNumber { get; } = string.Empty;
 
         /// <summary>The name of the element's level; empty when it has none.</summary>
-        public string Level { get; }
+        public string Level { get; } = string.Empty;
     }
 }

@@ -1,10 +1,7 @@
-using System.Windows.Forms;
-
 namespace JalvoFen.Revit.Extentions.Utilities
 {
-    /// <summary>A window that opens the help when the user presses F1.</summary>
+    /// <summary>Marks a form that answers F1 with help.</summary>
     public interface IF1Help
     {
-        void OpenHelp(object sender, HelpEventArgs hlpevent);
     }
 }

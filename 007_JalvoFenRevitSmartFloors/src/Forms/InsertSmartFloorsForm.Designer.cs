@@ -145,10 +145,6 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             Close();
         }
 
-        public void OpenHelp(object sender, HelpEventArgs hlpevent)
-        {
-        }
-
         private TextBox textBoxInpositionBase, textBoxInpositionEnd, textBoxInpositionDirection, textBoxInpositionField;
         private TextBox textBoxNumberOfFloorsToInsert, textBoxSmartFloorGroupId, textBoxSmartFloorOffset, textBoxWidth, textBoxlFloorPanelMaxLength;
         private Label labelBaseSupportWallName, labelEndSupportWallName, labelBaseDirectionWallName, labelEndFieldWallName;
@@ -271,7 +267,6 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             textBoxSmartFloorGroupId.TextChanged += TextBoxSmartFloorGroupId_TextChanged;
             Load += FormInsertSmartFloors_Load;
             FormClosing += FormInsertSmartFloors_FormClosing;
-            HelpRequested += OpenHelp;
 
             Name = "InsertSmartFloorsForm";
             Text = "Smart Floors";

@@ -23,7 +23,7 @@ namespace JalvoFen.ElementUtils
         }
 
         /// <summary>The suite's folder of void-spacing families in the user's application data.</summary>
-        public static string VoidSpacingsFolder => Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), "VoidSpacings");
+        public static string VoidSpacingsFolder => Path.Combine(ApplicationData.Folder, "VoidSpacings");
 
         /// <summary>The void-spacing families of the suite's folder.</summary>
         public static List<string> GetFileNames()

@@ -4,9 +4,7 @@ namespace JalvoFen.ElementUtils
 {
     public static class ParameterUtilsAc
     {
-        public static Parameter GetParameter(Element element, BuiltInParameter parameterId)
-        {
-            return element?.get_Parameter(parameterId);
-        }
+        /// <summary>The element's built-in parameter, or null when it has none.</summary>
+        public static Parameter GetParameter(Element element, BuiltInParameter parameter) => element?.get_Parameter(parameter);
     }
 }

@@ -7,25 +7,20 @@ namespace JalvoFen.ElementUtils
 {
     public static class SelectionUtils
     {
-        /// <summary>The elements selected in the document, in the order of the selection.</summary>
-        public static List<Element> GetSelectionElements(UIDocument uiDoc)
-        {
-            return uiDoc.Selection.GetElementIds().Select(uiDoc.Document.GetElement).Where(e => e != null).ToList();
-        }
+        /// <summary>The selected elements of the document, in selection order.</summary>
+        public static List<Element> GetSelectionElements(UIDocument uiDocument) =>
+            uiDocument.Selection.GetElementIds().Select(uiDocument.Document.GetElement).Where(e => e != null).ToList();
 
-        public static void ClearSelection(UIDocument uiDoc)
-        {
-            uiDoc.Selection.SetElementIds(new List<ElementId>());
-        }
+        public static void ClearSelection(UIDocument uiDocument) => uiDocument.Selection.SetElementIds(new List<ElementId>());
 
         /// <summary>Selects the elements, and with showElements brings them into view.</summary>
-        public static void SelectElements(UIDocument uiDoc, ElementSet elements, bool showElements)
+        public static void SelectElements(UIDocument uiDocument, ElementSet elements, bool showElements)
         {
             var ids = elements == null ? new List<ElementId>() : elements.Cast<Element>().Where(e => e.IsValidObject).Select(e => e.Id).ToList();
-            uiDoc.Selection.SetElementIds(ids);
+            uiDocument.Selection.SetElementIds(ids);
             if (showElements && ids.Count > 0)
             {
-                uiDoc.ShowElements(ids);
+                uiDocument.ShowElements(ids);
             }
         }
     }

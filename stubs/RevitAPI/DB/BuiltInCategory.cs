@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         OST_StructuralFraming = -2001320,
         OST_Areas = -2003200,
         OST_MEPSpaces = -2003600,
+        OST_AreaSchemeLines = -2000079, // area boundary lines; named only by name in the add-ins
         OST_CLines = -2000068,
     }
 }

@@ -16,7 +16,7 @@ namespace Autodesk.Revit.DB
                 throw new Exceptions.ArgumentException("The floor profile must be one or more closed curve loops.");
             var type = document.GetElement(floorTypeId) as FloorType ?? throw new Exceptions.ArgumentException("floorTypeId is not a floor type.");
             if (!(document.GetElement(levelId) is Level)) throw new Exceptions.ArgumentException("levelId is not a level.");
-            var floor = document.CreateElement(new Floor());
+            var floor = document.AddNew(new Floor());
             floor.Name = type.Name;
             floor.ChangeTypeId(floorTypeId);
             floor.LevelId = levelId;

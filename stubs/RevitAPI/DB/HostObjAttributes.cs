@@ -29,6 +29,8 @@ namespace Autodesk.Revit.DB
     public class WallType : HostObjAttributes
     {
         public WallKind Kind { get; internal set; } = WallKind.Basic;
+        public double Width { get; internal set; }
+        public WallFunction Function { get; set; }
     }
 
     public class CompoundStructureLayer

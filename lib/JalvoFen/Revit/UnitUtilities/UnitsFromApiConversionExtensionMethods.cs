@@ -3,26 +3,23 @@ using Autodesk.Revit.DB;
 
 namespace JalvoFen.Revit.UnitUtilities
 {
-    /// <summary>Lengths between Revit's internal feet and the document's display unit, millimetres.</summary>
+    /// <summary>Values in Revit's internal units (feet based) to the document's length unit or to fixed metric units.</summary>
     public static class UnitsFromApiConversionExtensionMethods
     {
-        public const double MillimetresPerFoot = 304.8;
-
-        public static double Document_Length_DUT_FromApi(this double value, Document doc)
+        /// <summary>In the document's length unit, rounded to the given decimals unless they are negative.</summary>
+        public static double Document_Length_DUT_FromApi(this double valueApi, Document document, int decimals = -1)
         {
-            return value * MillimetresPerFoot;
+            var value = UnitUtils.ConvertFromInternalUnits(valueApi, document.GetUnits().GetFormatOptions(SpecTypeId.Length).GetUnitTypeId());
+            return decimals < 0 ? value : Math.Round(value, decimals);
         }
 
-        /// <summary>The display length rounded to the digits; unrounded for a negative count.</summary>
-        public static double Document_Length_DUT_FromApi(this double value, Document doc, int digits)
-        {
-            var length = Document_Length_DUT_FromApi(value, doc);
-            return digits < 0 ? length : Math.Round(length, digits);
-        }
+        public static double DUT_LITERS_PER_SECOND_FromApi(this double valueApi) => UnitUtils.ConvertFromInternalUnits(valueApi, UnitTypeId.LitersPerSecond);
 
-        public static double Document_Length_DUT_ToApi(this double value, Document doc)
-        {
-            return value / MillimetresPerFoot;
-        }
+        public static double DUT_CUBIC_METERS_FromApi(this double valueApi) => UnitUtils.ConvertFromInternalUnits(valueApi, UnitTypeId.CubicMeters);
+
+        public static double DUT_SQUARE_METERS_FromApi(this double valueApi) => UnitUtils.ConvertFromInternalUnits(valueApi, UnitTypeId.SquareMeters);
+
+        public static double DUT_LITERS_PER_SECOND_SQUARE_METER_FromApi(this double valueApi) =>
+            UnitUtils.ConvertFromInternalUnits(valueApi, UnitTypeId.LitersPerSecondSquareMeter);
     }
 }

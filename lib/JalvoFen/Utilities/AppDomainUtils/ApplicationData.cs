@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 
 namespace JalvoFen.Utilities.AppDomainUtils
 {
-    /// <summary>The folders of the tool in the user's application data, and settings objects kept there as XML files.</summary>
+    /// <summary>The folders of the tool in the user's application data, and its settings files there, written and read as XML.</summary>
     public static class ApplicationData
     {
         private const string ToolFolderName = "JalvoFen";
@@ -16,28 +16,35 @@ namespace JalvoFen.Utilities.AppDomainUtils
         public static string GetApplicationDataAndToolFolder() =>
             GetFolderNameInFolder(GetToolNameFolderName(), Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
 
-        public static void SerializeXml(object data, string fileName)
-        {
-            var path = Path.Combine(GetApplicationDataAndToolFolder(), fileName);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (var writer = new StreamWriter(path))
-            {
-                new XmlSerializer(data.GetType()).Serialize(writer, data);
-            }
-        }
+        public static string Folder { get; set; } = GetApplicationDataAndToolFolder();
 
-        /// <summary>The object read from the file; null when there is no such file.</summary>
-        public static object DeserializeXml(Type type, string fileName)
+        public static string GetFilePath(string fileName) => Path.Combine(Folder, fileName ?? string.Empty);
+
+        /// <summary>The object read from the file; throws when it is missing or unreadable.</summary>
+        public static object DeserializeXml(Type type, string fileName) => DeserializeXmlFromPath(type, GetFilePath(fileName), false);
+
+        /// <summary>The object read from the file; when silent, null instead of an exception.</summary>
+        public static object DeserializeXml(Type type, string fileName, bool silent) => DeserializeXmlFromPath(type, GetFilePath(fileName), silent);
+
+        public static object DeserializeXmlFromPath(Type type, string path, bool silent)
         {
-            var path = Path.Combine(GetApplicationDataAndToolFolder(), fileName);
-            if (!File.Exists(path))
+            try
+            {
+                using (var stream = File.OpenRead(path))
+                    return new XmlSerializer(type).Deserialize(stream);
+            }
+            catch (Exception) when (silent)
             {
                 return null;
             }
-            using (var reader = new StreamReader(path))
-            {
-                return new XmlSerializer(type).Deserialize(reader);
-            }
+        }
+
+        public static void SerializeXml(object value, string fileName)
+        {
+            if (value == null) throw new ArgumentNullException(nameof(value));
+            Directory.CreateDirectory(Folder);
+            using (var stream = File.Create(GetFilePath(fileName)))
+                new XmlSerializer(value.GetType()).Serialize(stream, value);
         }
     }
 }
