@@ -13,6 +13,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using JalvoFen.Utilities.Comparers;
+using AppDomainUtils = JalvoFen.Utilities.AppDomainUtils;
 using AcUIApplication = Autodesk.Revit.UI.UIApplication;
 using Color = System.Drawing.Color;
 using Form = System.Windows.Forms.Form;
@@ -595,9 +596,9 @@ namespace JalvoFen.Revit.RAS.Forms
           }
           else
           {
-            dgData[e.ColumnIndex, e.ColumnIndex].ReadOnly = false;
-            dgData[e.ColumnIndex, e.ColumnIndex].Style.BackColor = Color.White;
-            dgData[e.ColumnIndex, e.ColumnIndex].Value = 0;
+            dgData[e.ColumnIndex, e.RowIndex].ReadOnly = false;
+            dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.White;
+            dgData[e.ColumnIndex, e.RowIndex].Value = 0;
             dgData[e.ColumnIndex, 2].ReadOnly = false;
             dgData[e.ColumnIndex, 2].Style.BackColor = Color.White;
           }
@@ -631,9 +632,9 @@ namespace JalvoFen.Revit.RAS.Forms
           }
           else
           {
-            dgData[e.ColumnIndex, e.ColumnIndex].ReadOnly = false;
-            dgData[e.ColumnIndex, e.ColumnIndex].Style.BackColor = Color.White;
-            dgData[e.ColumnIndex, e.ColumnIndex].Value = 0;
+            dgData[e.ColumnIndex, e.RowIndex].ReadOnly = false;
+            dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.White;
+            dgData[e.ColumnIndex, e.RowIndex].Value = 0;
             dgData[e.ColumnIndex, 2].ReadOnly = false;
             dgData[e.ColumnIndex, 2].Style.BackColor = Color.White;
           }
@@ -896,8 +897,6 @@ namespace JalvoFen.Revit.RAS.Forms
       var allRules2 = AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true) as RulesParametrsSerializationInfo;
       if (allRules2 != null)
       {
-        dgData.DataSource = GetDefaultConfiguration(allRules2);
-
         RefreshComboBoxItems(allRules2, configurationName);
       }
       // Re-enabled because deleting the last preset disables these buttons.
@@ -1093,7 +1092,11 @@ namespace JalvoFen.Revit.RAS.Forms
           newRule.name = newName;
           newRule.rulesParameters = activeParameterSet;
           allRules.rules.Add(newRule);
+          allRules.rules.RemoveAll(x => x.name == currentName);
+          if (allRules.defaultRuleName == currentName)
+            allRules.defaultRuleName = newName;
           AppDomainUtils.ApplicationData.SerializeXml(allRules, PreselectedRulesXML.xmlFileName);
+          RefreshComboBoxItems(allRules, newName);
         }
         else
         {

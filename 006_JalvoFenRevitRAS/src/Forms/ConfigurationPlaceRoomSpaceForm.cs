@@ -1,8 +1,8 @@
 using Ac.Mui;
 using JalvoFen.Revit.UnitUtilities;
-using JalvoFen.Survey;
 using JalvoFen.Utilities;
 using JalvoFen.Utilities.Extensions;
+using AppDomainUtils = JalvoFen.Utilities.AppDomainUtils;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -559,6 +559,7 @@ namespace JalvoFen.Revit.RAS.Forms
             if (InsertionLevel != null)
             {
                 dataGridViewParameters.Rows[0].Cells["Value"].Value = InsertionLevel.Name;
+                insertionLevelHeight = InsertionLevel.Elevation.Document_Length_DUT_FromApi(_document);
             }
 
             // Set the second cell (row) in the data table value colum to the combo cell

@@ -1,16 +1,12 @@
 using Ac.Mui;
 using JalvoFen.ElementExtentions;
 using JalvoFen.ElementUtils;
-using JalvoFen.Global;
 using JalvoFen.Revit.Extentions.Common;
 using JalvoFen.Revit.Extentions.Common.Controls.DataReader;
 using JalvoFen.Revit.Extentions.Common.Controls.DataReader.DataReaderForRooms;
 using JalvoFen.Revit.Extentions.Utilities;
-using JalvoFen.Revit.MenuBuilder;
 using JalvoFen.Revit.RAS.GlobalParameters;
-using JalvoFen.Revit.RAS.Utility;
 using JalvoFen.Revit.UnitUtilities;
-using JalvoFen.Revit.View;
 using JalvoFen.Utilities.AppDomainUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;

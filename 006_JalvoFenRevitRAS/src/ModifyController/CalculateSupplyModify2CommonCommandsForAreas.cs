@@ -9,6 +9,7 @@ using JalvoFen.Utilities;
 using JalvoFen.ElementUtils;
 using Autodesk.Revit.DB;
 using JalvoFen.Revit.UnitUtilities;
+using AppDomainUtils = JalvoFen.Utilities.AppDomainUtils;
 
 namespace JalvoFen.Revit.RAS.ModifyController
 {
@@ -91,7 +92,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
             {
                 // The distinct owning columns of all selected cells. A selection that spans two or
                 // more columns yields no current parameter, so every command below stays disabled.
-                var columns = _elementBrowser.BidBrowser.dataGridView.SelectedCells.Cast<DataGridViewCell>().Select(cell => cell.OwningColumn).Distinct();
+                var columns = _elementBrowser.bidBrowser.dataGridView.SelectedCells.Cast<DataGridViewCell>().Select(cell => cell.OwningColumn).Distinct();
                 if (columns != null)
                 {
                     selectionValudation = true;

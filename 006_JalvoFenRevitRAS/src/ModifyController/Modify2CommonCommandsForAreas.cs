@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using JalvoFen.ElementExtentions;
-using JalvoFen.ElementExtentions.Extension;
 using JalvoFen.ElementUtils;
 using JalvoFen.Geometry;
-using JalvoFen.GlobalConstants;
 using JalvoFen.Revit.Extentions;
 using JalvoFen.Revit.Extentions.Common;
 using JalvoFen.Revit.Extentions.Common.Controls;
@@ -17,13 +15,10 @@ using JalvoFen.Revit.Extentions.Common.Controls.DataReader;
 using JalvoFen.Revit.Extentions.Common.Controls.Modify2;
 using JalvoFen.Revit.Extentions.Common.Controls.Modify2.Controllers;
 using JalvoFen.Revit.Extentions.Common.Forms;
-using JalvoFen.Revit.Extentions.Common.Forms.SerializableSettingsForm;
-using JalvoFen.Revit.Extentions.Structures;
 using JalvoFen.Revit.Extentions.Utilities;
 using JalvoFen.Revit.RAS.Forms;
 using JalvoFen.Revit.RAS.Functions;
 using JalvoFen.Revit.RAS.GlobalParameters;
-using JalvoFen.Revit.RAS.Properties;
 using JalvoFen.Utilities;
 using JalvoFen.Utilities.Extensions;
 
@@ -38,6 +33,7 @@ using ElementFilterSelected = JalvoFen.Revit.Extentions.Common.Controls.DataSeri
 using Field = JalvoFen.Revit.Extentions.Common.Controls.DataSerializations.Field;
 using Group = JalvoFen.Revit.Extentions.Common.Controls.DataSerializations.Group;
 using Mui = Ac.Mui;
+using AppDomainUtils = JalvoFen.Utilities.AppDomainUtils;
 
 #endregion
 
@@ -323,6 +319,9 @@ namespace JalvoFen.Revit.RAS.ModifyController
             this.menuItemSplitSpaceBySelectedLevel.Click += new System.EventHandler(this.menuItemSplitSpaceBySelectedLevel_Click);
 
             this.GridContextMenu.Items.Insert(sepIndex - 1, this.menuItemSplitSpaceBySelectedLevel);
+
+            this.menuItemInsertSpaceBySelectedRooms = new System.Windows.Forms.ToolStripMenuItem(Mui.Localization.GetString("menuItemInsertSpaceBySelectedRooms"), null, this.menuItemInsertSpaceBySelectedRooms_Click) { Name = "menuItemInsertSpaceBySelectedRooms" };
+            this.GridContextMenu.Items.Insert(sepIndex - 1, this.menuItemInsertSpaceBySelectedRooms);
         }
         #endregion
 
@@ -750,6 +749,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
         #region Class properties
         private System.Windows.Forms.ToolStripMenuItem menuItemUpdateRoomSpace;
         private System.Windows.Forms.ToolStripMenuItem menuItemSplitSpaceBySelectedLevel;
+        private System.Windows.Forms.ToolStripMenuItem menuItemInsertSpaceBySelectedRooms;
         #endregion
     }
 }

@@ -34,6 +34,7 @@ namespace JalvoFen.ElementUtils
             }
         }
 
-        private static string FolderOf(Assembly component) => Path.GetDirectoryName(component.Location);
+        /// <summary>The folder the assembly was installed in, also when it runs from a shadow copy.</summary>
+        internal static string FolderOf(Assembly component) => Path.GetDirectoryName(new System.Uri(component.CodeBase).LocalPath);
     }
 }

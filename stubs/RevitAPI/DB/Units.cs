@@ -25,6 +25,7 @@ namespace Autodesk.Revit.DB
         public static ForgeTypeId Area { get; } = new ForgeTypeId("autodesk.spec.aec:area-2.0.0");
         public static ForgeTypeId Volume { get; } = new ForgeTypeId("autodesk.spec.aec:volume-2.0.0");
         public static ForgeTypeId AirFlow { get; } = new ForgeTypeId("autodesk.spec.aec.hvac:airFlow-2.0.0");
+        public static ForgeTypeId AirFlowDensity { get; } = new ForgeTypeId("autodesk.spec.aec.hvac:airFlowDensity-2.0.0");
 
         public static class String
         {
@@ -96,6 +97,7 @@ namespace Autodesk.Revit.DB
             _options[SpecTypeId.Area] = new FormatOptions(metric ? UnitTypeId.SquareMeters : UnitTypeId.SquareFeet);
             _options[SpecTypeId.Volume] = new FormatOptions(metric ? UnitTypeId.CubicMeters : UnitTypeId.CubicFeet);
             _options[SpecTypeId.AirFlow] = new FormatOptions(metric ? UnitTypeId.LitersPerSecond : UnitTypeId.CubicFeetPerMinute);
+            if (metric) _options[SpecTypeId.AirFlowDensity] = new FormatOptions(UnitTypeId.LitersPerSecondSquareMeter);
         }
 
         public FormatOptions GetFormatOptions(ForgeTypeId specTypeId) =>

@@ -21,7 +21,7 @@ namespace JalvoFen.Utilities.AppDomainUtils
         public static void ShowHelp()
         {
             var component = Assembly.GetCallingAssembly();
-            var help = Path.Combine(Path.GetDirectoryName(component.Location), "Help", ProductOf(component) + ".html");
+            var help = Path.Combine(ElementUtils.CurrentComponent.FolderOf(component), "Help", ProductOf(component) + ".html");
             if (File.Exists(help)) Process.Start(help);
         }
 

@@ -28,6 +28,7 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.DataReader
             ["m3"] = (SpecTypeId.Volume, UnitTypeId.CubicMeters),
             ["L/s"] = (SpecTypeId.AirFlow, UnitTypeId.LitersPerSecond),
             ["CFM"] = (SpecTypeId.AirFlow, UnitTypeId.CubicFeetPerMinute),
+            ["L/s·m²"] = (SpecTypeId.AirFlowDensity, UnitTypeId.LitersPerSecondSquareMeter),
         };
 
         /// <summary>The table of the file's first sheet, with what each column holds.</summary>

@@ -42,8 +42,6 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
             Controls.Add(bidBrowser);
         }
 
-        public BidBrowser BidBrowser => bidBrowser;
-
         /// <summary>The browsed elements: those of the categories, placed or not.</summary>
         public List<Element> Elements =>
             new FilteredElementCollector(uiApp.ActiveUIDocument.Document).Where(e => e.Category != null && _categoryIds.Contains(e.Category.Id.IntOrLong())).ToList();

@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.UI;
+using JalvoFen.Revit.Extentions.Common.Controls;
+using JalvoFen.Revit.RAS.Command;
+using JalvoFen.Revit.RAS.Forms;
+using JalvoFen.Utilities.AppDomainUtils;
+using Xunit;
+
+namespace JalvoFen.Tests
+{
+    public class RasTests
+    {
+        /// <summary>
+        /// Runs the areas command; the dialog is given to the job once, then closed; other dialogs are
+        /// answered by other, else closed. The job runs from the dialog's message loop, not from the
+        /// timer, so that the dialogs it opens are handled meanwhile.
+        /// </summary>
+        private static List<string> WithAreasDialog(RasModel model, Action<AreasInsertConfigurationForm> job, Action<Form> other = null)
+        {
+            var state = 0;
+            Exception failure = null;
+            var shown = Dialogs.Handle(() => model.Run(new AreasInsertConfigurationCommand()), form =>
+            {
+                if (form is AreasInsertConfigurationForm areas)
+                {
+                    if (state == 0)
+                    {
+                        state = 1;
+                        areas.BeginInvoke((Action)(() =>
+                        {
+                            try { job(areas); }
+                            catch (Exception e) { failure = e; }
+                            state = 2;
+                        }));
+                    }
+                    else if (state == 2) areas.Close();
+                }
+                else if (other != null) other(form);
+                else form.Close();
+            });
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            return shown;
+        }
+
+        private static RulesParametrsSerializationInfo SavedPresets() =>
+            (RulesParametrsSerializationInfo)ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), "RuleList.xml");
+
+        [Fact]
+        public void CreateAreasMakesAnAreaForEachSelectedRoomByThePreset()
+        {
+            var model = new RasModel();
+            model.App.ActiveUIDocument.Selection.SetElementIds(new[] { model.Office.Id });
+            var shown = WithAreasDialog(model, areas => areas.buttonInsertArea.PerformClick());
+            var area = model.Doc.AllElements.OfType<Area>().Single();
+            // Gross Area: to the exterior faces of the 1 ft exterior walls and the centre of the interior wall.
+            Assert.Equal(20.5 * 21, area.Area, 6);
+            Assert.Equal(("Office", "101", model.AreaPlan.Id), (area.Name, area.Number, area.OwnerViewId));
+            Assert.Single(shown, "RAS Manager");
+
+            model.App.ActiveUIDocument.Selection.SetElementIds(new ElementId[0]);
+            WithAreasDialog(model, areas =>
+            {
+                areas.dimensionPresetComboBox.SelectedItem = "Net Area";
+                areas.buttonInsertArea.PerformClick();
+            });
+            // Net Area on all rooms of the level: the rooms themselves, up to the wall faces.
+            Assert.Equal(new[] { 19.25 * 19, 19.25 * 19 }, model.Doc.AllElements.OfType<Area>().Skip(1).Select(a => Math.Round(a.Area, 6)));
+        }
+
+        [Fact]
+        public void CreateAreasNeedsAnAreaPlanOfAnotherSchemeThanGross()
+        {
+            var model = new RasModel();
+            model.AreaPlan.AreaScheme.IsGrossBuildingArea = true;
+            var shown = WithAreasDialog(model, areas => areas.buttonInsertArea.PerformClick());
+            model.Doc.ActiveView = model.FloorPlan;
+            shown.AddRange(WithAreasDialog(model, areas => areas.buttonInsertArea.PerformClick()));
+            Assert.Empty(model.Doc.AllElements.OfType<Area>());
+            Assert.Equal(2, shown.Count(t => t == "RAS Manager"));
+        }
+
+        [Fact]
+        public void PresetsAreWrittenSavedAsRenamedDeletedAndTheSelectedOneBecomesDefault()
+        {
+            var model = new RasModel();
+            var name = "";
+            var snapshots = new List<string>();
+            string Snapshot() => string.Join(",", SavedPresets().rules.Select(r => r.name + "=" + r.rulesParameters.GetValueString(BuiltInParameter.WALL_ATTR_WIDTH_PARAM)));
+            WithAreasDialog(model, areas =>
+            {
+                snapshots.Add(Snapshot());
+                areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                areas.dgData[4, 1].Value = "250";
+                name = "Mine";
+                areas.buttonSaveAs.PerformClick();
+                snapshots.Add(Snapshot() + "|" + areas.dimensionPresetComboBox.SelectedItem);
+                name = "Ours";
+                areas.buttonRename.PerformClick();
+                snapshots.Add(Snapshot() + "|" + areas.dimensionPresetComboBox.SelectedItem);
+                areas.buttonDelete.PerformClick();
+                snapshots.Add(Snapshot());
+                areas.dimensionPresetComboBox.SelectedItem = "Net Area";
+            }, form =>
+            {
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = name;
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            });
+            Assert.Equal(new[]
+            {
+                "Gross Area=0,Usable Area=300,Net Area=0",
+                "Gross Area=0,Usable Area=300,Net Area=0,Mine=250|Mine",
+                "Gross Area=0,Usable Area=300,Net Area=0,Ours=250|Ours",
+                "Gross Area=0,Usable Area=300,Net Area=0",
+            }, snapshots);
+            Assert.Equal("Net Area", SavedPresets().defaultRuleName);
+        }
+
+        [Fact]
+        public void TheRuleGridRefusesNegativeAndNonNumericValuesAndLocksTheCentreline()
+        {
+            var model = new RasModel();
+            var seen = new List<object>();
+            var shown = WithAreasDialog(model, areas =>
+            {
+                var grid = areas.dgData;
+                areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                void Type(int row, string text)
+                {
+                    grid.Focus();
+                    grid.CurrentCell = grid[4, row];
+                    grid[4, row].Value = text;
+                    areas.buttonSave.Focus();
+                }
+                Type(1, "abc");
+                seen.Add(grid[4, 1].Value);
+                seen.Add(grid[4, 2].ReadOnly);
+                Type(3, "1200");
+                seen.Add(grid[4, 3].Value);
+                seen.Add(grid[4, 2].ReadOnly);
+                Type(3, "-5");
+                seen.Add(grid[4, 3].Style.BackColor);
+                Type(3, "0");
+                grid[4, 2].Value = true;
+                seen.Add(grid[4, 1].ReadOnly);
+            });
+            Assert.Equal(new object[] { "0", false, "1200", true, Color.Red, true }, seen);
+            Assert.Equal(2, shown.Count(t => t == "RAS Manager"));
+        }
+
+        [Fact]
+        public void PlacementSettingsSuggestTheUpperLevelAndReopenOnThePickedElementsLevel()
+        {
+            var model = new RasModel();
+            var plan2 = new ViewPlan { Name = "Level 2", LevelId = model.Level2.Id };
+            model.Doc.ActiveView = model.Doc.AddElement(plan2);
+            var wall = model.Doc.AllElements.OfType<Wall>().First();
+            Console.SetIn(new StringReader(wall.Id + "\n"));
+            var seen = new List<string>();
+            Result result = Result.Failed;
+            var handled = new HashSet<Form>();
+            Dialogs.Handle(() => result = model.Run(new ConfigurationPlaceRoomSpaceCommand()), form =>
+            {
+                if (!(form is ConfigurationPlaceRoomSpaceForm placement)) { form.Close(); return; }
+                if (!handled.Add(form)) return;
+                var grid = RasModel.Find<DataGridView>(placement, "dataGridViewParameters");
+                string Rows() => string.Join("|", Enumerable.Range(0, 6).Select(r => Convert.ToString(grid[1, r].Value)));
+                placement.BeginInvoke((Action)(() =>
+                {
+                    seen.Add(Rows());
+                    if (handled.Count == 1)
+                    {
+                        placement.buttonSelectInsertionLimitByElement.PerformClick();
+                        return;
+                    }
+                    grid.CurrentCell = grid[1, 4];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "7000";
+                    grid.NotifyCurrentCellDirty(true);
+                    grid.EndEdit();
+                    seen.Add(Rows());
+                    RasModel.Find<Button>(placement, "buttonOk").PerformClick();
+                }));
+            });
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(new[]
+            {
+                "Level 2|Level 3|0|0|4000|3048",
+                "Level 1|Level 2|0|0|4000|3048",
+                "Level 1|Level 3|0|0|7000|6096",
+            }, seen);
+            var saved = (RoomSpaceConfigurationMembers)ApplicationData.DeserializeXml(typeof(RoomSpaceConfigurationMembers), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile);
+            Assert.Equal(7000 / 304.8, saved.DefaultHeight, 9);
+        }
+
+        [Fact]
+        public void ARoomIsPlacedFromTheSelectedRowAndItsRowIsThenMarked()
+        {
+            var model = new RasModel();
+            model.Doc.ActiveView = model.FloorPlan;
+            var before = model.Doc.AllElements.OfType<Room>().ToList();
+            Console.SetIn(new StringReader("30 5\n"));
+            var headers = new List<Color>();
+            var marked = Color.Empty;
+            void Run(Action<InsertRoomsDataReaderForm, DataGridView> job)
+            {
+                var acted = false;
+                Exception failure = null;
+                Dialogs.Handle(() => model.Run(new InsertRoomsDataReaderCommand()), form =>
+                {
+                    if (form is InsertRoomsDataReaderForm reader && !acted)
+                    {
+                        acted = true;
+                        reader.BeginInvoke((Action)(() =>
+                        {
+                            try { job(reader, RasModel.Find<DataReaderControl>(reader, "dataReader").bidBrowser.dataGridView); }
+                            catch (Exception e) { failure = e; reader.Close(); }
+                        }));
+                    }
+                    else if (!(form is InsertRoomsDataReaderForm)) form.Close();
+                });
+                if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+            Run((reader, grid) =>
+            {
+                headers.AddRange(new[] { "HVAC Id", "Number", "Department" }.Select(c => grid.Columns[c].HeaderCell.Style.BackColor));
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                RasModel.Find<Button>(reader, "buttonCreateProjectParameters").PerformClick();
+            });
+            var room = model.Doc.AllElements.OfType<Room>().Except(before).Single();
+            Assert.Equal(new[] { Color.DarkGray, Control.DefaultBackColor, Color.DarkGray }, headers);
+            Assert.Equal(("Meeting", "102", "R-102", "Administration"),
+                (room.Name, room.Number, room.LookupParameter("HVAC Id").AsString(), room.LookupParameter("Department").AsString()));
+            Assert.Equal(3000 / 304.8, room.LookupParameter("Ceiling Height").AsDouble(), 9);
+            Assert.Equal(new XYZ(30, 5, 0).ToString(), ((LocationPoint)room.Location).Point.ToString());
+
+            Run((reader, grid) =>
+            {
+                marked = grid.Rows[1].Cells["Name"].Style.BackColor;
+                reader.Close();
+            });
+            Assert.Equal(Color.FromArgb(255, 220, 231, 163), marked);
+        }
+    }
+}
