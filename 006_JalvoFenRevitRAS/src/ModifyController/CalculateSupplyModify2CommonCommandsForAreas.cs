@@ -485,7 +485,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
 
         /// <summary>
         /// Exhaust airflow from the space volume in cubic metres multiplied by the changes-per-hour
-        /// value. The product is then passed to the L/s conversion before it is written.
+        /// value, in m³/h; divided by 3.6 it is L/s, converted before it is written.
         /// </summary>
         private void menuItemCalculateSpecifiedExhaustAirflowByChangesPerHour_Click(object sender, EventArgs e)
         {
@@ -511,7 +511,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                     // The changes-per-hour value is taken as a raw double, with no
                                     // unit conversion applied.
                                     var ExhaustResult = exhaustAirChangesPerHour.AsDouble();
-                                    var value = calculatedResult * ExhaustResult;
+                                    var value = calculatedResult * ExhaustResult / 3.6;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -615,8 +615,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
         }
 
         /// <summary>
-        /// Supply airflow from volume in cubic metres times the supply changes-per-hour value. The
-        /// result goes through the same L/s conversion as the exhaust version.
+        /// Supply airflow from volume in cubic metres times the supply changes-per-hour value, in m³/h;
+        /// it goes through the same conversion to L/s as the exhaust version.
         /// </summary>
         private void menuItemCalculateSpecifiedSupplyAirflowByChanges_Click(object sender, EventArgs e)
         {
@@ -640,7 +640,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                 {
                                     var calculatedResult = calculatedVolume.AsDouble().DUT_CUBIC_METERS_FromApi();
                                     var supplyAirPerPerson = supplyAirChangesPerHour.AsDouble();
-                                    var value = calculatedResult * supplyAirPerPerson;
+                                    var value = calculatedResult * supplyAirPerPerson / 3.6;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
