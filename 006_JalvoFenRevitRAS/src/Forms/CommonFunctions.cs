@@ -84,11 +84,13 @@ namespace JalvoFen.Revit.RAS.Forms
 
         /// <summary>
         /// Places a space at the room's point, with its name and number, unless a space of one of the
-        /// documents already encloses that point; logs either way. Returns the count of spaces placed.
+        /// documents already encloses that point or the user cancelled the progress; logs what it did.
+        /// Returns the count of spaces placed.
         /// </summary>
         public static int PlaceSpaceForRoom(UIApplication uiApp, int count, Room room, List<DocumentInfo> documents)
         {
             ProgressUtilities.ShowProgress(room.Number + " " + room.Name);
+            if (ProgressUtilities.Cancelled) return count;
             if (!(room.Location is LocationPoint location) || room.Level == null)
             {
                 LoggerByDataTable.Log(room, Ac.Mui.Localization.GetString("messageRoomNotPlaced"), true);

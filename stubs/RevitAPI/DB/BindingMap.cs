@@ -1,6 +1,5 @@
 // Stand-in for Revit's parameter bindings: binding a definition to categories gives every element of
 // those categories, present and to come, a parameter of that definition; a rollback undoes it.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,16 +23,14 @@ namespace Autodesk.Revit.DB
         public TypeBinding(CategorySet categories) : base(categories) { }
     }
 
-    public class BindingMap : IEnumerable
+    public class BindingMap
     {
         private readonly Document _document;
         private readonly List<KeyValuePair<Definition, Binding>> _bindings = new List<KeyValuePair<Definition, Binding>>();
 
         internal BindingMap(Document document) { _document = document; }
 
-        public int Size => _bindings.Count;
         public bool Contains(Definition definition) => _bindings.Any(b => b.Key == definition);
-        public Binding get_Item(Definition definition) => _bindings.FirstOrDefault(b => b.Key == definition).Value;
 
         public bool Insert(Definition definition, Binding binding, ForgeTypeId groupTypeId) => Insert(definition, binding);
 
@@ -49,8 +46,6 @@ namespace Autodesk.Revit.DB
         }
 
         public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(_bindings.ToList());
-
-        public IEnumerator GetEnumerator() => _bindings.Select(b => b.Value).GetEnumerator();
 
         /// <summary>Stand-in only: gives a new element the parameters bound to its category.</summary>
         internal void Apply(Element element)
@@ -76,7 +71,6 @@ namespace Autodesk.Revit.DB
         internal DefinitionBindingMapIterator(List<KeyValuePair<Definition, Binding>> bindings) { _bindings = bindings; }
 
         public bool MoveNext() => ++_index < _bindings.Count;
-        public void Reset() => _index = -1;
         public Definition Key => _bindings[_index].Key;
         public Binding Current => _bindings[_index].Value;
     }

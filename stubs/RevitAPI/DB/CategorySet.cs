@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
     public class CategorySet : IEnumerable
     {
         private readonly List<Category> _categories = new List<Category>();
-        public int Size => _categories.Count;
         public bool Insert(Category category)
         {
             if (Contains(category)) return false;

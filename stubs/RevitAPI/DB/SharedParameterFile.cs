@@ -26,7 +26,6 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        public string Filename => _path;
         public DefinitionGroups Groups { get; }
 
         internal void Save()
@@ -49,7 +48,6 @@ namespace Autodesk.Revit.DB
 
         internal DefinitionGroups(DefinitionFile file) { _file = file; }
 
-        public int Size => _groups.Count;
         public DefinitionGroup get_Item(string name) => _groups.FirstOrDefault(g => g.Name == name);
 
         public DefinitionGroup Create(string name)
@@ -84,7 +82,6 @@ namespace Autodesk.Revit.DB
 
         internal Definitions(DefinitionFile file) { _file = file; }
 
-        public int Size => _definitions.Count;
         public Definition get_Item(string name) => _definitions.FirstOrDefault(d => d.Name == name);
 
         public Definition Create(ExternalDefinitionCreationOptions options)

@@ -111,8 +111,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Phase> _phases;
         internal PhaseArray(IEnumerable<Phase> phases) { _phases = phases.ToList(); }
-        public int Size => _phases.Count;
-        public bool IsEmpty => _phases.Count == 0;
         public Phase get_Item(int index) => index >= 0 && index < _phases.Count ? _phases[index]
             : throw new Exceptions.ArgumentException("The index is out of the array.");
         public IEnumerator GetEnumerator() => _phases.GetEnumerator();
@@ -133,7 +131,7 @@ namespace Autodesk.Revit.DB
         /// </summary>
         internal static List<Edge> Cell(XYZ point, IEnumerable<(XYZ, XYZ, ElementId)> lines)
         {
-            const double far = 1e6;
+            const double far = 1e4;
             var polygon = new List<(XYZ P, ElementId By)>
             {
                 (new XYZ(point.X - far, point.Y - far, point.Z), null), (new XYZ(point.X + far, point.Y - far, point.Z), null),

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
     {
         public ForgeTypeId(string typeId) { TypeId = typeId ?? ""; }
         public string TypeId { get; }
-        public bool Empty() => TypeId.Length == 0;
         public override bool Equals(object obj) => obj is ForgeTypeId other && other.TypeId == TypeId;
         public override int GetHashCode() => TypeId.GetHashCode();
         public override string ToString() => TypeId;
@@ -102,8 +101,6 @@ namespace Autodesk.Revit.DB
 
         public FormatOptions GetFormatOptions(ForgeTypeId specTypeId) =>
             _options.TryGetValue(specTypeId, out var options) ? options : new FormatOptions(UnitTypeId.General);
-
-        public void SetFormatOptions(ForgeTypeId specTypeId, FormatOptions options) => _options[specTypeId] = options;
     }
 
     public enum UnitSystem { Imperial = 0, Metric = 1 }
