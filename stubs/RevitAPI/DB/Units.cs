@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
     {
         public ForgeTypeId(string typeId) { TypeId = typeId ?? ""; }
         public string TypeId { get; }
-        public bool Empty() => TypeId.Length == 0;
         public override bool Equals(object obj) => obj is ForgeTypeId other && other.TypeId == TypeId;
         public override int GetHashCode() => TypeId.GetHashCode();
         public override string ToString() => TypeId;
@@ -25,6 +24,7 @@ namespace Autodesk.Revit.DB
         public static ForgeTypeId Area { get; } = new ForgeTypeId("autodesk.spec.aec:area-2.0.0");
         public static ForgeTypeId Volume { get; } = new ForgeTypeId("autodesk.spec.aec:volume-2.0.0");
         public static ForgeTypeId AirFlow { get; } = new ForgeTypeId("autodesk.spec.aec.hvac:airFlow-2.0.0");
+        public static ForgeTypeId AirFlowDensity { get; } = new ForgeTypeId("autodesk.spec.aec.hvac:airFlowDensity-2.0.0");
 
         public static class String
         {
@@ -96,12 +96,11 @@ namespace Autodesk.Revit.DB
             _options[SpecTypeId.Area] = new FormatOptions(metric ? UnitTypeId.SquareMeters : UnitTypeId.SquareFeet);
             _options[SpecTypeId.Volume] = new FormatOptions(metric ? UnitTypeId.CubicMeters : UnitTypeId.CubicFeet);
             _options[SpecTypeId.AirFlow] = new FormatOptions(metric ? UnitTypeId.LitersPerSecond : UnitTypeId.CubicFeetPerMinute);
+            if (metric) _options[SpecTypeId.AirFlowDensity] = new FormatOptions(UnitTypeId.LitersPerSecondSquareMeter);
         }
 
         public FormatOptions GetFormatOptions(ForgeTypeId specTypeId) =>
             _options.TryGetValue(specTypeId, out var options) ? options : new FormatOptions(UnitTypeId.General);
-
-        public void SetFormatOptions(ForgeTypeId specTypeId, FormatOptions options) => _options[specTypeId] = options;
     }
 
     public enum UnitSystem { Imperial = 0, Metric = 1 }
