@@ -43,6 +43,12 @@ namespace RevitHost
             var elements = new ElementSet();
             Console.WriteLine($"Running '{entry.Text}' ({entry.ClassName}).");
             var result = command.Execute(new ExternalCommandData(uiApplication), ref message, elements);
+            // Revit goes idle: windows that the command left open stay, and get their idling events, until closed.
+            while (uiApplication.RaiseIdling() || System.Windows.Forms.Application.OpenForms.Count > 0)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
             Console.WriteLine($"Result: {result}" + (string.IsNullOrEmpty(message) ? "" : $", message: {message}"));
             PrintChanges(before, Snapshot(document));
             if (args.Contains("--save"))

@@ -1,26 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Controls;
 using JalvoFen.ElementExtentions;
 using JalvoFen.ElementUtils;
 using JalvoFen.Revit.Extentions.Common.Controls;
+using JalvoFen.Revit.Extentions.Common.Controls.Modify2;
 using JalvoFen.Revit.Extentions.Common.Controls.Modify2.Controllers;
 using JalvoFen.Revit.Extentions.Utilities;
+using JalvoFen.Revit.RAS.Classes.Area;
 using JalvoFen.Revit.RAS.Forms;
 using JalvoFen.Revit.SmartFloors.Persistance;
 using JalvoFen.Utilities.AppDomainUtils;
-using JalvoFen.Utilities.AppDomainUtils.Service;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using JalvoFen.Common.Excecutors.AppDomainBasedStatic;
 using Application = System.Windows.Forms.Application;
-using Image = System.Drawing.Image;
 using MessageBox = System.Windows.Forms.MessageBox;
-using Color = System.Windows.Media.Color;
-using System.Windows.Media.Media3D;
-using System.Windows.Media;
-using System.Windows;
 
 
 namespace JalvoFen.Revit.SmartFloors.FloorCreationManager

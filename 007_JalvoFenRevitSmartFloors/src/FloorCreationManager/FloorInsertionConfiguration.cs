@@ -46,14 +46,14 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 		#endregion
 
 		#region private
-		private const BuiltInParameter FloorBoundaryExteriorWallOffsetParameter = (BuiltInParameter)(-1018270);
-		private const BuiltInParameter ExteriorWallCenterlineParameter = (BuiltInParameter)(-1006430);
-		private const BuiltInParameter FloorBoundaryInteriorWallOffsetParameter = (BuiltInParameter)(-1012403);
-		private const BuiltInParameter InteriorWallCenterlineParameter = (BuiltInParameter)(-1006434);
-		private const BuiltInParameter IncludeOpeningsParameter = (BuiltInParameter)(-1001301);
+		internal const BuiltInParameter FloorBoundaryExteriorWallOffsetParameter = (BuiltInParameter)(-1018270);
+		internal const BuiltInParameter ExteriorWallCenterlineParameter = (BuiltInParameter)(-1006430);
+		internal const BuiltInParameter FloorBoundaryInteriorWallOffsetParameter = (BuiltInParameter)(-1012403);
+		internal const BuiltInParameter InteriorWallCenterlineParameter = (BuiltInParameter)(-1006434);
+		internal const BuiltInParameter IncludeOpeningsParameter = (BuiltInParameter)(-1001301);
 		private const BuiltInParameter IncludeMassCalculationParameter = (BuiltInParameter)(-1001713);
 		private const BuiltInParameter FloorTypeParameter = (BuiltInParameter)(-1002050);
-		private const BuiltInParameter FloorOffsetParameter = (BuiltInParameter)(-1001951);
+		internal const BuiltInParameter FloorOffsetParameter = (BuiltInParameter)(-1001951);
 		private const BuiltInParameter FamilyAndTypeLabelParameter = (BuiltInParameter)(-1002003);
 		private const BuiltInParameter ElementIdLabelParameter = (BuiltInParameter)(-1002100);
 
@@ -65,7 +65,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 		/// </summary>
 		private bool _dataSourceAdded = false, _setSelected = true, _updateAfterSaveAs = false, _doNothingWallCenterLine = false, _doNothingOpeningCenterLine = false;
 		private bool CanShowForm;
-		UIApplication revitApp;
+		internal UIApplication revitApp;
         private FormShowData _formProblematicElements;
         #endregion
 
@@ -939,7 +939,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 		/// element itself for selection. A row that fails to build is skipped rather than stopping
 		/// the list.
 		/// </summary>
-		private void ShowFormWithProblematicElements(List<Tuple<Element, FloorInsertionError>> notInsertedFloorsReasons)
+		internal void ShowFormWithProblematicElements(List<Tuple<Element, FloorInsertionError>> notInsertedFloorsReasons)
 		{
 			System.Data.DataTable dataTable = new System.Data.DataTable();
 			dataTable.Columns.Add(LabelUtils.GetLabelFor(FamilyAndTypeLabelParameter), typeof(string));

@@ -29,5 +29,9 @@ namespace JalvoFen.ElementUtils
             var elements = new FilteredElementCollector(doc).OfCategoryId(category.Id).WhereElementIsNotElementType();
             return elements.Where(e => view?.GenLevel == null || e.LevelId == view.GenLevel.Id).ToList();
         }
+
+        /// <summary>The rooms, spaces or areas of the category; those not placed in plan only when not placedOnly.</summary>
+        public static IEnumerable<SpatialElement> GetSpatialElementsInDocument(Document doc, BuiltInCategory category, bool placedOnly) =>
+            new FilteredElementCollector(doc).OfCategory(category).OfType<SpatialElement>().Where(e => !placedOnly || e.Location != null);
     }
 }

@@ -26,5 +26,7 @@ namespace JalvoFen.ElementUtils
         {
             doc.Delete(element.Id);
         }
+
+        public static void DeleteElement(Element element) => DeleteElement(element.Document, element);
     }
 }

@@ -25,5 +25,11 @@ namespace JalvoFen.ElementUtils
             }
             return Floor.Create(doc, new List<CurveLoop> { loop }, type.Id, level.Id);
         }
+
+        /// <summary>The floor types of the document by their names.</summary>
+        public static Dictionary<string, FloorType> GetFloorTypesDictionary(Document doc)
+        {
+            return FloorTypes(doc).GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First());
+        }
     }
 }

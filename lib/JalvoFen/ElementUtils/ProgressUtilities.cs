@@ -1,42 +1,47 @@
-using System.Windows.Forms;
+using JalvoFen.ProgressBar;
 
 namespace JalvoFen.ElementUtils
 {
-    /// <summary>The suite's one progress window: a status line and a cancel button.</summary>
+    /// <summary>The suite's one progress window (JalvoFen.ProgressBar.Progress) as the forms and element browsers use it.</summary>
     public static class ProgressUtilities
     {
-        private static Form _window;
-        private static Label _status;
-        private static Button _cancel;
+        public static bool Cancelled => Progress.WasTerminatedByUser;
 
-        public static bool Cancelled { get; private set; }
+        /// <summary>Whether the steps of a job may set the status line; a job that counts its steps itself turns it off.</summary>
+        public static bool AllowProgressChange { get; set; } = true;
 
+        /// <summary>Shows the window, with a cancel button, when it is not shown, and the status.</summary>
         public static void ShowProgress(string status)
         {
-            if (_window == null || _window.IsDisposed)
+            if (!Progress.IsShown)
             {
-                Cancelled = false;
-                _status = new Label { Dock = DockStyle.Fill, AutoSize = false };
-                _cancel = new Button { Dock = DockStyle.Bottom, Text = Ac.Mui.Localization.GetString("buttonCancel") };
-                _cancel.Click += (sender, args) => Cancelled = true;
-                _window = new Form { Width = 360, Height = 110, FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false };
-                _window.Controls.Add(_status);
-                _window.Controls.Add(_cancel);
-                _window.Show();
+                Progress.Show(status, true, true);
+                AllowProgressChange = true;
             }
-            _status.Text = status;
-            Application.DoEvents();
+            if (AllowProgressChange)
+            {
+                Progress.SetStatus(status);
+            }
         }
 
-        public static void HideCancel()
+        public static void ShowProgress(string caption, bool topMost, bool showCancel)
         {
-            if (_cancel != null) _cancel.Visible = false;
+            Progress.Show(caption, topMost, showCancel);
+            AllowProgressChange = true;
         }
 
-        public static void Hide()
-        {
-            _window?.Close();
-            _window = null;
-        }
+        public static void SetStatus(string status) => Progress.SetStatus(status);
+
+        public static void SetComment(string comment, bool refresh) => Progress.SetComment(comment);
+
+        public static void InitCounter(int count, bool refresh) => Progress.InitCounter(count);
+
+        public static void IncrementProgressCounter(bool refresh) => Progress.IncrementCounter();
+
+        public static void HideCancel() => Progress.HideCancelButton();
+
+        public static void Hide() => Progress.Hide();
+
+        public static void Hide(bool resetCancel) => Progress.Hide(resetCancel);
     }
 }

@@ -23,5 +23,13 @@ namespace JalvoFen.ElementUtils
                 uiDocument.ShowElements(ids);
             }
         }
+
+        /// <summary>Selects the elements of the document, and with showElements brings them into view.</summary>
+        public static void SelectElementsInDocument(UIDocument uiDocument, List<Element> elements, bool showElements)
+        {
+            var set = new ElementSet();
+            elements.ForEach(e => set.Insert(e));
+            SelectElements(uiDocument, set, showElements);
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace JalvoFen.ProgressBar
     public static class Progress
     {
         private static Form _window;
+        private static Label _status;
         private static Label _comment;
         private static System.Windows.Forms.ProgressBar _bar;
         private static Button _cancel;
@@ -32,7 +33,8 @@ namespace JalvoFen.ProgressBar
         {
             Hide();
             _terminated = false;
-            _comment = new Label { Dock = DockStyle.Top, Height = 40, Name = "labelComment" };
+            _status = new Label { Dock = DockStyle.Top, Height = 20, Name = "labelStatus" };
+            _comment = new Label { Dock = DockStyle.Top, Height = 20, Name = "labelComment" };
             _bar = new System.Windows.Forms.ProgressBar { Dock = DockStyle.Top, Name = "progressBar" };
             _cancel = new Button { Text = Ac.Mui.Localization.GetString("buttonCancel", "Cancel"), Dock = DockStyle.Bottom, Visible = showCancel, Name = "buttonCancel" };
             _cancel.Click += (sender, args) => _terminated = true;
@@ -44,7 +46,15 @@ namespace JalvoFen.ProgressBar
             _window.Controls.Add(_cancel);
             _window.Controls.Add(_bar);
             _window.Controls.Add(_comment);
+            _window.Controls.Add(_status);
             _window.Show();
+            Application.DoEvents();
+        }
+
+        public static void SetStatus(string status)
+        {
+            if (_status == null) return;
+            _status.Text = status;
             Application.DoEvents();
         }
 
@@ -59,6 +69,28 @@ namespace JalvoFen.ProgressBar
         {
             if (_cancel == null) return;
             _cancel.Visible = true;
+            Application.DoEvents();
+        }
+
+        public static void HideCancelButton()
+        {
+            if (_cancel != null) _cancel.Visible = false;
+        }
+
+        /// <summary>The bar counts the steps of the job from none up to count.</summary>
+        public static void InitCounter(int count)
+        {
+            if (_bar == null) return;
+            _bar.Style = ProgressBarStyle.Continuous;
+            _bar.Maximum = count;
+            _bar.Value = 0;
+            Application.DoEvents();
+        }
+
+        public static void IncrementCounter()
+        {
+            if (_bar == null) return;
+            _bar.Value = System.Math.Min(_bar.Maximum, _bar.Value + 1);
             Application.DoEvents();
         }
 
@@ -83,6 +115,7 @@ namespace JalvoFen.ProgressBar
                 _window.Close();
                 _window.Dispose();
                 _window = null;
+                _status = null;
                 _comment = null;
                 _bar = null;
                 _cancel = null;

@@ -21,7 +21,13 @@ namespace Autodesk.Revit.DB
             floor.ChangeTypeId(floorTypeId);
             floor.LevelId = levelId;
             floor.AddParameter(new Parameter(new InternalDefinition("Height Offset From Level", BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM), StorageType.Double, 0.0));
+            floor._profile = profile.SelectMany(loop => loop).Select(curve => curve.GetEndPoint(0)).ToList();
             return floor;
         }
+
+        private List<XYZ> _profile;
+
+        /// <summary>The box around the floor's profile; as any element's where the model gave no profile.</summary>
+        public override BoundingBoxXYZ get_BoundingBox(View view) => _profile == null ? base.get_BoundingBox(view) : BoundingBoxXYZ.Around(_profile);
     }
 }

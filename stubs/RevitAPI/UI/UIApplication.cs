@@ -15,6 +15,16 @@ namespace Autodesk.Revit.UI
 
         public UIDocument ActiveUIDocument { get; }
         public ApplicationServices.Application Application { get; } = new ApplicationServices.Application();
+
+        /// <summary>Raised while Revit waits for the user: after a command, until nothing handles it.</summary>
+        public event System.EventHandler<Events.IdlingEventArgs> Idling;
+
+        /// <summary>Stand-in only: the host goes idle.</summary>
+        internal bool RaiseIdling()
+        {
+            Idling?.Invoke(this, new Events.IdlingEventArgs());
+            return Idling != null;
+        }
     }
 
     public class UIDocument

@@ -35,5 +35,7 @@ namespace JalvoFen.Revit.RAS.Classes.Area
         {
             cell = new DataGridViewComboBoxCell { DataSource = KeyValues, ValueMember = "Key", DisplayMember = "Value" };
         }
+
+        public bool ContainsKey(string key) => KeyValues.Exists(k => k.Key == key);
     }
 }

@@ -38,5 +38,9 @@ namespace JalvoFen.Revit.RAS.Classes.Area
 
         /// <summary>The value of the rule of that id, as text; null when the set has no such rule.</summary>
         public string GetValueString(Autodesk.Revit.DB.BuiltInParameter id) => RuleParameters.FirstOrDefault(r => r.Id == id)?.ValueString;
+
+        /// <summary>The value of the rule of that id as a number; 0 when the set has no such rule or it holds no number.</summary>
+        public double GetValueDouble(Autodesk.Revit.DB.BuiltInParameter id) =>
+            double.TryParse(GetValueString(id), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out var value) ? value : 0;
     }
 }

@@ -189,5 +189,15 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
             bidBrowser.tableLayoutPanel4.Controls.Add(button, column, 0);
             return button;
         }
+
+        /// <summary>Whether the browser follows changes of the model; a command turns it off while it changes the model itself.</summary>
+        public bool ExecuteUpdater = true;
+
+        /// <summary>Reads the elements again, and turns following the model's changes on or off.</summary>
+        public void RefreshDataHEAVY(bool preserveColumnsConfigurationForGrid, bool executeUpdater)
+        {
+            RefreshAllData(preserveColumnsConfigurationForGrid);
+            ExecuteUpdater = executeUpdater;
+        }
     }
 }

@@ -41,5 +41,8 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2.Controllers
             _transaction = null;
             _subTransaction = null;
         }
+
+        /// <summary>The classification menus of other browsers; the floor browsers go without them.</summary>
+        public bool createClassificationMenu, createClassificationMenuCuneco;
     }
 }
