@@ -60,6 +60,7 @@ namespace RevitHost
             if (element.Location is LocationPoint point) item["point"] = Point(point.Point);
             if (element.Location is LocationCurve curve)
                 item["curve"] = new JArray(Point(curve.Curve.GetEndPoint(0)), Point(curve.Curve.GetEndPoint(1)));
+            if (element is Floor floor && floor.Profile != null) item["profile"] = new JArray(floor.Profile.Select(Point));
             var parameters = new JObject();
             foreach (var p in element.Parameters)
             {
@@ -106,6 +107,7 @@ namespace RevitHost
             if (item["type"] != null) element.ChangeTypeId(Id(item["type"]));
             if (item["point"] != null) element.Location = new LocationPoint(Point(item["point"]));
             if (item["curve"] != null) element.Location = new LocationCurve(Line.CreateBound(Point(item["curve"][0]), Point(item["curve"][1])));
+            if (item["profile"] != null) ((Floor)element).Profile = item["profile"].Select(Point).ToList();
             foreach (var pair in (JObject)item["params"] ?? new JObject())
                 element.AddParameter(Parameter(pair.Key, pair.Value));
             foreach (var pair in (JObject)item["props"] ?? new JObject())

@@ -196,10 +196,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 			try
 			{
 				// Rule parameters come from the default configuration in the rules file, and the
-				// finish floor parameter holds the floor type name used as the key into
-				// floorTypesDic.
+				// type parameter holds the floor type name used as the key into floorTypesDic.
 				RuleParameterSet ruleParametrs = AreasInsertConfigurationForm.GetDefaultConfiguration(ds).rulesParameters;
-				string floorTypeName = ruleParametrs.GetValueString(BuiltInParameter.ROOM_FINISH_FLOOR);
+				string floorTypeName = ruleParametrs.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM);
 
 				if (floorTypesDic.ContainsKey(floorTypeName))
 				{
@@ -450,7 +449,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				// Unlike the stored-settings rebuild, every room here uses the current default
 				// configuration and its floor type.
 				RuleParameterSet ruleParametrs = AreasInsertConfigurationForm.GetDefaultConfiguration(ds).rulesParameters;
-				string floorTypeName = ruleParametrs.GetValueString(BuiltInParameter.ROOM_FINISH_FLOOR);
+				string floorTypeName = ruleParametrs.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM);
 
 				ProgressUtilities.ShowProgress(Ac.Mui.Localization.GetString("messageInsertingFloors"), true, false);
 				ProgressUtilities.SetStatus(Ac.Mui.Localization.GetString("messagePreparingData"));

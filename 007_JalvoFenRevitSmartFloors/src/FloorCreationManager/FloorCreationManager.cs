@@ -14,7 +14,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
     /// Floors from room boundaries, in the open transaction. Each boundary line along a wall moves out of
     /// the room by the rules of the preset (lengths in internal units): to the wall's centreline when asked,
     /// and by the wall offset, for exterior and interior walls each by their own rules; the floor reaches
-    /// through the wall's door openings when openings are included. The floor gets the floor type, the
+    /// under the wall's doors to its centreline when openings are included. The floor gets the floor type, the
     /// floor offset of the rules, and the rules it was made by.
     /// </summary>
     public class FloorCreationManager
@@ -84,7 +84,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
                 var edge = edges[i];
                 var length = (corners[(i + 1) % corners.Count] - corners[i]).DotProduct(edge.direction);
                 outline.Add(corners[i]);
-                if (!openings || edge.wall == null || edge.wall.Width - edge.shift < 1e-6)
+                if (!openings || edge.wall == null || edge.wall.Width / 2 - edge.shift < 1e-6)
                 {
                     continue;
                 }
@@ -95,7 +95,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
                     .OrderBy(door => door.at);
                 foreach (var (at, width) in doors)
                 {
-                    var depth = edge.outward * (edge.wall.Width - edge.shift);
+                    var depth = edge.outward * (edge.wall.Width / 2 - edge.shift);
                     var from = corners[i] + edge.direction * (at - width / 2);
                     var to = corners[i] + edge.direction * (at + width / 2);
                     outline.AddRange(new[] { from, from + depth, to + depth, to });

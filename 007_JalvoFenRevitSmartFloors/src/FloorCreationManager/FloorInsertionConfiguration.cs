@@ -23,6 +23,7 @@ using JalvoFen.Utilities;
 using JalvoFen.ElementUtils;
 using JalvoFen.Revit.Extentions.Common.Forms;
 using JalvoFen.Revit.UnitUtilities;
+using JalvoFen.Utilities.SerializationUtils;
 
 namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 {
@@ -107,6 +108,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 		{
             SetPosition();
 			buttonDefault.Text = Localization.GetString("commandPlaceFloor");
+			buttonDefault.Visible = true;
 		}
 
 		/// <summary>
@@ -157,7 +159,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					}
 
 					// The handler is attached only when floor types exist, so the value column is
-					// validated only for a usable preset.
+					// validated only for a usable preset; once, though this runs again on Shown.
+					dgData.CellValidating -= dgData_CellValidating;
 					dgData.CellValidating += dgData_CellValidating;
 				}
 				else
@@ -614,7 +617,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 						ManageOpeningCenterLineSelection();
 					}
 				}
-				else if (e.RowIndex == 0 || e.RowIndex == 2 || e.RowIndex == 7)
+				else if (e.ColumnIndex == 4 && (e.RowIndex == 0 || e.RowIndex == 2 || e.RowIndex == 7))
 				{
 					if (!ValidateMOV(e))
 					{
@@ -890,7 +893,11 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					// ClearNotExistingFloorTypes is what keeps the saved value within _floorTypes.
 					floorCreationManager.InsertionFloorType = this._floorTypes[floorTypeName];
 					var insertedFloors = new ElementSet();
-					floorCreationManager.CreateFloors(selectedRooms, this.activeParameterSet, ref insertedFloors, ref notInsertedFloorsReasons);
+					// The grid holds display units; the floors are made, and their rules kept, in internal units.
+					var apiRules = new RulesParametrsSerializationInfo();
+					apiRules.rules.Add(new RulesPaerametersSerializationEntity { rulesParameters = (RuleParameterSet)Serializer.DeserializeXml(Serializer.SerializeXml(this.activeParameterSet), typeof(RuleParameterSet), false) });
+					ConvertValuesToApi(ref apiRules, uiApp.ActiveUIDocument.Document);
+					floorCreationManager.CreateFloors(selectedRooms, apiRules.rules[0].rulesParameters, ref insertedFloors, ref notInsertedFloorsReasons);
 
 					ProgressUtilities.Hide(true);
 					MessageBox.Show(string.Format(Localization.GetString("messageInsertedFloors"), insertedFloors.Size, selectedRoomsCount), AppDomainUtils.ConfigAppDomain.GetComponentName(), MessageBoxButtons.OK, MessageBoxIcon.Information);

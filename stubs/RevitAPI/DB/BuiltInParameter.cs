@@ -21,5 +21,15 @@ namespace Autodesk.Revit.DB
         WALL_ATTR_WIDTH_PARAM = -1002102,
         WALL_KEY_REF_PARAM = -1002103,
         CURTAINGRIDCOL_INNER_ANGLE = -1002104,
+        // The floor presets key their rules by these numbers (and save them by name); named after the rule
+        // each keys, or the column it heads.
+        FLOOR_RULE_EXTERIOR_WALL_OFFSET = -1018270,
+        FLOOR_RULE_EXTERIOR_WALL_CENTERLINE = -1006430,
+        FLOOR_RULE_INTERIOR_WALL_OFFSET = -1012403,
+        FLOOR_RULE_INTERIOR_WALL_CENTERLINE = -1006434,
+        FLOOR_RULE_INCLUDE_OPENINGS = -1001301,
+        FLOOR_RULE_INCLUDE_MASS = -1001713,
+        SYMBOL_FAMILY_AND_TYPE_NAMES_PARAM = -1002003,
+        ID_PARAM = -1002100,
     }
 }

@@ -21,13 +21,14 @@ namespace Autodesk.Revit.DB
             floor.ChangeTypeId(floorTypeId);
             floor.LevelId = levelId;
             floor.AddParameter(new Parameter(new InternalDefinition("Height Offset From Level", BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM), StorageType.Double, 0.0));
-            floor._profile = profile.SelectMany(loop => loop).Select(curve => curve.GetEndPoint(0)).ToList();
+            floor.Profile = profile.SelectMany(loop => loop).Select(curve => curve.GetEndPoint(0)).ToList();
             return floor;
         }
 
-        private List<XYZ> _profile;
+        /// <summary>Stand-in only: the corners of the floor's outline, as it was made or as the model gives it.</summary>
+        internal List<XYZ> Profile { get; set; }
 
-        /// <summary>The box around the floor's profile; as any element's where the model gave no profile.</summary>
-        public override BoundingBoxXYZ get_BoundingBox(View view) => _profile == null ? base.get_BoundingBox(view) : BoundingBoxXYZ.Around(_profile);
+        /// <summary>The box around the floor's outline; as any element's where there is none.</summary>
+        public override BoundingBoxXYZ get_BoundingBox(View view) => Profile == null ? base.get_BoundingBox(view) : BoundingBoxXYZ.Around(Profile);
     }
 }

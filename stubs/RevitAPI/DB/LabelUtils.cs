@@ -16,6 +16,8 @@ namespace Autodesk.Revit.DB
             [BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM] = "Number of People",
             [BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM] = "Specified Supply Airflow",
             [BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM] = "Specified Exhaust Airflow",
+            [BuiltInParameter.SYMBOL_FAMILY_AND_TYPE_NAMES_PARAM] = "Family and Type",
+            [BuiltInParameter.ID_PARAM] = "ID",
         };
 
         /// <summary>The label; for a parameter the stand-in has no label of, its enum name or number.</summary>

@@ -20,8 +20,9 @@ namespace JalvoFen.Utilities.AppDomainUtils
 
         public static string GetFilePath(string fileName) => Path.Combine(Folder, fileName ?? string.Empty);
 
-        /// <summary>The object read from the file; throws when it is missing or unreadable.</summary>
-        public static object DeserializeXml(Type type, string fileName) => DeserializeXmlFromPath(type, GetFilePath(fileName), false);
+        /// <summary>The object read from the file; null when there is no such file, and throws when it is unreadable.</summary>
+        public static object DeserializeXml(Type type, string fileName) =>
+            File.Exists(GetFilePath(fileName)) ? DeserializeXmlFromPath(type, GetFilePath(fileName), false) : null;
 
         /// <summary>The object read from the file; when silent, null instead of an exception.</summary>
         public static object DeserializeXml(Type type, string fileName, bool silent) => DeserializeXmlFromPath(type, GetFilePath(fileName), silent);
