@@ -1212,9 +1212,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 			if (rulesSerializationInfo2 != null)
 			{
                 ConvertValuesFromApi(ref rulesSerializationInfo2, uiApp.ActiveUIDocument.Document);
-                // The grid is rebound to the file's default preset here. The combo box change
-                // below then loads the new preset through SelectedIndexChanged.
-                dgData.DataSource = AreasInsertConfigurationForm.GetDefaultConfiguration(rulesSerializationInfo2);
+                // The combo box change below loads the new preset through SelectedIndexChanged.
 				// _updateAfterSaveAs lets SelectedIndexChanged run even while _dataSourceAdded is
 				// true. This way the freshly saved preset is loaded into the grid when the combo
 				// box is rebound to the reread list.
