@@ -31,9 +31,6 @@ namespace JalvoFen.Revit.Extentions.Common.Controls
         /// <summary>Raised after rows were copied into the table.</summary>
         public event EventHandler AfterInsert;
 
-        /// <summary>Raised with the rows about to be deleted from the table.</summary>
-        public event Action<List<DataRow>> RowsDeleting;
-
         public BidBrowser()
         {
             tableLayoutPanel4 = new TableLayoutPanel { Name = "tableLayoutPanel4", Dock = DockStyle.Top, AutoSize = true, ColumnCount = 5, RowCount = 1 };
@@ -119,7 +116,6 @@ namespace JalvoFen.Revit.Extentions.Common.Controls
         {
             var rows = SelectedGridRows().Select(r => (r.DataBoundItem as DataRowView)?.Row).Where(r => r != null).ToList();
             if (rows.Count == 0) return;
-            RowsDeleting?.Invoke(rows);
             foreach (var row in rows) row.Table.Rows.Remove(row);
         }
 

@@ -37,8 +37,6 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
             bidBrowser = new BidBrowser { Name = "bidBrowser", Dock = DockStyle.Fill, hideCopyRow = true };
             bidBrowser.ConfigureGroupingButton = ToolButton("buttonConfigureGrouping", "Grouping...", 0, ConfigureGrouping);
             ToolButton("buttonSelectColumns", "Columns...", 1, SelectColumns);
-            bidBrowser.RowsDeleting += DeleteElements;
-            bidBrowser.dataGridView.CellEndEdit += WriteParameter;
             Controls.Add(bidBrowser);
         }
 
@@ -112,35 +110,6 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
 
         private static string Text(Parameter parameter) =>
             parameter == null ? string.Empty : parameter.StorageType == StorageType.String ? parameter.AsString() ?? string.Empty : parameter.AsValueString() ?? string.Empty;
-
-        private void WriteParameter(object sender, DataGridViewCellEventArgs e)
-        {
-            var column = _columns.FirstOrDefault(c => c.Name == bidBrowser.dataGridView.Columns[e.ColumnIndex].Name);
-            var row = bidBrowser.dataGridView.Rows[e.RowIndex];
-            var parameter = column?.Of(((ElementInfoCS)GetBoundRow(row)[ElementColumn]).Element);
-            if (parameter == null) return;
-            var text = Convert.ToString(row.Cells[e.ColumnIndex].Value, CultureInfo.CurrentCulture);
-            try
-            {
-                switch (parameter.StorageType)
-                {
-                    case StorageType.String: parameter.Set(text); break;
-                    case StorageType.Integer: parameter.Set(int.Parse(text, CultureInfo.CurrentCulture)); break;
-                    case StorageType.Double: parameter.Set(double.Parse(text, CultureInfo.CurrentCulture)); break;
-                }
-            }
-            catch (Exception exception)
-            {
-                MessageBox.Show(exception.Message, parameter.Definition.Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            }
-            row.Cells[e.ColumnIndex].Value = Text(parameter);
-        }
-
-        private void DeleteElements(List<DataRow> rows)
-        {
-            var ids = rows.Select(r => ((ElementInfoCS)r[ElementColumn]).Element.Id).ToList();
-            uiApp.ActiveUIDocument.Document.Delete(ids);
-        }
 
         private void ConfigureGrouping(object sender, EventArgs e)
         {
