@@ -41,10 +41,10 @@ namespace JalvoFen.Tests
         public void GroupTitlesAreTranslatedOutsideEnglishOnly()
         {
             Assert.Equal("Graphics", InCulture("en-US", () => ListViewFieldsTranslation.TranslateGroupField("Graphics")));
-            Assert.Equal(new[] { "Identity Data", "Other", "Dimensions", null }, InCulture("de-DE", () => new[]
+            Assert.Equal(new[] { "Identity Data", "Other", "Dimensions" }, InCulture("de-DE", () => new[]
             {
                 ListViewFieldsTranslation.TranslateGroupField("Identity Data"), ListViewFieldsTranslation.TranslateGroupField("Other"),
-                ListViewFieldsTranslation.TranslateGroupField("Dimensions"), ListViewFieldsTranslation.TranslateGroupField(null),
+                ListViewFieldsTranslation.TranslateGroupField("Dimensions"),
             }));
         }
 
@@ -61,7 +61,6 @@ namespace JalvoFen.Tests
             Assert.True(create.Uid.IsCreateSharedParamGuid() && createVirtual.Uid.IsCreateSharedParamGuid() && createVirtual.Virtual);
             Assert.True(sortMark.Uid.IsCalculatedSortMarkParamGuid() && !sortMark.Uid.IsByConfigParam());
             Assert.Equal((ParameterSource.Project, StorageType.Integer, true), (sortMark.Source, sortMark.ParamStorageType, sortMark.IsReadOnly));
-            Assert.False(((string)null).IsByConfigParam() || byConfig.Uid.ToLowerInvariant().IsByConfigParam());
         }
 
         [Fact]

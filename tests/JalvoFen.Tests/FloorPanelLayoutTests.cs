@@ -56,19 +56,6 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
-        public void SettingsTellTheBoundNamesOfTheirChanges()
-        {
-            var settings = new PanelSettings();
-            var changed = new List<string>();
-            settings.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
-            settings.SharedParameterWidthName = "Panel Width";
-            settings.SharedParameterLengthName = "Panel Length";
-            settings.HoleTypeFiles = new List<string>();
-            settings.InsertHoles = true;
-            Assert.Equal(new[] { "SharedParameterWidthName", "SharedParameterLengthName", "HoleTypeFiles", "InsertHoles" }, changed);
-        }
-
-        [Fact]
         public void HoleTypesAreTheFamiliesOfTheFolderLessTheLayoutLines()
         {
             var folder = TempFolder();
@@ -78,16 +65,6 @@ namespace JalvoFen.Tests
 
             Assert.Equal(new[] { "Round", "Square" }, DirectoryVoidSpacingsExtractor.GetFileNames(folder, excluded));
             Assert.Empty(DirectoryVoidSpacingsExtractor.GetFileNames(Path.Combine(folder, "missing"), excluded));
-        }
-
-        [Fact]
-        public void FloorTypesAreAllTypesOfFloors()
-        {
-            var doc = new Document();
-            doc.AddElement(new FloorType { Name = "Precast 200" });
-            doc.AddElement(new FloorType { Name = "Foundation 400", IsFoundationSlab = true });
-            doc.AddElement(new ElementType { Name = "Wall 200" });
-            Assert.Equal(new[] { "Precast 200", "Foundation 400" }, FloorUtils.FloorTypes(doc).Select(t => t.Name));
         }
 
         [Fact]

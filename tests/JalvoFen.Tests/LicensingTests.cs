@@ -31,16 +31,9 @@ namespace JalvoFen.Tests
         [Fact]
         public void DistributorConfigurationIsReadFromItsFile()
         {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, "<configuration><appSettings><add key=\"Distributor\" value=\"North\"/>" +
-                "<add key=\"Region\" value=\"EU\"/></appSettings></configuration>");
-            using (var stream = File.OpenRead(path))
-            {
-                var configuration = (DistributorConfiguration)new XmlSerializer(typeof(DistributorConfiguration)).Deserialize(stream);
-                Assert.Equal(new[] { "Distributor=North", "Region=EU" },
-                    configuration.AppSettings.Adds.ConvertAll(a => a.Key + "=" + a.Value));
-            }
-            File.Delete(path);
+            var configuration = (DistributorConfiguration)new XmlSerializer(typeof(DistributorConfiguration)).Deserialize(new StringReader(
+                "<configuration><appSettings><add key=\"Distributor\" value=\"North\"/><add key=\"Region\" value=\"EU\"/></appSettings></configuration>"));
+            Assert.Equal(new[] { "Distributor=North", "Region=EU" }, configuration.AppSettings.Adds.ConvertAll(a => a.Key + "=" + a.Value));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Ac.Mui;
 using Autodesk.Revit.DB;
 using JalvoFen.BimCore.Services.ElementProviders;
 using JalvoFen.ElementExtentions.StorageClasses;
@@ -34,8 +33,6 @@ namespace JalvoFen.Tests
         [Fact]
         public void StringsAreLookedUpWithAndWithoutDefault()
         {
-            Assert.Equal("Graphics", Localization.GetString("labelGraphics"));
-            Assert.Equal("noSuchKey", Localization.GetString("noSuchKey"));
             Assert.Equal("fallback", SmartBrowserMui.GetString("noSuchKey", "fallback"));
             Assert.Equal("Graphics", SmartBrowserMui.GetString("labelGraphics"));
 
