@@ -7,7 +7,6 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         ELEM_TYPE_PARAM = -1002050,
         FLOOR_HEIGHTABOVELEVEL_PARAM = -1001951,
-        ROOM_FINISH_FLOOR = -1003263,
         // The add-ins name these only by name; the numbers are the stand-in's own, kept clear of the
         // numbers they cast (-1006903 to -1006907).
         ROOM_NUMBER = -1006921,

@@ -20,9 +20,6 @@ namespace Autodesk.Revit.DB
         public string Name { get; }
         public BuiltInCategory BuiltInCategory { get; }
 
-        public static Category GetCategory(Document document, BuiltInCategory builtInCategory) =>
-            document.Settings.Categories.get_Item(builtInCategory);
-
         public static Category GetCategory(Document document, ElementId categoryId) =>
             document.Settings.Categories.Cast<Category>().FirstOrDefault(c => c.Id == categoryId);
     }
@@ -38,9 +35,7 @@ namespace Autodesk.Revit.DB
                 .ToDictionary(c => c, c => new Category(c));
         }
 
-        public int Size => _categories.Count;
         public Category get_Item(BuiltInCategory builtInCategory) => _categories[builtInCategory];
-        public Category get_Item(string name) => _categories.Values.FirstOrDefault(c => c.Name == name);
         [System.Runtime.CompilerServices.IndexerName("Category")]
         public Category this[BuiltInCategory builtInCategory] => get_Item(builtInCategory);
         public IEnumerator GetEnumerator() => _categories.Values.GetEnumerator();

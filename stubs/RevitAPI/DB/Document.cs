@@ -20,7 +20,6 @@ namespace Autodesk.Revit.DB
         }
 
         public string Title { get; set; }
-        public string PathName { get; set; } = "";
         public bool IsFamilyDocument { get; set; }
         public bool IsModifiable => _scopes.Count > 0;
         public Settings Settings { get; }

@@ -9,14 +9,12 @@ namespace Autodesk.Revit.DB
         private readonly List<Element> _elements = new List<Element>();
 
         public int Size => _elements.Count;
-        public bool IsEmpty => _elements.Count == 0;
         public bool Insert(Element element)
         {
             if (Contains(element)) return false;
             _elements.Add(element);
             return true;
         }
-        public bool Erase(Element element) => _elements.RemoveAll(e => e.Id == element.Id) > 0;
         public bool Contains(Element element) => _elements.Exists(e => e.Id == element.Id);
         public void Clear() => _elements.Clear();
         public IEnumerator GetEnumerator() => _elements.GetEnumerator();

@@ -37,7 +37,6 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
         public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
         public FilteredElementCollector OfCategoryId(ElementId categoryId) => WherePasses(new ElementCategoryFilter(categoryId));
-        public FilteredElementCollector WhereElementIsElementType() => Where(e => e is ElementType);
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
 
         private FilteredElementCollector Where(Func<Element, bool> filter)
@@ -47,9 +46,6 @@ namespace Autodesk.Revit.DB
         }
 
         public IList<Element> ToElements() => this.ToList();
-        public ICollection<ElementId> ToElementIds() => this.Select(e => e.Id).ToList();
-        public Element FirstElement() => this.FirstOrDefault();
-        public int GetElementCount() => this.Count();
 
         public IEnumerator<Element> GetEnumerator() =>
             _document.AllElements.Where(e => _filters.All(f => f(e))).ToList().GetEnumerator();

@@ -37,15 +37,13 @@ namespace Autodesk.Revit.DB
         }
 
         public TransactionStatus GetStatus() => _status;
-        public bool HasStarted() => _status == TransactionStatus.Started;
-        public bool HasEnded() => _status == TransactionStatus.Committed || _status == TransactionStatus.RolledBack;
         public FailureHandlingOptions GetFailureHandlingOptions() => _options;
         public void SetFailureHandlingOptions(FailureHandlingOptions options) => _options = options;
 
         public TransactionStatus Commit()
         {
             EnsureStarted();
-            var accessor = new FailuresAccessor(_document, Name, _failures);
+            var accessor = new FailuresAccessor(Name, _failures);
             var preprocessor = _options.FailuresPreprocessor;
             // A preprocessor that resolves failures asks for another round, as Revit does; ten rounds at most.
             for (var round = 0; preprocessor != null && _failures.Count > 0; round++)
@@ -96,7 +94,6 @@ namespace Autodesk.Revit.DB
         }
 
         public TransactionStatus GetStatus() => _status;
-        public bool HasStarted() => _status == TransactionStatus.Started;
 
         public TransactionStatus Commit()
         {

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
     {
         public static readonly XYZ Zero = new XYZ(0, 0, 0);
         public static readonly XYZ BasisX = new XYZ(1, 0, 0);
-        public static readonly XYZ BasisY = new XYZ(0, 1, 0);
         public static readonly XYZ BasisZ = new XYZ(0, 0, 1);
 
         public XYZ() : this(0, 0, 0) { }
@@ -25,17 +24,9 @@ namespace Autodesk.Revit.DB
         public XYZ CrossProduct(XYZ o) => new XYZ(Y * o.Z - Z * o.Y, Z * o.X - X * o.Z, X * o.Y - Y * o.X);
         public XYZ Normalize() { var l = GetLength(); return l == 0 ? this : this / l; }
         public XYZ Add(XYZ o) => this + o;
-        public XYZ Subtract(XYZ o) => this - o;
-        public XYZ Multiply(double d) => this * d;
-        public XYZ Negate() => -this;
         public bool IsZeroLength() => GetLength() < 1e-9;
         public bool IsAlmostEqualTo(XYZ o) => IsAlmostEqualTo(o, 1e-9);
         public bool IsAlmostEqualTo(XYZ o, double tolerance) => DistanceTo(o) <= tolerance;
-        public double AngleTo(XYZ o)
-        {
-            var cos = DotProduct(o) / (GetLength() * o.GetLength());
-            return Math.Acos(Math.Max(-1, Math.Min(1, cos)));
-        }
 
         public static XYZ operator +(XYZ a, XYZ b) => new XYZ(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static XYZ operator -(XYZ a, XYZ b) => new XYZ(a.X - b.X, a.Y - b.Y, a.Z - b.Z);

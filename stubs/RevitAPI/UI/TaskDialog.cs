@@ -3,14 +3,8 @@ using System;
 
 namespace Autodesk.Revit.UI
 {
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8 }
-
     public class TaskDialog
     {
-        public static TaskDialogResult Show(string title, string mainInstruction)
-        {
-            Console.WriteLine("[" + title + "] " + mainInstruction);
-            return TaskDialogResult.Close;
-        }
+        public static void Show(string title, string mainInstruction) => Console.WriteLine("[" + title + "] " + mainInstruction);
     }
 }

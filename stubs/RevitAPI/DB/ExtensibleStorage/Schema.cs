@@ -54,8 +54,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         internal FieldBuilder(string name, Type valueType) { Name = name; ValueType = valueType; }
         internal string Name { get; }
         internal Type ValueType { get; }
-        public string Documentation { get; private set; }
-        public FieldBuilder SetDocumentation(string documentation) { Documentation = documentation; return this; }
     }
 
     public class SchemaBuilder
@@ -69,7 +67,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetSchemaName(string name) { Name = name; return this; }
         public SchemaBuilder SetReadAccessLevel(AccessLevel level) => this;
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) => this;
-        public SchemaBuilder SetVendorId(string vendorId) => this;
         public SchemaBuilder SetDocumentation(string documentation) => this;
 
         public FieldBuilder AddSimpleField(string name, Type type)
