@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -14,6 +15,7 @@ using JalvoFen.Revit.FramingExtensions4D.Classes.CNC.ExportConfig;
 using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses;
 using JalvoFen.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
 using JalvoFen.Revit.FramingExtensions4D.Classes.Mark;
+using JalvoFen.Revit.FramingExtensions4D.Commands;
 using JalvoFen.Revit.FramingExtensions4D.Forms;
 using JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels;
 using JalvoFen.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
@@ -66,6 +68,39 @@ namespace JalvoFen.Tests
             Assert.Equal("Bridging", steel.Nogging.PreviewResourceImage);
             Assert.EndsWith(@"Tree\Bridging.png", steel.Nogging2.ResourceImage);
             Assert.Equal("Rafters and Plates", InState(() => new TreeNodesInfoVM().WallFraming.DisplayName, FrameHostType.RoofFrame));
+        }
+
+        [Fact]
+        public void TheCommandShowsThePresetOfTheSelectedHostAndItsStructuralMaterial()
+        {
+            var doc = new Document();
+            ElementType HostType(ElementType type, string materialClass)
+            {
+                var material = doc.AddElement(new Material { MaterialClass = materialClass });
+                ((HostObjAttributes)type).SetCompoundStructure(CompoundStructure.CreateSimpleCompoundStructure(new[]
+                {
+                    new CompoundStructureLayer(0.1, MaterialFunctionAssignment.Finish1, ElementId.InvalidElementId),
+                    new CompoundStructureLayer(0.2, MaterialFunctionAssignment.Structure, material.Id),
+                }));
+                return doc.AddElement(type);
+            }
+            var floor = new Floor();
+            floor.ChangeTypeId(HostType(new FloorType(), "Wood").Id);
+            var steelWall = HostType(new WallType(), "Metal");
+            var stud = doc.AddElement(new FamilyInstance());
+            var app = new UIApplication(new UIDocument(doc));
+            FramingConfigurationVM Tree(FrameHostType tool, params Element[] selected)
+            {
+                app.ActiveUIDocument.Selection.SetElementIds(selected.Select(e => e.Id).ToList());
+                return InState(() => FramingConfigurationCommand.CreateViewModel(app.ActiveUIDocument), tool);
+            }
+
+            var floorTree = Tree(FrameHostType.WallFrame, stud, doc.AddElement(floor));
+            Assert.Equal((FrameHostType.FloorFrame, "Floor Framing", false), (floorTree.Preset.Ft, floorTree["WallFraming"].Name, floorTree["DoorFraming"].IsVisible));
+            var steelTree = Tree(FrameHostType.RoofFrame, steelWall);
+            Assert.Equal((FrameHostType.WallFrame, "Bridging", null), (steelTree.Preset.Ft, steelTree["Bridging"].RuleParamProvider[0].DisplayName, steelTree["Nogging"]));
+            var unselected = Tree(FrameHostType.RoofFrame, stud);
+            Assert.Equal((FrameHostType.RoofFrame, "Rafters and Plates"), (unselected.Preset.Ft, unselected["WallFraming"].Name));
         }
 
         [Fact]
@@ -225,6 +260,10 @@ namespace JalvoFen.Tests
             Assert.False(side.AddTabCommand.CanExecute(null));
             foreach (var tab in details.Tabs.Cast<TreeViewTabProviderWithAddRemove>().ToList()) tab.RemoveTabCommand.Execute(null);
             Assert.Single(details.Tabs);
+            var culture = CultureInfo.CurrentUICulture;
+            CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+            try { Assert.EndsWith(@"Tabs\PointEndFacesTree_Tab1_2D_EN.png", ((TreeViewTabProviderWithAddRemove)new SmartDetailsConfigVM().Tabs[0]).TabInnerImage); }
+            finally { CultureInfo.CurrentUICulture = culture; }
 
             var cnc = new AdvancedConfigVM();
             var siding = (TreeViewTabProviderWithAddRemove)cnc.Tabs.Last();

@@ -33,6 +33,8 @@ namespace Autodesk.Revit.DB
         public WallFunction Function { get; set; }
     }
 
+    public class RoofType : HostObjAttributes { }
+
     public class CompoundStructureLayer
     {
         public CompoundStructureLayer(double width, MaterialFunctionAssignment function, ElementId materialId)
@@ -57,6 +59,11 @@ namespace Autodesk.Revit.DB
         public static CompoundStructure CreateSimpleCompoundStructure(IList<CompoundStructureLayer> layers) => new CompoundStructure(layers);
 
         public IList<CompoundStructureLayer> GetLayers() => _layers.ToList();
+
+        public ElementId GetMaterialId(int layerIdx) => _layers[layerIdx].MaterialId;
+
+        /// <summary>The layer whose material gives the structural properties of the type: the first structure layer, else -1.</summary>
+        public int StructuralMaterialIndex => _layers.FindIndex(layer => layer.Function == MaterialFunctionAssignment.Structure);
     }
 
     /// <summary>A part made from one layer of a host; its "Material" parameter names the layer's material.</summary>
