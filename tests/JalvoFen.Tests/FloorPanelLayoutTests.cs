@@ -7,9 +7,12 @@ using System.Xml.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using JalvoFen.ElementExtentions;
 using JalvoFen.ElementUtils;
 using JalvoFen.FloorPanelLayout.Common;
+using JalvoFen.FloorPanelLayout.Helpers;
 using JalvoFen.SplitExtentions.Persistance;
+using JalvoFen.Utilities.AppDomainUtils;
 using Xunit;
 
 namespace JalvoFen.Tests
@@ -56,15 +59,27 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
-        public void HoleTypesAreTheFamiliesOfTheFolderLessTheLayoutLines()
+        public void HoleTypesAreTheVoidSpacingFamiliesLessTheLayoutLines()
         {
-            var folder = TempFolder();
-            foreach (var file in new[] { "Square.rfa", "Round.rfa", GlobalParameters.NamePanelLayoutLine + ".rfa", GlobalParameters.NameRegionLayoutLine + ".rfa", "readme.txt" })
-                File.WriteAllText(Path.Combine(folder, file), "");
-            var excluded = new List<string> { GlobalParameters.NameRegionLayoutLine, GlobalParameters.NamePanelLayoutLine };
+            var appData = ApplicationData.Folder;
+            ApplicationData.Folder = TempFolder();
+            try
+            {
+                // As the panel settings window lists them, from the folder where the void-spacing settings keep the families.
+                var folder = HelperUtils.GetActiveLocation(new DocumentContainer(new UIDocument(new Document())));
+                var excluded = new List<string> { GlobalParameters.NameRegionLayoutLine, GlobalParameters.NamePanelLayoutLine };
+                Assert.Empty(DirectoryVoidSpacingsExtractor.GetFileNames(folder, excluded));
+                Directory.CreateDirectory(DirectoryVoidSpacingsExtractor.VoidSpacingsFolder);
+                foreach (var file in new[] { "Square.rfa", "Round.rfa", GlobalParameters.NamePanelLayoutLine + ".rfa", GlobalParameters.NameRegionLayoutLine + ".rfa", "readme.txt" })
+                    File.WriteAllText(Path.Combine(DirectoryVoidSpacingsExtractor.VoidSpacingsFolder, file), "");
 
-            Assert.Equal(new[] { "Round", "Square" }, DirectoryVoidSpacingsExtractor.GetFileNames(folder, excluded));
-            Assert.Empty(DirectoryVoidSpacingsExtractor.GetFileNames(Path.Combine(folder, "missing"), excluded));
+                Assert.Equal(new[] { "Round", "Square" }, DirectoryVoidSpacingsExtractor.GetFileNames(folder, excluded));
+            }
+            finally
+            {
+                Directory.Delete(ApplicationData.Folder, true);
+                ApplicationData.Folder = appData;
+            }
         }
 
         [Fact]

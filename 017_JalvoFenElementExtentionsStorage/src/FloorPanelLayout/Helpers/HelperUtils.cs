@@ -1,6 +1,5 @@
-using System;
-using System.IO;
 using JalvoFen.ElementExtentions;
+using JalvoFen.ElementUtils;
 
 namespace JalvoFen.FloorPanelLayout.Helpers
 {
@@ -9,11 +8,10 @@ namespace JalvoFen.FloorPanelLayout.Helpers
     /// </summary>
     public static class HelperUtils
     {
-        /// <summary>The user's folder of hole-type families for the Revit version that has the document open.</summary>
+        /// <summary>The folder of the hole-type families: the void-spacing families that part 007's settings keep.</summary>
         public static string GetActiveLocation(DocumentContainer docH)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JalvoFen", "FloorPanelLayout",
-                docH.UiDoc.Application.Application.VersionNumber, "Hole Types");
+            return DirectoryVoidSpacingsExtractor.VoidSpacingsFolder;
         }
     }
 }
