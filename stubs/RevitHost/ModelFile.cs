@@ -62,7 +62,7 @@ namespace RevitHost
                 item["curve"] = new JArray(Point(curve.Curve.GetEndPoint(0)), Point(curve.Curve.GetEndPoint(1)));
             if (element is Floor floor && floor.Profile != null) item["profile"] = new JArray(floor.Profile.Select(Point));
             var parameters = new JObject();
-            foreach (var p in element.Parameters)
+            foreach (Parameter p in element.Parameters)
             {
                 var value = new JObject { ["type"] = p.StorageType.ToString(), ["value"] = Value(ValueOf(p)) };
                 if (p.Definition is InternalDefinition d && d.BuiltInParameter != BuiltInParameter.INVALID) value["builtIn"] = d.BuiltInParameter.ToString();

@@ -205,7 +205,7 @@ namespace JalvoFen.Tests
                 new MarkParametersWithFramingLayer { Framing = "W12" }.Apply(bare, true);
                 t.Commit();
             }
-            Assert.Equal(new[] { "W12", "", "S1", "old" }, beam.Parameters.Select(p => p.AsString()));
+            Assert.Equal(new[] { "W12", "", "S1", "old" }, beam.Parameters.Cast<Parameter>().Select(p => p.AsString()));
         }
 
         [Fact]

@@ -13,6 +13,7 @@ using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Measure.Enums;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model;
 using JalvoFen.Revit.FramingDimensioning.DataAccess.Repositories;
+using JalvoFen.Revit.FramingExtensions4D;
 using JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.MessageViewModels;
 using JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelWrappers;
 using JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels;
@@ -97,7 +98,7 @@ namespace JalvoFen.Tests
             var uiDoc = new UIDocument(doc);
             uiDoc.Selection.SetElementIds(new[] { b1.Id, b2.Id });
 
-            var panel = new AsyncMainViewModel(uiDoc, repository);
+            var panel = new AsyncMainViewModel(uiDoc, repository, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Panel Settings.xml"));
             Assert.Equal("Beams", panel.SelectedConfiguration);
             var dimensions = panel.DimensionSelection();
             Assert.Equal(new[] { (b1.Id, linear), (b1.Id, first), (b2.Id, first) },
@@ -130,24 +131,111 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
-        public void ChangingTheCategoryRebuildsTheHostFilterFromItsParameters()
+        public void TheRuleWindowGivesTheSelectedRuleItsCategoryAndHostFilterAndThePanelFiltersByThem()
         {
             var doc = new Document();
-            Beam(doc, "B1", BuiltInCategory.OST_StructuralFraming, 0);
+            doc.ActiveView = doc.AddElement(new View());
+            doc.AddElement(new DimensionType { Name = "Linear" });
+            var (b1, b2) = (Beam(doc, "B1", BuiltInCategory.OST_StructuralFraming, 0), Beam(doc, "B2", BuiltInCategory.OST_StructuralFraming, 2));
             doc.AddElement(new Element { Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Doors) }).AddParameter(new Parameter("Width", StorageType.Double, 0.9));
-            var rule = new ElementMeasureRule();
-            var details = new CommonMeasureDetailsWrapper(rule.CommonDetails);
-            var shown = new List<string>();
-            details.PropertyChanged += (s, e) => shown.Add(e.PropertyName);
-            var filtering = new FilteringViewModel();
-            filtering.ChangeFilteringConfig(new ParameterFiltersRepository(doc), rule, details);
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var repository = new DimensionConfigurationRepository(Path.Combine(folder, "Framing"));
+            repository.Save("Beams", new DimensionConfiguration { Rules = { new ElementMeasureRule { Name = "All" }, new ElementMeasureRule { Name = "Not B1" } } });
 
-            filtering.FilterParametersCategoryComboboxVm.CurrentItem = BuiltInCategory.OST_Doors;
-            Assert.Equal(new[] { "Width" }, details.FilterSetVm.AvailableFilters.Select(f => f.Name));
-            Assert.Same(rule.CommonDetails.HostFilter, details.FilterSetVm.Model);
-            filtering.FilterParametersCategoryComboboxVm.CurrentItem = BuiltInCategory.OST_Windows;
-            Assert.Equal(new[] { "Mark", "Width" }, details.Filters.Single().AvailableFilters.Select(f => f.Name));
-            Assert.Equal(new[] { "HostFilter", "HostFilter" }, shown);
+            var window = new DimensionConfigurationMainViewModel(repository, "Beams", doc);
+            // The category box is bound through Filtering: the window takes another box only when Filtering announces it.
+            var box = window.Filtering.FilterParametersCategoryComboboxVm;
+            window.Filtering.PropertyChanged += (s, e) => box = e.PropertyName == nameof(FilteringViewModel.FilterParametersCategoryComboboxVm) ? window.Filtering.FilterParametersCategoryComboboxVm : box;
+            window.Load();
+            window.SelectedRule = window.Rules[1];
+            var announced = new List<string>();
+            window.CommonMeasureDetails.PropertyChanged += (s, e) => announced.Add(e.PropertyName);
+            box.CurrentItem = BuiltInCategory.OST_Doors;
+            Assert.Equal((BuiltInCategory.INVALID, BuiltInCategory.OST_Doors), (window.Rules[0].ParametersCategory, window.Rules[1].ParametersCategory));
+            Assert.Equal(new[] { "Width" }, window.CommonMeasureDetails.Filters.Single().AvailableFilters.Select(f => f.Name));
+            box.CurrentItem = BuiltInCategory.OST_Windows;
+            Assert.Contains("Filters", announced);
+
+            // No windows: the filters of all elements. The rows' boxes set the filter, criteria and value.
+            var filters = window.CommonMeasureDetails.Filters.Single();
+            Assert.Equal(new[] { "Mark", "Width" }, filters.AvailableFilters.Select(f => f.Name));
+            filters.AddRuleCommand.Execute(null);
+            filters.AddRuleCommand.Execute(null);
+            var row = filters.Model.Rules[0];
+            Assert.Equal("Mark", row.FilterName);
+            (row.Criteria, row.Value) = (FilterCriteria.NotEqual, "b1");
+            filters.RemoveRuleCommand.Execute(filters.Model.Rules[1]);
+            window.Save();
+
+            var reopened = new DimensionConfigurationMainViewModel(repository, "Beams", doc);
+            reopened.Load();
+            reopened.SelectedRule = reopened.Rules[1];
+            Assert.Equal(BuiltInCategory.OST_Windows, reopened.Filtering.FilterParametersCategoryComboboxVm.CurrentItem);
+            Assert.Equal(("Mark", FilterCriteria.NotEqual, "b1"), reopened.CommonMeasureDetails.Filters.Single().Model.Rules.Select(r => (r.FilterName, r.Criteria, r.Value)).Single());
+
+            var uiDoc = new UIDocument(doc);
+            uiDoc.Selection.SetElementIds(new[] { b1.Id, b2.Id });
+            var dimensions = new AsyncMainViewModel(uiDoc, repository, Path.Combine(folder, "Panel Settings.xml")).DimensionSelection();
+            Assert.Equal(new[] { b1.Id, b2.Id, b2.Id }, dimensions.Select(d => d.References.get_Item(0).ElementId));
+        }
+
+        private static FamilyInstance Framing(Document doc, XYZ facing, XYZ start, XYZ end) =>
+            doc.AddElement(new FamilyInstance { FacingOrientation = facing, Location = new LocationCurve(Line.CreateBound(start, end)) });
+
+        [Fact]
+        public void ThePanelKeepsItsSettingsAndDimensionsThePlacesTheyLetThroughJoiningWhereAsked()
+        {
+            var doc = new Document();
+            doc.ActiveView = doc.AddElement(new View { ViewDirection = new XYZ(0, -1, 0) });
+            doc.AddElement(new DimensionType { Name = "Linear" });
+            var (toViewer, away, across) = (new XYZ(0, -1, 0), new XYZ(0, 1, 0), new XYZ(1, 0, 0));
+            var front1 = Framing(doc, toViewer, new XYZ(0, 0, 0), new XYZ(2, 0, 0));
+            var front2 = Framing(doc, toViewer, new XYZ(2, 0, 0), new XYZ(5, 0, 0));
+            var back = Framing(doc, away, new XYZ(0, 4, 0), new XYZ(3, 4, 0));
+            var side = Framing(doc, across, new XYZ(6, 0, 0), new XYZ(6, 0, 3));
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var repository = new DimensionConfigurationRepository(Path.Combine(folder, "Framing"));
+            repository.Save("Walls", new DimensionConfiguration { Rules = { new ElementMeasureRule { DimensionTypeName = "Linear" } } });
+            var uiDoc = new UIDocument(doc);
+            uiDoc.Selection.SetElementIds(new[] { front1.Id, front2.Id, back.Id, side.Id });
+            var settingsPath = Path.Combine(folder, "Panel Settings.xml");
+            var panel = new AsyncMainViewModel(uiDoc, repository, settingsPath);
+
+            IEnumerable<(ElementId, int)> Dimensioned(AsyncMainViewModel p) => p.DimensionSelection().Select(d => (d.References.get_Item(0).ElementId, d.References.Size));
+            Assert.Equal(new[] { (front1.Id, 2), (front2.Id, 2), (side.Id, 2) }, Dimensioned(panel));
+
+            var settings = new ConfigurationSettingsMainViewModel(panel.Visibility, panel.Sides);
+            settings.Visibility.Back = true;
+            settings.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Sides).CreateDimensions = false;
+            settings.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Front).JoinDimensionsBetweenPositions = true;
+            settings.OkCommand.Execute(null);
+            panel.ApplySettings(settings);
+
+            var reopened = new AsyncMainViewModel(uiDoc, repository, settingsPath);
+            Assert.Equal((true, true), (reopened.Visibility.Back, reopened.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Front).JoinDimensionsBetweenPositions));
+            Assert.Equal(new[] { (back.Id, 2), (front1.Id, 3) }, Dimensioned(reopened));
+        }
+
+        [Fact]
+        public void ARulesPointFilterKeepsOnlyFaceBasedOrOnlyHostedInstances()
+        {
+            var doc = new Document();
+            doc.ActiveView = doc.AddElement(new View());
+            doc.AddElement(new DimensionType());
+            var wall = doc.AddElement(new Wall());
+            var onFace = Beam(doc, "F", BuiltInCategory.OST_StructuralFraming, 0);
+            (onFace.Host, onFace.HostFace) = (wall, new Reference(wall));
+            var inHost = Beam(doc, "H", BuiltInCategory.OST_StructuralFraming, 2);
+            inHost.Host = wall;
+            var free = Beam(doc, "N", BuiltInCategory.OST_StructuralFraming, 4);
+            var repository = new DimensionConfigurationRepository(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            repository.Save("Hosts", new DimensionConfiguration { Rules = new[] { PointFaceOrHostBasedFilter.OnlyFaceBased, PointFaceOrHostBasedFilter.OnlyHosted, PointFaceOrHostBasedFilter.All }
+                .Select(f => new ElementMeasureRule { FilterElements = { FaceOrHostBasedFilter = f } }).ToList() });
+            var uiDoc = new UIDocument(doc);
+            uiDoc.Selection.SetElementIds(new[] { onFace.Id, inHost.Id, free.Id });
+
+            var dimensions = new AsyncMainViewModel(uiDoc, repository, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Panel Settings.xml")).DimensionSelection();
+            Assert.Equal(new[] { onFace.Id, inHost.Id, onFace.Id, inHost.Id, free.Id }, dimensions.Select(d => d.References.get_Item(0).ElementId));
         }
     }
 }

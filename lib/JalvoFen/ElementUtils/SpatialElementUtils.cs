@@ -11,7 +11,7 @@ namespace JalvoFen.ElementUtils
         /// </summary>
         public static void MatchSpaceRoomParameters(Element source, Element target)
         {
-            foreach (var parameter in source.Parameters.Where(p => p.HasValue))
+            foreach (var parameter in source.Parameters.Cast<Parameter>().Where(p => p.HasValue))
             {
                 var own = target.GetParameters(parameter.Definition.Name).FirstOrDefault(p => p.StorageType == parameter.StorageType);
                 if (own == null || own.IsReadOnly || own.Id == new ElementId(BuiltInParameter.ROOM_NUMBER)) continue;

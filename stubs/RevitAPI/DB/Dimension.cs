@@ -24,12 +24,12 @@ namespace Autodesk.Revit.DB
         public ReferenceArray References { get; }
         public int NumberOfSegments => References.Size == 2 ? 0 : References.Size - 1;
 
-        /// <summary>The distance between the first and the last reference along the line (the references' points).</summary>
+        /// <summary>The distance between the first and the last reference along the line (where the references stand).</summary>
         public double? Value
         {
             get
             {
-                var points = References.Cast<Reference>().Select(r => r.GlobalPoint).ToList();
+                var points = References.Cast<Reference>().Select(r => r.Position).ToList();
                 if (NumberOfSegments > 0 || points.Any(p => p == null)) return null;
                 return System.Math.Abs((points[1] - points[0]).DotProduct(((Line)Curve).Direction));
             }

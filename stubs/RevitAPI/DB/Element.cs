@@ -75,7 +75,7 @@ namespace Autodesk.Revit.DB
         internal virtual bool DependsOn(ElementId id) => false;
 
         // Parameters
-        public IList<Parameter> Parameters => _parameters.AsReadOnly();
+        public ParameterSet Parameters => new ParameterSet(_parameters);
 
         /// <summary>Stand-in only: the host and tests give an element its parameters.</summary>
         public Parameter AddParameter(Parameter parameter)

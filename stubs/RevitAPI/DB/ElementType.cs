@@ -19,6 +19,8 @@ namespace Autodesk.Revit.DB
     public class View : Element
     {
         public ViewType ViewType { get; internal set; } = ViewType.FloorPlan;
+        /// <summary>The direction towards the viewer.</summary>
+        public XYZ ViewDirection { get; internal set; } = XYZ.BasisZ;
         public Level GenLevel => Document?.GetElement(LevelId) as Level;
     }
 }

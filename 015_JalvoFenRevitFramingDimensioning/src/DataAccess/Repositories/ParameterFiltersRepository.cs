@@ -18,7 +18,7 @@ namespace JalvoFen.Revit.FramingDimensioning.DataAccess.Repositories
         {
             var elements = new FilteredElementCollector(_document).WhereElementIsNotElementType()
                 .Where(e => categoryId == -1 || e.Category?.Id.IntegerValue == categoryId);
-            return elements.SelectMany(e => e.Parameters).Select(p => p.Definition.Name).Distinct().OrderBy(n => n)
+            return elements.SelectMany(e => e.Parameters.Cast<Parameter>()).Select(p => p.Definition.Name).Distinct().OrderBy(n => n)
                 .Select(n => new ParameterFilter(n)).ToList();
         }
     }

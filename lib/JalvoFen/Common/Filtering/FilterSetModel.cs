@@ -1,10 +1,10 @@
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace JalvoFen.Common.Filtering
 {
     /// <summary>A stored set of filter rules; an element passes when it matches every rule.</summary>
     public class FilterSetModel
     {
-        public List<FilterRuleModel> Rules { get; set; } = new List<FilterRuleModel>();
+        public ObservableCollection<FilterRuleModel> Rules { get; set; } = new ObservableCollection<FilterRuleModel>();
     }
 }

@@ -124,7 +124,7 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
 
         private void SelectColumns(object sender, EventArgs e)
         {
-            var offered = Elements.SelectMany(el => el.Parameters).GroupBy(p => p.Definition.Name).ToDictionary(g => g.Key, g => g.First());
+            var offered = Elements.SelectMany(el => el.Parameters.Cast<Parameter>()).GroupBy(p => p.Definition.Name).ToDictionary(g => g.Key, g => g.First());
             var chosen = ChooseFrom(Localization.GetString("buttonSelectColumns", "Columns..."), offered.Keys.OrderBy(k => k).ToList(), _columns.Select(c => c.Name).ToList());
             if (chosen == null) return;
             var columns = chosen.Select(name => _columns.FirstOrDefault(c => c.Name == name) ?? Column(offered[name])).ToList();

@@ -64,7 +64,7 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2.Controllers
         /// <summary>By default the browser shows every parameter its elements have.</summary>
         public virtual void DefaultColumnsInitialization()
         {
-            FormDefaultParameters = _elementBrowser.Elements.SelectMany(e => e.Parameters).GroupBy(p => p.Definition.Name)
+            FormDefaultParameters = _elementBrowser.Elements.SelectMany(e => e.Parameters.Cast<Autodesk.Revit.DB.Parameter>()).GroupBy(p => p.Definition.Name)
                 .Select(g => ElementBrowserModify2.Column(g.First())).ToList();
         }
 

@@ -20,7 +20,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelW
 
         public List<FilterSetViewModel<Element, Parameter, object>> Filters { get; set; } = new List<FilterSetViewModel<Element, Parameter, object>>();
 
-        /// <summary>The rule's host filter; setting it tells the window to show it again.</summary>
+        /// <summary>The rule's host filter; setting it tells the window to show it and its editors again.</summary>
         public FilterSetModel HostFilter
         {
             get => Model.HostFilter;
@@ -28,6 +28,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelW
             {
                 Model.HostFilter = value;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HostFilter)));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Filters)));
             }
         }
     }

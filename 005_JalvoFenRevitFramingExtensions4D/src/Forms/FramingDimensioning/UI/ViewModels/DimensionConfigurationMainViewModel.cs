@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Windows;
 using Autodesk.Revit.DB;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
@@ -20,6 +21,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewMo
         private readonly DimensionConfigurationRepository _repository;
         private readonly Document _document;
         private ElementMeasureRule _selectedRule;
+        private PointBasedFaceOrHostedFilterComboboxVm _pointFilter;
 
         public DimensionConfigurationMainViewModel(DimensionConfigurationRepository repository, string configurationName, Document document)
         {
@@ -36,7 +38,21 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewMo
         public ObservableCollection<ElementMeasureRule> Rules { get; } = new ObservableCollection<ElementMeasureRule>();
         public FilteringViewModel Filtering { get; } = new FilteringViewModel();
         public CommonMeasureDetailsWrapper CommonMeasureDetails { get; private set; }
-        public PointBasedFaceOrHostedFilterComboboxVm PointFilter { get; private set; }
+
+        /// <summary>The selected rule's point filter, made when the window first shows it, and shown where the user's proficiency allows.</summary>
+        public PointBasedFaceOrHostedFilterComboboxVm PointFilter
+        {
+            get
+            {
+                if (_pointFilter == null && SelectedRule != null)
+                {
+                    _pointFilter = new PointBasedFaceOrHostedFilterComboboxVm(SelectedRule.FilterElements);
+                    _pointFilter.SetVisibility(Visibility.Visible);
+                }
+                return _pointFilter;
+            }
+        }
+
         public RelayCommand AddRuleCommand { get; }
         public RelayCommand SaveCommand { get; }
 
@@ -51,8 +67,8 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewMo
                 {
                     CommonMeasureDetails = new CommonMeasureDetailsWrapper(value.CommonDetails);
                     Filtering.ChangeFilteringConfig(new ParameterFiltersRepository(_document), value, CommonMeasureDetails);
-                    PointFilter = new PointBasedFaceOrHostedFilterComboboxVm(value.FilterElements);
                 }
+                _pointFilter = null;
                 OnPropertyChanged(nameof(SelectedRule));
                 OnPropertyChanged(nameof(CommonMeasureDetails));
                 OnPropertyChanged(nameof(PointFilter));

@@ -57,6 +57,8 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewMo
             FilterParametersCategoryComboboxVm = new FilterParametersCategoryComboboxVm(rule, _eventAggregator);
             _eventAggregator.GetEvent<CategoriesForParametersChangedEvent>().Subscribe(CategoriesForParametersChangedEvent);
             _commonMeasureDetails = commonMeasureDetails;
+            CategoriesForParametersChangedEvent();
+            OnPropertyChanged(nameof(FilterParametersCategoryComboboxVm));
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.Views
             _title = title;
             Preloader.Load();
             InitializeComponent();
+            if (title != null) Title = title;
             DataContext = viewModel;
             SizeChanged += OnWindowSizeChanged;
 

@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using JalvoFen.Common.Filtering;
 using JalvoFen.Common.Filtering.Interfaces;
+using JalvoFen.Wpf.Extensions.Base;
 
 namespace JalvoFen.CommonControls.Filtering.Implementations.RecursiveFilter.ViewModel
 {
     /// <summary>
-    /// The editor of a stored filter set: the filters it may use and the set's rules. An element passes when
-    /// it matches every rule whose filter is available, and passes the parent set, if any.
+    /// The editor of a stored filter set: the filters it may use, and the set's rules, which it adds and removes.
+    /// An element passes when it matches (or, by the rule's criteria, does not match) every rule whose filter is
+    /// available, and passes the parent set, if any.
     /// </summary>
     public class FilterSetViewModel<TElement, TParameter, TValue>
     {
@@ -17,11 +19,15 @@ namespace JalvoFen.CommonControls.Filtering.Implementations.RecursiveFilter.View
             AvailableFilters = availableFilters.ToList();
             Model = model;
             Parent = parent;
+            AddRuleCommand = new RelayCommand(p => Model.Rules.Add(new FilterRuleModel { FilterName = AvailableFilters.FirstOrDefault()?.Name }));
+            RemoveRuleCommand = new RelayCommand(p => Model.Rules.Remove((FilterRuleModel)p));
         }
 
         public List<IFilterBy<TElement, TParameter, TValue>> AvailableFilters { get; }
         public FilterSetModel Model { get; }
         public FilterSetViewModel<TElement, TParameter, TValue> Parent { get; }
+        public RelayCommand AddRuleCommand { get; }
+        public RelayCommand RemoveRuleCommand { get; }
 
         public static FilterSetViewModel<TElement, TParameter, TValue> ConstructFilteringViewModel(IEnumerable<IFilterBy<TElement, TParameter, TValue>> availableFilters,
             FilterSetModel model, FilterSetViewModel<TElement, TParameter, TValue> parent)
@@ -35,7 +41,7 @@ namespace JalvoFen.CommonControls.Filtering.Implementations.RecursiveFilter.View
             return Model.Rules.All(rule =>
             {
                 var filter = AvailableFilters.FirstOrDefault(f => f.Name == rule.FilterName);
-                return filter == null || filter.Matches(element, (TValue)(object)rule.Value);
+                return filter == null || filter.Matches(element, (TValue)(object)rule.Value) == (rule.Criteria == FilterCriteria.Equal);
             });
         }
     }
