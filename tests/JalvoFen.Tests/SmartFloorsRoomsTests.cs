@@ -171,9 +171,16 @@ namespace JalvoFen.Tests
             var snapshots = new List<string>();
             string Snapshot() => string.Join(",", ((RulesParametrsSerializationInfo)ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), FloorInsertionConfiguration.FileNameForRules))
                 .rules.Select(r => r.name + "=" + r.rulesParameters.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM) + "/" + r.rulesParameters.GetValueString(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM)));
+            string Shown(FloorInsertionConfiguration dialog) =>
+                "|" + dialog.dimensionPresetComboBox.SelectedItem + "|" + dialog.dgData[4, 7].Value + "|" + dialog.buttonDelete.Enabled + dialog.buttonRename.Enabled;
+            void EnterName(Form form)
+            {
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = name;
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            }
             WithDialog<FloorInsertionConfiguration>(model, new FloorsFromRoomsCommand(), dialog =>
             {
-                snapshots.Add(Snapshot());
+                snapshots.Add(Snapshot() + Shown(dialog));
                 dialog.dgData[4, 6].Value = "Generic 150";
                 dialog.dgData[4, 7].Value = "304.8";
                 name = "Tiles";
@@ -183,18 +190,19 @@ namespace JalvoFen.Tests
                 dialog.buttonRename.PerformClick();
                 snapshots.Add(Snapshot() + "|" + dialog.dimensionPresetComboBox.SelectedItem);
                 dialog.buttonDelete.PerformClick();
-                snapshots.Add(Snapshot() + "|" + dialog.dimensionPresetComboBox.SelectedItem);
-            }, form =>
-            {
-                RasModel.Find<TextBox>(form, "textBoxValue").Text = name;
-                RasModel.Find<Button>(form, "buttonOk").PerformClick();
-            });
+                dialog.buttonSave.PerformClick();
+                snapshots.Add(Snapshot() + Shown(dialog));
+            }, EnterName);
+            // A file left without presets, as deleting the last one leaves it, starts again from the default preset.
+            ApplicationData.SerializeXml(new RulesParametrsSerializationInfo(), FloorInsertionConfiguration.FileNameForRules);
+            WithDialog<FloorInsertionConfiguration>(model, new FloorsFromRoomsCommand(), dialog => snapshots.Add(Snapshot() + Shown(dialog)), EnterName);
             Assert.Equal(new[]
             {
-                "<Default>=/0",
+                "<Default>=/0|<Default>|0|FalseFalse",
                 "<Default>=/0,Tiles=Generic 150/1|Tiles",
                 "<Default>=/0,Tile floors=Generic 150/1|Tile floors",
-                "<Default>=/0|<Default>",
+                "<Default>=/0|<Default>|0|FalseFalse",
+                "<Default>=/0|<Default>|0|FalseFalse",
             }, snapshots);
         }
     }

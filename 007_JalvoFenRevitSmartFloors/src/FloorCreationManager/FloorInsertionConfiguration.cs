@@ -135,12 +135,13 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				{
 					// GetDefaultConfiguration is expected to return the entry named by
 					// defaultRuleName. If it is null, the file is rewritten with the default
-					// preset.
+					// preset and loaded again.
 					RulesPaerametersSerializationEntity defaultConfiguration = GetDefaultConfiguration(rulesSerializationInfo);
 					if(defaultConfiguration == null)
 					{
 						InitializeDefaultConfigurationForFloors();
-                        rulesSerializationInfo = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName);
+						InitializeConfigurations();
+						return;
                     }
 
 					if(rulesSerializationInfo != null)
@@ -388,19 +389,20 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 		}
 
 		/// <summary>
-		/// The preset is reloaded only for user-driven changes, or for the rebind that follows Save
-		/// As. The flags set around each DataSource assignment decide which of these applies.
+		/// Delete and Rename follow every selection. The preset is reloaded only for user-driven
+		/// changes, or for the rebind that follows Save As. The flags set around each DataSource
+		/// assignment decide which of these applies.
 		/// </summary>
 		public override void dimensionPresetComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			if (!string.IsNullOrWhiteSpace(dimensionPresetComboBox.Text))
+			{
+				// The built-in default preset cannot be deleted or renamed from the buttons.
+				buttonDelete.Enabled = dimensionPresetComboBox.Text != Localization.GetString("globalCaptionDefaultConfiguration") ? true : false;
+				buttonRename.Enabled = buttonDelete.Enabled;
+			}
 			if((!_dataSourceAdded && _setSelected) || (_dataSourceAdded && _updateAfterSaveAs))
 			{
-				if (!string.IsNullOrWhiteSpace(dimensionPresetComboBox.Text))
-				{
-					// The built-in default preset cannot be deleted or renamed from the buttons.
-					buttonDelete.Enabled = dimensionPresetComboBox.Text != Localization.GetString("globalCaptionDefaultConfiguration") ? true : false;
-					buttonRename.Enabled = buttonDelete.Enabled;
-				}
 				ComboBox sen = (ComboBox)sender;
 				RulesParametrsSerializationInfo rulesSerializationInfo = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName);
 
@@ -1349,6 +1351,13 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				ConvertValuesToApi(ref rulesSerializationInfo, uiApp.ActiveUIDocument.Document);
 				AppDomainUtils.ApplicationData.SerializeXml(rulesSerializationInfo, PreselectedRulesXML.xmlFileName);
 				ConvertValuesFromApi(ref rulesSerializationInfo, uiApp.ActiveUIDocument.Document);
+
+				// The preset now selected may sit at the index of the deleted one, where selecting it
+				// raised no SelectedIndexChanged: it is loaded from the file just written.
+				if (rulesSerializationInfo.rules.Count != 0)
+				{
+					dimensionPresetComboBox_SelectedIndexChanged(dimensionPresetComboBox, EventArgs.Empty);
+				}
 			}
 		}
 
