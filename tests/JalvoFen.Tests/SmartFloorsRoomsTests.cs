@@ -133,7 +133,7 @@ namespace JalvoFen.Tests
             var menu = browser.elementBrowser.bidBrowser.GridContextMenu;
             menu.Show(grid, 0, 0);
             menu.Close();
-            return string.Join(",", new[] { "menuItemPlaceFloors", "menuItemUpdateFloorGeometry", "menuItemUpdateFloorByCurrentConfiguration" }.Where(n => menu.Items[n].Enabled));
+            return string.Join(",", new[] { "menuItemPlaceFloors", "menuItemUpdateFloorGeometry", "menuItemUpdateFloorByCurrentConfiguration" }.Where(n => menu.Items[n]?.Enabled == true));
         }
 
         [Fact]
@@ -161,6 +161,40 @@ namespace JalvoFen.Tests
             }, menus);
             var floor = model.Doc.AllElements.OfType<Floor>().Single();
             Assert.Equal(21.75, Outline(floor).Max(p => p.X), 6);
+        }
+
+        [Fact]
+        public void WithoutAFloorTypeInTheDefaultPresetTheBrowsersSaySoAndChangeNothing()
+        {
+            var model = Model();
+            var boxes = 0;
+            var seen = new List<string>();
+            void Close(Form form)
+            {
+                if (form.Name == "Progress") return;
+                boxes++;
+                form.Close();
+            }
+            string State() => boxes + ":" + string.Join(",", model.Doc.AllElements.OfType<Floor>().Select(f => f.Id.Value));
+            void Click(MODIFY2_TEST browser, Element element, string item)
+            {
+                Menu(browser, element);
+                browser.elementBrowser.bidBrowser.GridContextMenu.Items[item].PerformClick();
+                seen.Add(State());
+            }
+            PreselectedRulesXML.xmlFileName = FloorInsertionConfiguration.FileNameForRules;
+            FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
+            WithDialog<MODIFY2_TEST>(model, new BrowseRoomFloorsCommand(), browser =>
+            {
+                Click(browser, model.Office, "menuItemPlaceFloors");
+                DefaultPreset();
+                Click(browser, model.Office, "menuItemPlaceFloors");
+                FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
+                Click(browser, model.Office, "menuItemUpdateFloorByCurrentConfiguration");
+            }, Close);
+            var floor = model.Doc.AllElements.OfType<Floor>().Single();
+            WithDialog<MODIFY2_TEST>(model, new BrowseFloorsCommand(), browser => Click(browser, floor, "menuItemUpdateFloorByCurrentConfiguration"), Close);
+            Assert.Equal(new[] { "1:", "2:" + floor.Id.Value, "3:" + floor.Id.Value, "4:" + floor.Id.Value }, seen);
         }
 
         [Fact]

@@ -200,7 +200,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				RuleParameterSet ruleParametrs = AreasInsertConfigurationForm.GetDefaultConfiguration(ds).rulesParameters;
 				string floorTypeName = ruleParametrs.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM);
 
-				if (floorTypesDic.ContainsKey(floorTypeName))
+				if (floorTypeName != null && floorTypesDic.ContainsKey(floorTypeName))
 				{
 					FloorCreationManager instance = new FloorCreationManager();
 					instance.uiApp = _elementBrowser.uiApp;
@@ -460,7 +460,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 				// An unknown floor type name closes the transaction with true before any room is
 				// touched.
-				if (floorTypesDic.ContainsKey(floorTypeName))
+				if (floorTypeName != null && floorTypesDic.ContainsKey(floorTypeName))
 				{
 					instance.InsertionFloorType = floorTypesDic[floorTypeName];
 

@@ -357,7 +357,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
         // If the configured type is not in the document, the whole outer transaction is closed
         // with the failure flag and a message is shown before any floor is touched.
-        if (floorTypesDic.ContainsKey(Key))
+        if (Key != null && floorTypesDic.ContainsKey(Key))
         {
           floorCreationManager.InsertionFloorType = floorTypesDic[Key];
 
