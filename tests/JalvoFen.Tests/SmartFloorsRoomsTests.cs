@@ -148,6 +148,16 @@ namespace JalvoFen.Tests
                 menus.Add(Menu(browser, model.Office));
                 menu.Items["menuItemPlaceFloors"].PerformClick();
                 menus.Add(Menu(browser, model.Office));
+                // The wall drawn again: the room's boundary starts at another corner, its outline is the same.
+                var wall = model.Doc.AllElements.OfType<Wall>().First();
+                using (var transaction = new Transaction(model.Doc, "Wall drawn again"))
+                {
+                    transaction.Start();
+                    model.Doc.Delete(wall.Id);
+                    model.Doc.AddElement(wall);
+                    transaction.Commit();
+                }
+                menus.Add(Menu(browser, model.Office));
                 model.Doc.AllElements.OfType<Wall>().Single(w => w.WallType.Function == WallFunction.Interior)
                     .Location = new LocationCurve(Line.CreateBound(new XYZ(22, 0, 0), new XYZ(22, 20, 0)));
                 menus.Add(Menu(browser, model.Office));
@@ -156,6 +166,7 @@ namespace JalvoFen.Tests
             Assert.Equal(new[]
             {
                 "menuItemPlaceFloors",
+                "menuItemUpdateFloorByCurrentConfiguration",
                 "menuItemUpdateFloorByCurrentConfiguration",
                 "menuItemUpdateFloorGeometry,menuItemUpdateFloorByCurrentConfiguration",
             }, menus);

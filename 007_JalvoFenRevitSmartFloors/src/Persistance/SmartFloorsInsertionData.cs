@@ -55,7 +55,10 @@ namespace JalvoFen.Revit.SmartFloors.Persistance
                 .Any(floor => GetInfoFromElement(floor)?.RoomId == room.Id.Value);
         }
 
-        /// <summary>Whether the row's floor no longer has the outline that its room and rules give now.</summary>
+        /// <summary>
+        /// Whether the row's floor no longer has the outline that its room and rules give now; the same
+        /// outline from any corner and in either direction is not a difference.
+        /// </summary>
         public static bool CheckForDifference(ElementInfoCS info)
         {
             var data = GetInfoFromElement(info.Floor);
@@ -65,7 +68,9 @@ namespace JalvoFen.Revit.SmartFloors.Persistance
             }
             var now = FloorCreationManager.FloorCreationManager.GetOutline(info.Room, data.ParameterSet);
             var then = data.Outline.GetPoints();
-            return now == null || now.Count != then.Count || now.Where((point, i) => !point.IsAlmostEqualTo(then[i], 1e-6)).Any();
+            var count = then.Count;
+            return now == null || now.Count != count || !Enumerable.Range(0, count).Any(start => new[] { 1, -1 }.Any(step =>
+                Enumerable.Range(0, count).All(i => then[i].IsAlmostEqualTo(now[((start + step * i) % count + count) % count], 1e-6))));
         }
     }
 }
