@@ -40,9 +40,9 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
             Controls.Add(bidBrowser);
         }
 
-        /// <summary>The browsed elements: those of the categories, placed or not.</summary>
+        /// <summary>The browsed elements: those of the categories, placed or not, without their types.</summary>
         public List<Element> Elements =>
-            new FilteredElementCollector(uiApp.ActiveUIDocument.Document).Where(e => e.Category != null && _categoryIds.Contains(e.Category.Id.IntOrLong())).ToList();
+            new FilteredElementCollector(uiApp.ActiveUIDocument.Document).WhereElementIsNotElementType().Where(e => e.Category != null && _categoryIds.Contains(e.Category.Id.IntOrLong())).ToList();
 
         /// <summary>Browses the categories with the controller's commands and settings files.</summary>
         public void Init(UIApplication application, Modify2CommonCommandsCntroller controller, HashSet<long> categoryIds)
