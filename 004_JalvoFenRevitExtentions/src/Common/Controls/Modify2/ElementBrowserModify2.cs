@@ -19,8 +19,9 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
     /// <summary>
     /// Browses the document's elements of some categories in a grid: one row an element (bound in the
     /// hidden column AGAElementHid), grouped by the fields the user chose, with the parameter columns
-    /// the user chose; both choices are kept in the controller's files. Edits write the parameters;
-    /// the controller adds its commands to the grid's context menu.
+    /// the user chose; both choices are kept in the controller's files. The grid is read-only: a cell is
+    /// marked ReadOnly where its parameter can't be written, which the controller's commands read, but
+    /// no cell is edited. The controller adds its commands to the grid's context menu.
     /// </summary>
     public class ElementBrowserModify2 : UserControl
     {
@@ -35,6 +36,7 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
         public ElementBrowserModify2()
         {
             bidBrowser = new BidBrowser { Name = "bidBrowser", Dock = DockStyle.Fill, hideCopyRow = true };
+            bidBrowser.dataGridView.CellBeginEdit += (sender, e) => e.Cancel = true;
             bidBrowser.ConfigureGroupingButton = ToolButton("buttonConfigureGrouping", "Grouping...", 0, ConfigureGrouping);
             ToolButton("buttonSelectColumns", "Columns...", 1, SelectColumns);
             Controls.Add(bidBrowser);
