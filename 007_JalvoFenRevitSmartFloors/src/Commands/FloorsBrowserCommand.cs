@@ -25,6 +25,9 @@ namespace JalvoFen.Revit.SmartFloors.Commands
             using (var browser = new MODIFY2_TEST(true, true, string.Empty, string.Empty) { FormController = _controller() })
             {
                 browser.CategoryIds.Add((long)_category);
+                // Each menu command commits its own change, so there is nothing to cancel: OK alone closes the browser.
+                browser.buttonCancel.Visible = false;
+                browser.CancelButton = browser.buttonOk;
                 browser.ShowDialog(commandData.Application, Ac.Mui.Localization.GetString(GetType().Name));
             }
             return Result.Succeeded;

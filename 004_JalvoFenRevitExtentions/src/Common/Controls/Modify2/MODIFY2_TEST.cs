@@ -20,6 +20,7 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
         public ElementBrowserModify2 elementBrowser;
         public Button buttonAdjustView;
         public Button buttonPickCategories;
+        public Button buttonOk, buttonCancel;
         private readonly bool _multiSelect;
         private readonly string _groupingFileName;
         private readonly string _selectedParametersFileName;
@@ -41,8 +42,8 @@ namespace JalvoFen.Revit.Extentions.Common.Controls.Modify2
             buttonAdjustView = Button("buttonAdjustView", "Adjust View", DialogResult.None);
             buttonAdjustView.Visible = showAdjustView;
             buttonAdjustView.Click += (s, e) => _uiApp.ActiveUIDocument.ShowElements(elementBrowser.GetSelectedElements().Select(el => el.Id).ToList());
-            var buttonOk = Button("buttonOk", "OK", DialogResult.OK);
-            var buttonCancel = Button("buttonCancel", "Cancel", DialogResult.Cancel);
+            buttonOk = Button("buttonOk", "OK", DialogResult.OK);
+            buttonCancel = Button("buttonCancel", "Cancel", DialogResult.Cancel);
             var buttons = new FlowLayoutPanel { Name = "flowLayoutPanelButtons", Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.AddRange(new Control[] { buttonCancel, buttonOk, buttonAdjustView, buttonPickCategories });
             Controls.Add(elementBrowser);
