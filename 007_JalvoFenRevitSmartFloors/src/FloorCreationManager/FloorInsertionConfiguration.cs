@@ -1342,7 +1342,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					this.dimensionPresetComboBox.SelectedItem = "";
 					buttonRename.Enabled = false;
 					buttonDelete.Enabled = false;
-					buttonRename.Enabled = false;
+					buttonDefault.Enabled = false;
 				}
 
 				// The list is written even when it is empty, so an empty preset file can exist.
