@@ -133,7 +133,7 @@ namespace JalvoFen.Tests
             var menu = browser.elementBrowser.bidBrowser.GridContextMenu;
             menu.Show(grid, 0, 0);
             menu.Close();
-            return string.Join(",", new[] { "menuItemPlaceFloors", "menuItemUpdateFloorGeometry", "menuItemUpdateFloorByCurrentConfiguration" }.Where(n => menu.Items[n].Enabled));
+            return string.Join(",", new[] { "menuItemPlaceFloors", "menuItemUpdateFloorGeometry", "menuItemUpdateFloorByCurrentConfiguration" }.Where(n => menu.Items[n]?.Enabled == true));
         }
 
         [Fact]
@@ -148,6 +148,16 @@ namespace JalvoFen.Tests
                 menus.Add(Menu(browser, model.Office));
                 menu.Items["menuItemPlaceFloors"].PerformClick();
                 menus.Add(Menu(browser, model.Office));
+                // The wall drawn again: the room's boundary starts at another corner, its outline is the same.
+                var wall = model.Doc.AllElements.OfType<Wall>().First();
+                using (var transaction = new Transaction(model.Doc, "Wall drawn again"))
+                {
+                    transaction.Start();
+                    model.Doc.Delete(wall.Id);
+                    model.Doc.AddElement(wall);
+                    transaction.Commit();
+                }
+                menus.Add(Menu(browser, model.Office));
                 model.Doc.AllElements.OfType<Wall>().Single(w => w.WallType.Function == WallFunction.Interior)
                     .Location = new LocationCurve(Line.CreateBound(new XYZ(22, 0, 0), new XYZ(22, 20, 0)));
                 menus.Add(Menu(browser, model.Office));
@@ -157,10 +167,45 @@ namespace JalvoFen.Tests
             {
                 "menuItemPlaceFloors",
                 "menuItemUpdateFloorByCurrentConfiguration",
+                "menuItemUpdateFloorByCurrentConfiguration",
                 "menuItemUpdateFloorGeometry,menuItemUpdateFloorByCurrentConfiguration",
             }, menus);
             var floor = model.Doc.AllElements.OfType<Floor>().Single();
             Assert.Equal(21.75, Outline(floor).Max(p => p.X), 6);
+        }
+
+        [Fact]
+        public void WithoutAFloorTypeInTheDefaultPresetTheBrowsersSaySoAndChangeNothing()
+        {
+            var model = Model();
+            var boxes = 0;
+            var seen = new List<string>();
+            void Close(Form form)
+            {
+                if (form.Name == "Progress") return;
+                boxes++;
+                form.Close();
+            }
+            string State() => boxes + ":" + string.Join(",", model.Doc.AllElements.OfType<Floor>().Select(f => f.Id.Value));
+            void Click(MODIFY2_TEST browser, Element element, string item)
+            {
+                Menu(browser, element);
+                browser.elementBrowser.bidBrowser.GridContextMenu.Items[item].PerformClick();
+                seen.Add(State());
+            }
+            PreselectedRulesXML.xmlFileName = FloorInsertionConfiguration.FileNameForRules;
+            FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
+            WithDialog<MODIFY2_TEST>(model, new BrowseRoomFloorsCommand(), browser =>
+            {
+                Click(browser, model.Office, "menuItemPlaceFloors");
+                DefaultPreset();
+                Click(browser, model.Office, "menuItemPlaceFloors");
+                FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
+                Click(browser, model.Office, "menuItemUpdateFloorByCurrentConfiguration");
+            }, Close);
+            var floor = model.Doc.AllElements.OfType<Floor>().Single();
+            WithDialog<MODIFY2_TEST>(model, new BrowseFloorsCommand(), browser => Click(browser, floor, "menuItemUpdateFloorByCurrentConfiguration"), Close);
+            Assert.Equal(new[] { "1:", "2:" + floor.Id.Value, "3:" + floor.Id.Value, "4:" + floor.Id.Value }, seen);
         }
 
         [Fact]
@@ -171,9 +216,16 @@ namespace JalvoFen.Tests
             var snapshots = new List<string>();
             string Snapshot() => string.Join(",", ((RulesParametrsSerializationInfo)ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), FloorInsertionConfiguration.FileNameForRules))
                 .rules.Select(r => r.name + "=" + r.rulesParameters.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM) + "/" + r.rulesParameters.GetValueString(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM)));
+            string Shown(FloorInsertionConfiguration dialog) =>
+                "|" + dialog.dimensionPresetComboBox.SelectedItem + "|" + dialog.dgData[4, 7].Value + "|" + dialog.buttonDelete.Enabled + dialog.buttonRename.Enabled;
+            void EnterName(Form form)
+            {
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = name;
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            }
             WithDialog<FloorInsertionConfiguration>(model, new FloorsFromRoomsCommand(), dialog =>
             {
-                snapshots.Add(Snapshot());
+                snapshots.Add(Snapshot() + Shown(dialog));
                 dialog.dgData[4, 6].Value = "Generic 150";
                 dialog.dgData[4, 7].Value = "304.8";
                 name = "Tiles";
@@ -183,18 +235,19 @@ namespace JalvoFen.Tests
                 dialog.buttonRename.PerformClick();
                 snapshots.Add(Snapshot() + "|" + dialog.dimensionPresetComboBox.SelectedItem);
                 dialog.buttonDelete.PerformClick();
-                snapshots.Add(Snapshot() + "|" + dialog.dimensionPresetComboBox.SelectedItem);
-            }, form =>
-            {
-                RasModel.Find<TextBox>(form, "textBoxValue").Text = name;
-                RasModel.Find<Button>(form, "buttonOk").PerformClick();
-            });
+                dialog.buttonSave.PerformClick();
+                snapshots.Add(Snapshot() + Shown(dialog));
+            }, EnterName);
+            // A file left without presets, as deleting the last one leaves it, starts again from the default preset.
+            ApplicationData.SerializeXml(new RulesParametrsSerializationInfo(), FloorInsertionConfiguration.FileNameForRules);
+            WithDialog<FloorInsertionConfiguration>(model, new FloorsFromRoomsCommand(), dialog => snapshots.Add(Snapshot() + Shown(dialog)), EnterName);
             Assert.Equal(new[]
             {
-                "<Default>=/0",
+                "<Default>=/0|<Default>|0|FalseFalse",
                 "<Default>=/0,Tiles=Generic 150/1|Tiles",
                 "<Default>=/0,Tile floors=Generic 150/1|Tile floors",
-                "<Default>=/0|<Default>",
+                "<Default>=/0|<Default>|0|FalseFalse",
+                "<Default>=/0|<Default>|0|FalseFalse",
             }, snapshots);
         }
     }
