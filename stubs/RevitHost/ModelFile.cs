@@ -1,5 +1,6 @@
 // The host's model file: a JSON list of elements with their class, name, category, level, type,
-// location, parameters, class properties and extensible-storage entities.
+// location, parameters, class properties and extensible-storage entities, and the project parameters
+// bound to categories (an element's parameter of such a name is the bound one).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,11 +24,20 @@ namespace RevitHost
             var document = new Document((string)model["title"] ?? Path.GetFileNameWithoutExtension(path));
             var items = ((JArray)model["elements"] ?? new JArray()).Cast<JObject>().ToList();
             var elements = items.Select(item => document.AddElement(Create(item), (long?)item["id"] ?? 0)).ToList();
+            var bindings = ((JArray)model["bindings"] ?? new JArray()).Cast<JObject>().ToList();
+            var bound = bindings.Select(b => new ExternalDefinition((string)b["name"], b["guid"] != null ? new Guid((string)b["guid"]) : Guid.NewGuid())
+                { DataType = new ForgeTypeId((string)b["spec"] ?? SpecTypeId.String.Text.TypeId) }).ToList();
             // Second pass: what names other elements needs them all in place.
             using (var opening = new Transaction(document, "Open model"))
             {
                 opening.Start();
-                for (var i = 0; i < items.Count; i++) Fill(elements[i], items[i], document);
+                for (var i = 0; i < items.Count; i++) Fill(elements[i], items[i], document, bound);
+                for (var i = 0; i < bindings.Count; i++)
+                {
+                    var categories = new CategorySet();
+                    foreach (var category in bindings[i]["categories"]) categories.Insert(CategoryOf(document, category));
+                    document.ParameterBindings.Insert(bound[i], new InstanceBinding(categories));
+                }
                 opening.Commit();
             }
             if (model["activeView"]?.Type == JTokenType.Integer) document.ActiveView = (View)document.GetElement(Id(model["activeView"]));
@@ -37,11 +47,21 @@ namespace RevitHost
 
         public static void Save(Document document, string path)
         {
+            var bindings = new JArray();
+            var iterator = document.ParameterBindings.ForwardIterator();
+            while (iterator.MoveNext())
+                if (iterator.Key is ExternalDefinition definition && iterator.Current is InstanceBinding binding)
+                    bindings.Add(new JObject
+                    {
+                        ["name"] = definition.Name, ["guid"] = definition.GUID.ToString(), ["spec"] = definition.DataType.TypeId,
+                        ["categories"] = new JArray(binding.Categories.Cast<Category>().Select(c => c.BuiltInCategory.ToString())),
+                    });
             var model = new JObject
             {
                 ["title"] = document.Title,
                 ["activeView"] = document.ActiveView?.Id.Value,
                 ["elements"] = new JArray(document.AllElements.Select(Describe)),
+                ["bindings"] = bindings,
             };
             File.WriteAllText(path, model.ToString(Formatting.Indented));
         }
@@ -98,18 +118,18 @@ namespace RevitHost
             return (Element)Activator.CreateInstance(type, true);
         }
 
-        private static void Fill(Element element, JObject item, Document document)
+        private static void Fill(Element element, JObject item, Document document, List<ExternalDefinition> bound)
         {
             element.Name = (string)item["name"] ?? "";
-            if (item["category"] != null)
-                element.Category = document.Settings.Categories.get_Item((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)item["category"]));
+            if (item["category"] != null) element.Category = CategoryOf(document, item["category"]);
             if (item["level"] != null) element.LevelId = Id(item["level"]);
             if (item["type"] != null) element.ChangeTypeId(Id(item["type"]));
             if (item["point"] != null) element.Location = new LocationPoint(Point(item["point"]));
             if (item["curve"] != null) element.Location = new LocationCurve(Line.CreateBound(Point(item["curve"][0]), Point(item["curve"][1])));
             if (item["profile"] != null) ((Floor)element).Profile = item["profile"].Select(Point).ToList();
+            // A parameter that the element computes itself, such as a room's area, is not read from the file.
             foreach (var pair in (JObject)item["params"] ?? new JObject())
-                element.AddParameter(Parameter(pair.Key, pair.Value));
+                if (element.LookupParameter(pair.Key) == null) element.AddParameter(Parameter(pair.Key, pair.Value, bound));
             foreach (var pair in (JObject)item["props"] ?? new JObject())
             {
                 var property = ClassProperties(element.GetType()).FirstOrDefault(p => p.Name == pair.Key)
@@ -140,15 +160,20 @@ namespace RevitHost
             return builder.Finish();
         }
 
-        private static Parameter Parameter(string name, JToken saved)
+        private static Category CategoryOf(Document document, JToken name) =>
+            document.Settings.Categories.get_Item((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)name));
+
+        private static Parameter Parameter(string name, JToken saved, List<ExternalDefinition> bound)
         {
+            var shared = bound.FirstOrDefault(d => d.Name == name);
             if (!(saved is JObject full))
-                return new Parameter(name, saved.Type == JTokenType.String ? StorageType.String
+                return shared != null ? new Parameter(shared, shared.StorageType, ((JValue)saved).Value)
+                    : new Parameter(name, saved.Type == JTokenType.String ? StorageType.String
                     : saved.Type == JTokenType.Integer ? StorageType.Integer : StorageType.Double, ((JValue)saved).Value);
             var storage = (StorageType)Enum.Parse(typeof(StorageType), (string)full["type"] ?? "String");
             var builtIn = full["builtIn"] == null ? BuiltInParameter.INVALID : (BuiltInParameter)Enum.Parse(typeof(BuiltInParameter), (string)full["builtIn"]);
             Definition definition = full["guid"] != null ? new ExternalDefinition(name, new Guid((string)full["guid"]))
-                : (Definition)new InternalDefinition(name, builtIn);
+                : shared ?? (Definition)new InternalDefinition(name, builtIn);
             return new Parameter(definition, storage, (full["value"] as JValue)?.Value, (bool?)full["readOnly"] ?? false);
         }
 

@@ -87,7 +87,7 @@ namespace JalvoFen.Tests
                 Browse(model, command, (browser, grid) =>
                     columns.Add(string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Select(c => c.Name))
                         + "|" + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value))), ok: false);
-            Assert.Equal(new[] { "Room Name,Number,-1006907,-1006905,-1006903,-1006904,Area|Meeting,Office", "Space Name,Number,Area|Meeting,Office" }, columns);
+            Assert.Equal(new[] { "Room Name,Number,Department,Ceiling Finish,Floor Finish,Wall Finish,Area|Meeting,Office", "Space Name,Number,Area|Meeting,Office" }, columns);
             var grouping = new ElementFilter { SerializationName = "GroupingRooms.xml" }.DeserializeSelected();
             Assert.Equal("Room Name|Common,Architectural", string.Join(",", grouping.Fields) + "|" + string.Join(",", grouping.Groups));
         }
@@ -130,8 +130,6 @@ namespace JalvoFen.Tests
         {
             var model = new RasModel();
             var space = model.OfficeSpace;
-            Parameter(space, "Area", 20 / 0.09290304, BuiltInParameter.ROOM_AREA);
-            Parameter(space, "Volume", 100 / 0.028316846592, BuiltInParameter.ROOM_VOLUME);
             Parameter(space, "Number of People", 4, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
             Parameter(space, "Specified Supply Airflow", 0, BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM);
             Parameter(space, "Specified Exhaust Airflow", 0, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
@@ -165,7 +163,8 @@ namespace JalvoFen.Tests
             }
             Calculate(true, new[] { "ByArea", "ByChanges", "ByPerson" }.Select(i => "menuItemCalculateSpecifiedSupplyAirflow" + i).ToArray());
             Calculate(false, new[] { "ByArea", "ByChangesPerHour", "ByPerson", "ByFixtureUnit", "BySpace" }.Select(i => "menuItemCalculateSpecifiedExhaustAirflow" + i).ToArray());
-            Assert.Equal(new[] { 30, 55.556, 40, 20, 83.333, 20, 30, 20 }, results);
+            // The Office space is 19.25 × 19 ft between the wall faces and 20 ft high: 33.979 m², 207.138 m³.
+            Assert.Equal(new[] { 50.969, 115.077, 40, 33.979, 172.615, 20, 30, 20 }, results);
         }
 
         [Fact]

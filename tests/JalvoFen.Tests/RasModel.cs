@@ -49,6 +49,7 @@ namespace JalvoFen.Tests
             {
                 transaction.Start();
                 OfficeSpace.UpperLimit = MeetingSpace.UpperLimit = Level3;
+                OfficeSpace.LimitOffset = MeetingSpace.LimitOffset = 0;
                 transaction.Commit();
             }
         }

@@ -235,7 +235,7 @@ namespace JalvoFen.Tests
                 RasModel.Find<Button>(reader, "buttonCreateProjectParameters").PerformClick();
             });
             var room = model.Doc.AllElements.OfType<Room>().Except(before).Single();
-            Assert.Equal(new[] { Color.DarkGray, Control.DefaultBackColor, Color.DarkGray }, headers);
+            Assert.Equal(new[] { Color.DarkGray, Control.DefaultBackColor, Control.DefaultBackColor }, headers);
             Assert.Equal(("Meeting", "102", "R-102", "Administration"),
                 (room.Name, room.Number, room.LookupParameter("HVAC Id").AsString(), room.LookupParameter("Department").AsString()));
             Assert.Equal(3000 / 304.8, room.LookupParameter("Ceiling Height").AsDouble(), 9);

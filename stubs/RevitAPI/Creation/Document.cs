@@ -63,7 +63,9 @@ namespace Autodesk.Revit.Creation
             element.AddParameter(new Parameter(new InternalDefinition("Number", BuiltInParameter.ROOM_NUMBER), StorageType.String,
                 number.ToString(CultureInfo.InvariantCulture)));
             element.AddParameter(new Parameter(new InternalDefinition("Name", BuiltInParameter.ROOM_NAME), StorageType.String, name));
-            element.AddParameter(new Parameter(new InternalDefinition("Area", BuiltInParameter.ROOM_AREA), StorageType.Double, element.Area, true));
+            if (element is Room)
+                foreach (var parameter in new[] { BuiltInParameter.ROOM_DEPARTMENT, BuiltInParameter.ROOM_FINISH_CEILING, BuiltInParameter.ROOM_FINISH_WALL, BuiltInParameter.ROOM_FINISH_FLOOR })
+                    element.AddParameter(new Parameter(new InternalDefinition(LabelUtils.GetLabelFor(parameter), parameter), StorageType.String, ""));
             _document.ParameterBindings.Apply(element);
             return element;
         }

@@ -8,7 +8,7 @@ namespace Autodesk.Revit.DB
         ELEM_TYPE_PARAM = -1002050,
         FLOOR_HEIGHTABOVELEVEL_PARAM = -1001951,
         // The add-ins name these only by name; the numbers are the stand-in's own, kept clear of the
-        // numbers they cast (-1006903 to -1006907).
+        // numbers they cast (the room's department and finishes, below).
         ROOM_NUMBER = -1006921,
         ROOM_NAME = -1006922,
         ROOM_AREA = -1006923,
@@ -16,6 +16,10 @@ namespace Autodesk.Revit.DB
         ROOM_NUMBER_OF_PEOPLE_PARAM = -1006925,
         ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM = -1006926,
         ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM = -1006927,
+        ROOM_DEPARTMENT = -1006907,
+        ROOM_FINISH_CEILING = -1006905,
+        ROOM_FINISH_WALL = -1006904,
+        ROOM_FINISH_FLOOR = -1006903,
         ELEMHEADER_INSTANCE_PROPERTIES = -1002101,
         WALL_ATTR_WIDTH_PARAM = -1002102,
         WALL_KEY_REF_PARAM = -1002103,

@@ -16,6 +16,10 @@ namespace Autodesk.Revit.DB
             [BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM] = "Number of People",
             [BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM] = "Specified Supply Airflow",
             [BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM] = "Specified Exhaust Airflow",
+            [BuiltInParameter.ROOM_DEPARTMENT] = "Department",
+            [BuiltInParameter.ROOM_FINISH_CEILING] = "Ceiling Finish",
+            [BuiltInParameter.ROOM_FINISH_WALL] = "Wall Finish",
+            [BuiltInParameter.ROOM_FINISH_FLOOR] = "Floor Finish",
             [BuiltInParameter.SYMBOL_FAMILY_AND_TYPE_NAMES_PARAM] = "Family and Type",
             [BuiltInParameter.ID_PARAM] = "ID",
         };

@@ -43,6 +43,7 @@ namespace Autodesk.Revit.DB
     public class Parameter
     {
         private object _value;
+        private readonly Func<object> _computed;
 
         /// <summary>Stand-in only: a parameter as the host or a test gives it to an element.</summary>
         public Parameter(Definition definition, StorageType storageType, object value = null, bool isReadOnly = false)
@@ -56,30 +57,36 @@ namespace Autodesk.Revit.DB
         public Parameter(string name, StorageType storageType, object value = null, bool isReadOnly = false)
             : this(new InternalDefinition(name), storageType, value, isReadOnly) { }
 
+        /// <summary>Stand-in only: a read-only parameter whose value the element computes, as Revit does a room's area.</summary>
+        internal Parameter(Definition definition, StorageType storageType, Func<object> computed)
+            : this(definition, storageType, null, true) { _computed = computed; }
+
+        private object Value => _computed != null ? _computed() : _value;
+
         public Element Element { get; internal set; }
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public bool IsReadOnly { get; }
-        public bool HasValue => _value != null;
+        public bool HasValue => Value != null;
         public bool IsShared => Definition is ExternalDefinition;
         public Guid GUID => (Definition as ExternalDefinition)?.GUID
             ?? throw new Exceptions.InvalidOperationException("The parameter is not a shared parameter.");
         public ElementId Id => Definition is InternalDefinition d && d.BuiltInParameter != BuiltInParameter.INVALID
             ? new ElementId(d.BuiltInParameter) : ElementId.InvalidElementId;
 
-        public double AsDouble() => _value is double d ? d : 0;
-        public int AsInteger() => _value is int i ? i : 0;
-        public string AsString() => _value as string;
-        public ElementId AsElementId() => _value as ElementId ?? ElementId.InvalidElementId;
+        public double AsDouble() => Value is double d ? d : 0;
+        public int AsInteger() => Value is int i ? i : 0;
+        public string AsString() => Value as string;
+        public ElementId AsElementId() => Value as ElementId ?? ElementId.InvalidElementId;
 
         public string AsValueString()
         {
-            switch (_value)
+            switch (Value)
             {
                 case null: return null;
                 case double d: return d.ToString("0.###", CultureInfo.CurrentCulture);
                 case ElementId id: return Element?.Document?.GetElement(id)?.Name ?? id.ToString();
-                default: return Convert.ToString(_value, CultureInfo.CurrentCulture);
+                default: return Convert.ToString(Value, CultureInfo.CurrentCulture);
             }
         }
 

@@ -1,7 +1,9 @@
 // Stand-in for Revit's spatial elements (rooms, spaces, areas) and the views and phases they live in.
 // A placed spatial element is bounded by the convex region around its location point that the
 // nearest bounding lines enclose: wall faces for rooms and spaces, area boundary lines of its view
-// for areas. An element whose point nothing encloses has no boundary and no area, as in Revit.
+// for areas. An element whose point nothing encloses has no boundary and no area, as in Revit. Rooms
+// and spaces reach from their level and base offset up to their upper limit (their own level when
+// none) and limit offset; their Area and Volume parameters are computed from the boundary and height.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +13,13 @@ namespace Autodesk.Revit.DB
 {
     public abstract class SpatialElement : Element
     {
+        protected SpatialElement()
+        {
+            AddParameter(new Parameter(new InternalDefinition("Area", BuiltInParameter.ROOM_AREA), StorageType.Double, () => Area));
+            if (!(this is Autodesk.Revit.DB.Area))
+                AddParameter(new Parameter(new InternalDefinition("Volume", BuiltInParameter.ROOM_VOLUME), StorageType.Double, () => Area * Height));
+        }
+
         public Level Level => Document?.GetElement(LevelId) as Level;
 
         public string Number
@@ -46,8 +55,21 @@ namespace Autodesk.Revit.DB
             return box;
         }
 
-        /// <summary>Stand-in only: the height up to which the element reaches above its level.</summary>
-        internal virtual double Height => 8.0;
+        private ElementId _upperLimitId = ElementId.InvalidElementId;
+        private double _limitOffset = 8.0, _baseOffset;
+
+        /// <summary>Stand-in only: the upper limit and offsets that rooms and spaces give; by default, and for areas, 8 ft above the level.</summary>
+        internal (Level UpperLimit, double LimitOffset, double BaseOffset) Limits => (Document?.GetElement(_upperLimitId) as Level, _limitOffset, _baseOffset);
+
+        internal void SetLimits(Level upperLimit, double limitOffset, double baseOffset)
+        {
+            var old = (_upperLimitId, _limitOffset, _baseOffset);
+            Change(() => (_upperLimitId, _limitOffset, _baseOffset) = old);
+            (_upperLimitId, _limitOffset, _baseOffset) = (upperLimit?.Id ?? ElementId.InvalidElementId, limitOffset, baseOffset);
+        }
+
+        /// <summary>Stand-in only: the height up to which the element reaches above its level and base offset.</summary>
+        internal double Height => ((Limits.UpperLimit ?? Level)?.Elevation ?? 0) + _limitOffset - (Level?.Elevation ?? 0) - _baseOffset;
 
         /// <summary>Stand-in only: the lines that can bound the element, each with the element it belongs to.</summary>
         internal abstract IEnumerable<(XYZ, XYZ, ElementId)> BoundingLines();

@@ -1,23 +1,16 @@
 // Stand-in for Revit's MEP spaces: a spatial element bounded by wall faces, reaching up to its upper
-// limit level when it has one.
+// limit.
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB.Mechanical
 {
     public class Space : SpatialElement
     {
-        private ElementId _upperLimitId = ElementId.InvalidElementId;
-
         protected override BuiltInCategory DefaultCategory => BuiltInCategory.OST_MEPSpaces;
 
-        public Level UpperLimit
-        {
-            get => Document?.GetElement(_upperLimitId) as Level;
-            set { var old = _upperLimitId; Change(() => _upperLimitId = old); _upperLimitId = value?.Id ?? ElementId.InvalidElementId; }
-        }
-
-        internal override double Height =>
-            UpperLimit != null && Level != null && UpperLimit.Elevation > Level.Elevation ? UpperLimit.Elevation - Level.Elevation : base.Height;
+        public Level UpperLimit { get => Limits.UpperLimit; set => SetLimits(value, Limits.LimitOffset, Limits.BaseOffset); }
+        public double LimitOffset { get => Limits.LimitOffset; set => SetLimits(Limits.UpperLimit, value, Limits.BaseOffset); }
+        public double BaseOffset { get => Limits.BaseOffset; set => SetLimits(Limits.UpperLimit, Limits.LimitOffset, value); }
 
         internal override IEnumerable<(XYZ, XYZ, ElementId)> BoundingLines() => WallFaces();
     }
