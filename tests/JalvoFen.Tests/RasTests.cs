@@ -131,27 +131,63 @@ namespace JalvoFen.Tests
             {
                 var grid = areas.dgData;
                 areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                // Typed as the user does; a refused edit is 0, and taken when the cell is left again.
                 void Type(int row, string text)
                 {
-                    grid.Focus();
                     grid.CurrentCell = grid[4, row];
-                    grid[4, row].Value = text;
-                    areas.buttonSave.Focus();
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    grid.NotifyCurrentCellDirty(true);
+                    seen.Add(grid.EndEdit());
+                    grid.EndEdit();
+                    seen.Add(grid[4, row].Value);
                 }
+                Type(1, "-5");
                 Type(1, "abc");
-                seen.Add(grid[4, 1].Value);
                 seen.Add(grid[4, 2].ReadOnly);
                 Type(3, "1200");
-                seen.Add(grid[4, 3].Value);
                 seen.Add(grid[4, 2].ReadOnly);
                 Type(3, "-5");
-                seen.Add(grid[4, 3].Style.BackColor);
-                Type(3, "0");
                 grid[4, 2].Value = true;
                 seen.Add(grid[4, 1].ReadOnly);
+                areas.buttonSave.PerformClick();
             });
-            Assert.Equal(new object[] { "0", false, "1200", true, Color.Red, true }, seen);
-            Assert.Equal(2, shown.Count(t => t == "RAS Manager"));
+            Assert.Equal(new object[] { false, "0", false, "0", false, true, "1200", true, false, "0", true }, seen);
+            Assert.Equal(3, shown.Count(t => t == "RAS Manager"));
+            var saved = SavedPresets().rules.Single(r => r.name == "Usable Area").rulesParameters;
+            Assert.Equal(("0", "0"), (saved.GetValueString(BuiltInParameter.WALL_ATTR_WIDTH_PARAM), saved.GetValueString(BuiltInParameter.CURTAINGRIDCOL_INNER_ANGLE)));
+        }
+
+        [Fact]
+        public void ADeletedPresetLeavesTheListAndTheGridAndWithAllDeletedTheBuiltInOnesReturn()
+        {
+            var model = new RasModel();
+            var seen = new List<string>();
+            string Shown(AreasInsertConfigurationForm areas) => string.Join(",", areas.dimensionPresetComboBox.Items.Cast<string>())
+                + "|" + areas.dimensionPresetComboBox.SelectedItem + "|" + areas.dgData[4, 1].Value;
+            WithAreasDialog(model, areas =>
+            {
+                areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                areas.buttonSaveAs.PerformClick();
+                seen.Add(Shown(areas));
+                areas.buttonDelete.PerformClick();
+                seen.Add(Shown(areas));
+                for (var i = 0; i < 3; i++) areas.buttonDelete.PerformClick();
+                seen.Add(Shown(areas));
+            }, form =>
+            {
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = "A copy";
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            });
+            Assert.Empty(SavedPresets().rules);
+            WithAreasDialog(model, areas => seen.Add(Shown(areas)));
+            Assert.Equal(new[]
+            {
+                "A copy,Gross Area,Net Area,Usable Area|A copy|300",
+                "Gross Area,Net Area,Usable Area|Gross Area|0",
+                "||0",
+                "Gross Area,Net Area,Usable Area|Gross Area|0",
+            }, seen);
         }
 
         [Fact]

@@ -141,8 +141,10 @@ namespace JalvoFen.Revit.RAS.Forms
       // Loads presets in this order: the user's saved file, then the shipped English file, which
       // is copied into the user's file, then the built-in presets, which are written and read
       // back. The shipped file is tried only for the "en" package; any failure there falls through
-      // to the built-in presets.
+      // to the built-in presets. A file left without presets, once all were deleted, counts as none.
       var allRules = AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true) as RulesParametrsSerializationInfo;
+      if (allRules != null && allRules.rules.Count == 0)
+        allRules = null;
       if (allRules == null)
       {
         try
@@ -181,8 +183,8 @@ namespace JalvoFen.Revit.RAS.Forms
     }
 
     /// <summary>
-    /// Only the thickness and opening-width value cells are checked; a negative or unparsable
-    /// thickness is reset to 0.
+    /// Only the thickness and opening-width value cells are checked, on the edit being validated; a
+    /// negative or unparsable value is reset to 0.
     /// </summary>
     public virtual void dgData_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
     {
@@ -195,14 +197,14 @@ namespace JalvoFen.Revit.RAS.Forms
         {
           if (bValid)
           {
-            if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
+            if (double.Parse(e.FormattedValue as string) < 0)
             {
-              dgData[e.ColumnIndex, e.RowIndex].Value = 0;
+              ResetEdit(e);
             }
           }
           else
           {
-            dgData[e.ColumnIndex, e.RowIndex].Value = 0;
+            ResetEdit(e);
           }
         }
         catch (System.Exception) { return; }
@@ -214,18 +216,28 @@ namespace JalvoFen.Revit.RAS.Forms
       {
         var bValid = ValidateMOV(e);
 
-        if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
+        try
         {
-          dgData[e.ColumnIndex, e.RowIndex].Value = 0;
+          if (!bValid || double.Parse(e.FormattedValue as string) < 0)
+          {
+            ResetEdit(e);
+          }
         }
-        else
-        {
-          dgData[e.ColumnIndex, e.RowIndex].Value = 0;
-        }
+        catch (System.Exception) { return; }
         dgData.Refresh();
         return;
       }
 
+    }
+
+    /// <summary>
+    /// The edit would overwrite a value set while it is validated, so the edit itself is set to 0 and
+    /// kept open; it is committed when the cell is left again.
+    /// </summary>
+    private void ResetEdit(DataGridViewCellValidatingEventArgs e)
+    {
+      dgData.EditingControl.Text = "0";
+      e.Cancel = true;
     }
 
     public void SetActiveConfiguration(RulesPaerametersSerializationEntity defaultConfiguration)
@@ -246,10 +258,6 @@ namespace JalvoFen.Revit.RAS.Forms
 
       dgData.Columns["Value"].ReadOnly = false;
       dgData.Columns["Value"].Width = 125;
-      if (dgData.Rows.Count > 0)
-      {
-        dgData.CurrentCell = dgData.Rows[0].Cells["Value"];
-      }
 
       // Row j is assumed to show RuleParameters[j], so the table built by ToDataTable must keep
       // the list order.
@@ -276,6 +284,8 @@ namespace JalvoFen.Revit.RAS.Forms
         }
       }
       DisableFields();
+      // The current cell is set only now: under Mono a current cell whose cell is then replaced leaves
+      // the grid taking no clicks.
       SelectFirstCell();
     }
     private void SelectFirstCell()
@@ -721,7 +731,7 @@ namespace JalvoFen.Revit.RAS.Forms
       bool isEmpty = false;
       try
       {
-        if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
+        if (double.Parse(e.FormattedValue as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
           isEmpty = true;
@@ -789,7 +799,7 @@ namespace JalvoFen.Revit.RAS.Forms
       bool isEmpty = false;
       try
       {
-        if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
+        if (double.Parse(e.FormattedValue as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
           isEmpty = true;
@@ -992,15 +1002,17 @@ namespace JalvoFen.Revit.RAS.Forms
         }
 
         // When the deleted preset was the default, the first remaining entry in file order takes
-        // over. When none remain, the list is cleared and the buttons that need a selection are
-        // disabled. The file is written in both cases.
+        // over; the default is then shown, and loaded into the grid, since a list that keeps its
+        // index raises no SelectedIndexChanged. When none remain, the list is cleared and the
+        // buttons that need a selection are disabled. The file is written in both cases.
         if (allRules.rules.Count != 0)
         {
           if (configurationName == allRules.defaultRuleName)
           {
             allRules.defaultRuleName = allRules.rules[0].name;
-            RefreshComboBoxItems(allRules, allRules.rules[0].name);
           }
+          RefreshComboBoxItems(allRules, allRules.defaultRuleName);
+          dimensionPresetComboBox_SelectedIndexChanged(dimensionPresetComboBox, EventArgs.Empty);
         }
         else
         {
@@ -1010,7 +1022,7 @@ namespace JalvoFen.Revit.RAS.Forms
           dimensionPresetComboBox.SelectedItem = "";
           buttonRename.Enabled = false;
           buttonDelete.Enabled = false;
-          buttonRename.Enabled = false;
+          buttonDefault.Enabled = false;
         }
 
         AppDomainUtils.ApplicationData.SerializeXml(allRules, PreselectedRulesXML.xmlFileName);
@@ -1026,7 +1038,7 @@ namespace JalvoFen.Revit.RAS.Forms
       if (allRules != null)
       {
         var configurationName = tb.SelectedItem as string;
-        if (configurationName != "")
+        if (!string.IsNullOrEmpty(configurationName))
         {
           var entity = GetConfiguration(allRules, configurationName);
           SetActiveConfiguration(entity);
