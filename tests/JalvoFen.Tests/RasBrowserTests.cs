@@ -88,7 +88,7 @@ namespace JalvoFen.Tests
                     columns.Add(string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Select(c => c.Name))
                         + "|" + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value))), ok: false);
             Assert.Equal(new[] { "Room Name,Number,Department,Ceiling Finish,Floor Finish,Wall Finish,Area|Meeting,Office", "Space Name,Number,Area|Meeting,Office" }, columns);
-            var grouping = new ElementFilter { SerializationName = "GroupingRooms.xml" }.DeserializeSelected();
+            var grouping = new ElementFilter { SerializationName = "GroupingBrowseRooms.xml" }.DeserializeSelected();
             Assert.Equal("Room Name|Common,Architectural", string.Join(",", grouping.Fields) + "|" + string.Join(",", grouping.Groups));
         }
 
@@ -113,7 +113,7 @@ namespace JalvoFen.Tests
                 SelectCells(grid, new[] { "Space Name" }, "101");
                 Record(grid, "menuItemSplitSpaceBySelectedLevel");
             }, ok: false);
-            Columns("ColumnsMEPSpaces.xml", "Supply Air per Area", "Supply Air per Person");
+            Columns("ColumnsSupplyAirflow.xml", "Supply Air per Area", "Supply Air per Person");
             Browse(model, new SupplyAirflowCommand(), (browser, grid) =>
             {
                 var items = new[] { "menuItemCalculateSpecifiedSupplyAirflowByArea", "menuItemCalculateSpecifiedSupplyAirflowByChanges", "menuItemCalculateSpecifiedSupplyAirflowByPerson" };
@@ -146,7 +146,7 @@ namespace JalvoFen.Tests
                 instance.Category = model.Doc.Settings.Categories.get_Item(BuiltInCategory.OST_PlumbingFixtures);
                 model.Doc.AddElement(instance);
             }
-            Columns("ColumnsMEPSpaces.xml", inputs.Select(i => i.Name).ToArray());
+            foreach (var browser in new[] { "Supply", "Exhaust" }) Columns("Columns" + browser + "Airflow.xml", inputs.Select(i => i.Name).ToArray());
             var results = new List<double>();
             void Calculate(bool supply, string[] items)
             {
@@ -174,7 +174,7 @@ namespace JalvoFen.Tests
             foreach (var space in new[] { model.OfficeSpace, model.MeetingSpace })
                 Parameter(space, "Specified Exhaust Airflow", 1, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
             Parameter(model.OfficeSpace, "Exhaust Air per Space", 20 / LitersPerSecond);
-            Columns("ColumnsMEPSpaces.xml", "Exhaust Air per Space");
+            Columns("ColumnsExhaustAirflow.xml", "Exhaust Air per Space");
             var shown = Browse(model, new ExhaustAirflowCommand(), (browser, grid) =>
             {
                 SelectCells(grid, new[] { "Exhaust Air per Space" }, "101", "102");
@@ -254,6 +254,22 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
+        public void OnlyTheSpacesReachingPastALevelAreSplitAndCounted()
+        {
+            var model = new RasModel();
+            int divided = 0;
+            var cancelled = false;
+            using (var transaction = new Transaction(model.Doc, "Split"))
+            {
+                transaction.Start();
+                model.MeetingSpace.UpperLimit = model.Level2;
+                JalvoFen.Revit.RAS.Functions.CommonFunctions.SpaceDivisionInvokation(model.Doc, new List<Space> { model.OfficeSpace, model.MeetingSpace }, ref divided, ref cancelled);
+                transaction.Commit();
+            }
+            Assert.Equal((1, false, 3), (divided, cancelled, model.Doc.AllElements.OfType<Space>().Count()));
+        }
+
+        [Fact]
         public void SpacesAreInsertedForTheSelectedRooms()
         {
             var model = new RasModel();
@@ -268,7 +284,8 @@ namespace JalvoFen.Tests
                 SelectCells(grid, new[] { "Number" }, "101", "102");
                 MenuItem(grid, "menuItemInsertSpaceBySelectedRooms").PerformClick();
             });
-            Assert.Equal(new[] { "102 Meeting", "101 Office" }, model.Doc.AllElements.OfType<Space>().Select(s => s.Number + " " + s.Name));
+            // With no placement settings saved, they reach the level nearest 4000 mm above.
+            Assert.Equal(new[] { "102 Meeting Level 2", "101 Office Level 2" }, model.Doc.AllElements.OfType<Space>().Select(s => s.Number + " " + s.Name + " " + s.UpperLimit.Name));
             Assert.Contains("Log", shown);
             Assert.Contains("RAS Manager", shown);
         }

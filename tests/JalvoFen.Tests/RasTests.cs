@@ -241,6 +241,7 @@ namespace JalvoFen.Tests
             var model = new RasModel();
             model.Doc.ActiveView = model.FloorPlan;
             var before = model.Doc.AllElements.OfType<Room>().ToList();
+            ApplicationData.SerializeXml(new RoomSpaceConfigurationMembers(0.5, 0.25, 6000 / 304.8), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile);
             Console.SetIn(new StringReader("30 5\n"));
             var headers = new List<Color>();
             var marked = Color.Empty;
@@ -276,6 +277,7 @@ namespace JalvoFen.Tests
                 (room.Name, room.Number, room.LookupParameter("HVAC Id").AsString(), room.LookupParameter("Department").AsString()));
             Assert.Equal(3000 / 304.8, room.LookupParameter("Ceiling Height").AsDouble(), 9);
             Assert.Equal(new XYZ(30, 5, 0).ToString(), ((LocationPoint)room.Location).Point.ToString());
+            Assert.Equal(("Level 3", 0.5, 0.25), (room.UpperLimit.Name, room.LimitOffset, room.BaseOffset));
 
             Run((reader, grid) =>
             {

@@ -32,8 +32,10 @@ namespace JalvoFen.Revit.RAS.Command
             var library = Path.Combine(LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent.LibraryLocation),
                 LibraryUtilities.GetLibraryName(document.DisplayUnitSystem));
             var title = Ac.Mui.Localization.GetString(GetType().Name);
+            // Browsers of one category, such as the spaces and their airflows, each keep their own grouping and columns.
+            var settings = GetType().Name.Replace("Command", "") + ".xml";
             using (var transaction = new Transaction(document, title))
-            using (var browser = new MODIFY2_TEST(true, true, string.Empty, string.Empty))
+            using (var browser = new MODIFY2_TEST(true, true, "Grouping" + settings, "Columns" + settings))
             {
                 browser.FormController = _controller(library);
                 browser.CategoryIds = new HashSet<long> { (long)_category };

@@ -9,7 +9,7 @@ using JalvoFen.Revit.RAS.Forms;
 
 namespace JalvoFen.Revit.RAS.Command
 {
-    /// <summary>A room from a row of the rooms' data file, placed where the user picks on the active view's level.</summary>
+    /// <summary>A room from a row of the rooms' data file, placed where the user picks on the active view's level with the placement settings.</summary>
     [Transaction(TransactionMode.Manual)]
     public class InsertRoomsDataReaderCommand : IExternalCommand
     {
@@ -34,7 +34,9 @@ namespace JalvoFen.Revit.RAS.Command
                 {
                     var point = uiDocument.Selection.PickPoint(Ac.Mui.Localization.GetString("promptPickRoomPoint"));
                     var level = uiDocument.ActiveView?.GenLevel ?? LevelUtils.GetLevelsFromDocument(document).First();
-                    form.SetValuesFromDataGridViewForRoom(document.Create.NewRoom(level, new UV(point.X, point.Y)));
+                    var room = document.Create.NewRoom(level, new UV(point.X, point.Y));
+                    Functions.CommonFunctions.ApplyPlacementSettings(room);
+                    form.SetValuesFromDataGridViewForRoom(room);
                 }
                 catch (Autodesk.Revit.Exceptions.OperationCanceledException)
                 {

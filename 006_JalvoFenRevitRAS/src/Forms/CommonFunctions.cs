@@ -14,7 +14,7 @@ using JalvoFen.Revit.RAS.GlobalParameters;
 
 namespace JalvoFen.Revit.RAS.Forms
 {
-    /// <summary>Rooms by their HVAC id, and spaces placed for rooms: from a data file of spaces or from the rooms themselves.</summary>
+    /// <summary>Rooms by their HVAC id, and spaces placed for rooms, with the placement settings: from a data file of spaces or from the rooms themselves.</summary>
     public static class CommonFunctions
     {
         /// <summary>Copies the selected rows of the reader with their HVAC id left empty.</summary>
@@ -69,6 +69,7 @@ namespace JalvoFen.Revit.RAS.Forms
                 breakAll = false;
                 var point = ((LocationPoint)room.Location).Point;
                 var space = uiApp.ActiveUIDocument.Document.Create.NewSpace(room.Level, new UV(point.X, point.Y));
+                Functions.CommonFunctions.ApplyPlacementSettings(space);
                 foreach (DataColumn column in table.Columns)
                 {
                     var parameter = ParametersMappingData.GetParameterByMappingData(space, mapping, column.ColumnName);
@@ -103,6 +104,7 @@ namespace JalvoFen.Revit.RAS.Forms
                 return count;
             }
             var space = uiApp.ActiveUIDocument.Document.Create.NewSpace(room.Level, new UV(location.Point.X, location.Point.Y));
+            Functions.CommonFunctions.ApplyPlacementSettings(space);
             space.Name = room.Name;
             space.Number = room.Number;
             LoggerByDataTable.Log(space, Ac.Mui.Localization.GetString("messageSpacePlaced"), false);

@@ -578,7 +578,7 @@ namespace JalvoFen.Revit.RAS.Forms
             if (((int)Math.Round(_defaultH, 3) == 0) && UpperLimit != null)
             {
                 dataGridViewParameters.Rows[1].Cells["Value"].Value = UpperLimit.Name;
-                upperLimitHeight = UpperLimit.Elevation;
+                upperLimitHeight = UpperLimit.Elevation.Document_Length_DUT_FromApi(_document);
             }
             else if ((int)Math.Round(_defaultH, 3) == 0)
             {
@@ -588,12 +588,12 @@ namespace JalvoFen.Revit.RAS.Forms
                 if (levelIndex == (_levels.Count - 1))
                 {
                     dataGridViewParameters.Rows[1].Cells["Value"].Value = InsertionLevel.Name;
-                    upperLimitHeight = InsertionLevel.Elevation;
+                    upperLimitHeight = InsertionLevel.Elevation.Document_Length_DUT_FromApi(_document);
                 }
                 else
                 {
                     dataGridViewParameters.Rows[1].Cells["Value"].Value = _levels[levelIndex + 1].Name;
-                    upperLimitHeight = _levels[levelIndex + 1].Elevation;
+                    upperLimitHeight = _levels[levelIndex + 1].Elevation.Document_Length_DUT_FromApi(_document);
                 }
             }
             else

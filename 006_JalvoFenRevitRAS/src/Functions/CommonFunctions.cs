@@ -7,13 +7,15 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
 using JalvoFen.ElementUtils;
 using JalvoFen.Revit.Extentions.Utilities;
+using JalvoFen.Revit.RAS.Command;
 using JalvoFen.Revit.RAS.Forms;
 using JalvoFen.Revit.RAS.GlobalParameters;
+using JalvoFen.Revit.UnitUtilities;
 using JalvoFen.Utilities.AppDomainUtils;
 
 namespace JalvoFen.Revit.RAS.Functions
 {
-    /// <summary>Spaces split by level, the data-load settings and the data files they point to, and rooms bounded from links.</summary>
+    /// <summary>Spaces split by level, the placement and data-load settings and the data files they point to, and rooms bounded from links.</summary>
     public static class CommonFunctions
     {
         private const string DataLoadConfigurationFile = "DataLoadConfiguration.xml";
@@ -29,7 +31,7 @@ namespace JalvoFen.Revit.RAS.Functions
             foreach (var space in spaces)
             {
                 var storeys = levels.Where(l => l.Elevation >= space.Level.Elevation && l.Elevation <= space.UpperLimit.Elevation).ToList();
-                if (storeys.Count < 2 || !(space.Location is LocationPoint location)) continue;
+                if (storeys.Count < 3 || !(space.Location is LocationPoint location)) continue;
                 for (var i = 1; i < storeys.Count - 1; i++)
                 {
                     try
@@ -48,6 +50,24 @@ namespace JalvoFen.Revit.RAS.Functions
                 space.UpperLimit = storeys[1];
                 divided++;
             }
+        }
+
+        /// <summary>
+        /// Gives a room or space placed on its level the placement settings, as their dialog suggests them (4000 mm
+        /// and no offsets until saved): the base offset, and as upper limit the level above whose height, with the
+        /// offsets, is nearest the default height, with the limit offset; with no level above, its own level and
+        /// the default height.
+        /// </summary>
+        public static void ApplyPlacementSettings(SpatialElement element)
+        {
+            var settings = ApplicationData.DeserializeXml(typeof(RoomSpaceConfigurationMembers), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile, true)
+                as RoomSpaceConfigurationMembers ?? new RoomSpaceConfigurationMembers(0, 0, 4000.0.DUT_MILLIMETERS_ToApi());
+            var level = element.Level;
+            var upper = LevelUtils.GetLevelsFromDocument(element.Document).Where(l => l.Elevation > level.Elevation)
+                .OrderBy(l => Math.Abs(l.Elevation - level.Elevation + settings.LimitOffset - settings.BaseOffset - settings.DefaultHeight)).FirstOrDefault();
+            var limitOffset = upper == null ? settings.BaseOffset + settings.DefaultHeight : settings.LimitOffset;
+            if (element is Room room) (room.UpperLimit, room.LimitOffset, room.BaseOffset) = (upper ?? level, limitOffset, settings.BaseOffset);
+            if (element is Space space) (space.UpperLimit, space.LimitOffset, space.BaseOffset) = (upper ?? level, limitOffset, settings.BaseOffset);
         }
 
         /// <summary>The saved data-load settings, or null when there are none.</summary>

@@ -671,7 +671,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
                         if (selectedValues[0].Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Rooms)
                         {
                             // Cancelling the file prompt is not checked here, so the form still
-                            // opens with whatever folder was returned.
+                            // opens with whatever file was returned.
                             Functions.CommonFunctions.GetInitialFile("room", ref fileName, ref folder, ref cancel);
                         }
                         else if (selectedValues[0].Category.Id.IntOrLong() == (int)BuiltInCategory.OST_MEPSpaces)
@@ -679,8 +679,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
                             Functions.CommonFunctions.GetInitialFile("space", ref fileName, ref folder, ref cancel);
                         }
 
-                        GeneralParameterCreatorForm form = new GeneralParameterCreatorForm(this._elementBrowser.uiApp, Mui.Localization.GetString("menuItemUpdateRoomSpace"), selectedValues, this._initialDirectory, folder, true, true, true);
-                        if (form.ShowDialog() == DialogResult.OK) { try { this._elementBrowser.RefreshAllData(true); } catch { } }
+                        using (GeneralParameterCreatorForm form = new GeneralParameterCreatorForm(this._elementBrowser.uiApp, Mui.Localization.GetString("menuItemUpdateRoomSpace"), selectedValues, this._initialDirectory, fileName, true, true, true))
+                            if (form.ShowDialog() == DialogResult.OK) { try { this._elementBrowser.RefreshAllData(true); } catch { } }
                     }
                     else
                     {

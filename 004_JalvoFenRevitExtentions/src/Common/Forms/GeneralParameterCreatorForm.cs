@@ -29,8 +29,11 @@ namespace JalvoFen.Revit.Extentions.Common.Forms
         private readonly bool _matchByIdColumns;
         private readonly DataReaderControl dataReader;
 
-        /// <summary>With openMatchingFile, opens the data file in the folder whose name holds the last word of the elements' category.</summary>
-        public GeneralParameterCreatorForm(UIApplication uiApp, string title, List<Element> elements, string initialDirectory, string folder,
+        /// <summary>
+        /// Opens the data file given; without one, with openMatchingFile, the one in the initial directory whose
+        /// name holds the last word of the elements' category.
+        /// </summary>
+        public GeneralParameterCreatorForm(UIApplication uiApp, string title, List<Element> elements, string initialDirectory, string file,
             bool openMatchingFile, bool createMissingParameters, bool matchByIdColumns)
         {
             _uiApp = uiApp;
@@ -43,9 +46,11 @@ namespace JalvoFen.Revit.Extentions.Common.Forms
             Height = 450;
             ShowIcon = false;
             dataReader = new DataReaderControl { Name = "dataReader", Dock = DockStyle.Fill, UiApp = uiApp, LibraryDirectory = initialDirectory };
-            dataReader.InitialDirectoryPath = Directory.Exists(folder) ? folder : initialDirectory;
+            dataReader.InitialDirectoryPath = File.Exists(file) ? Path.GetDirectoryName(file) : initialDirectory;
             var word = elements.FirstOrDefault()?.Category?.Name.Split(' ').Last();
-            if (openMatchingFile && word != null && Directory.Exists(dataReader.InitialDirectoryPath))
+            if (File.Exists(file))
+                dataReader.InitialFilePath = file;
+            else if (openMatchingFile && word != null && Directory.Exists(dataReader.InitialDirectoryPath))
                 dataReader.InitialFilePath = Directory.GetFiles(dataReader.InitialDirectoryPath, "*.xlsx").OrderBy(f => f)
                     .FirstOrDefault(f => Path.GetFileName(f).IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0);
             var buttonOk = new Button { Name = "buttonUpdate", Text = Localization.GetString("buttonUpdate", "Update"), AutoSize = true };
