@@ -87,8 +87,8 @@ namespace JalvoFen.Tests
                 Browse(model, command, (browser, grid) =>
                     columns.Add(string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Select(c => c.Name))
                         + "|" + string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value))), ok: false);
-            Assert.Equal(new[] { "Room Name,Number,-1006907,-1006905,-1006903,-1006904,Area|Meeting,Office", "Space Name,Number,Area|Meeting,Office" }, columns);
-            var grouping = new ElementFilter { SerializationName = "GroupingRooms.xml" }.DeserializeSelected();
+            Assert.Equal(new[] { "Room Name,Number,Department,Ceiling Finish,Floor Finish,Wall Finish,Area|Meeting,Office", "Space Name,Number,Area|Meeting,Office" }, columns);
+            var grouping = new ElementFilter { SerializationName = "GroupingBrowseRooms.xml" }.DeserializeSelected();
             Assert.Equal("Room Name|Common,Architectural", string.Join(",", grouping.Fields) + "|" + string.Join(",", grouping.Groups));
         }
 
@@ -113,7 +113,7 @@ namespace JalvoFen.Tests
                 SelectCells(grid, new[] { "Space Name" }, "101");
                 Record(grid, "menuItemSplitSpaceBySelectedLevel");
             }, ok: false);
-            Columns("ColumnsMEPSpaces.xml", "Supply Air per Area", "Supply Air per Person");
+            Columns("ColumnsSupplyAirflow.xml", "Supply Air per Area", "Supply Air per Person");
             Browse(model, new SupplyAirflowCommand(), (browser, grid) =>
             {
                 var items = new[] { "menuItemCalculateSpecifiedSupplyAirflowByArea", "menuItemCalculateSpecifiedSupplyAirflowByChanges", "menuItemCalculateSpecifiedSupplyAirflowByPerson" };
@@ -130,8 +130,6 @@ namespace JalvoFen.Tests
         {
             var model = new RasModel();
             var space = model.OfficeSpace;
-            Parameter(space, "Area", 20 / 0.09290304, BuiltInParameter.ROOM_AREA);
-            Parameter(space, "Volume", 100 / 0.028316846592, BuiltInParameter.ROOM_VOLUME);
             Parameter(space, "Number of People", 4, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
             Parameter(space, "Specified Supply Airflow", 0, BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM);
             Parameter(space, "Specified Exhaust Airflow", 0, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
@@ -148,7 +146,7 @@ namespace JalvoFen.Tests
                 instance.Category = model.Doc.Settings.Categories.get_Item(BuiltInCategory.OST_PlumbingFixtures);
                 model.Doc.AddElement(instance);
             }
-            Columns("ColumnsMEPSpaces.xml", inputs.Select(i => i.Name).ToArray());
+            foreach (var browser in new[] { "Supply", "Exhaust" }) Columns("Columns" + browser + "Airflow.xml", inputs.Select(i => i.Name).ToArray());
             var results = new List<double>();
             void Calculate(bool supply, string[] items)
             {
@@ -165,7 +163,8 @@ namespace JalvoFen.Tests
             }
             Calculate(true, new[] { "ByArea", "ByChanges", "ByPerson" }.Select(i => "menuItemCalculateSpecifiedSupplyAirflow" + i).ToArray());
             Calculate(false, new[] { "ByArea", "ByChangesPerHour", "ByPerson", "ByFixtureUnit", "BySpace" }.Select(i => "menuItemCalculateSpecifiedExhaustAirflow" + i).ToArray());
-            Assert.Equal(new[] { 30, 55.556, 40, 20, 83.333, 20, 30, 20 }, results);
+            // The Office space is 19.25 × 19 ft between the wall faces and 20 ft high: 33.979 m², 207.138 m³.
+            Assert.Equal(new[] { 50.969, 115.077, 40, 33.979, 172.615, 20, 30, 20 }, results);
         }
 
         [Fact]
@@ -175,7 +174,7 @@ namespace JalvoFen.Tests
             foreach (var space in new[] { model.OfficeSpace, model.MeetingSpace })
                 Parameter(space, "Specified Exhaust Airflow", 1, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
             Parameter(model.OfficeSpace, "Exhaust Air per Space", 20 / LitersPerSecond);
-            Columns("ColumnsMEPSpaces.xml", "Exhaust Air per Space");
+            Columns("ColumnsExhaustAirflow.xml", "Exhaust Air per Space");
             var shown = Browse(model, new ExhaustAirflowCommand(), (browser, grid) =>
             {
                 SelectCells(grid, new[] { "Exhaust Air per Space" }, "101", "102");
@@ -255,6 +254,22 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
+        public void OnlyTheSpacesReachingPastALevelAreSplitAndCounted()
+        {
+            var model = new RasModel();
+            int divided = 0;
+            var cancelled = false;
+            using (var transaction = new Transaction(model.Doc, "Split"))
+            {
+                transaction.Start();
+                model.MeetingSpace.UpperLimit = model.Level2;
+                JalvoFen.Revit.RAS.Functions.CommonFunctions.SpaceDivisionInvokation(model.Doc, new List<Space> { model.OfficeSpace, model.MeetingSpace }, ref divided, ref cancelled);
+                transaction.Commit();
+            }
+            Assert.Equal((1, false, 3), (divided, cancelled, model.Doc.AllElements.OfType<Space>().Count()));
+        }
+
+        [Fact]
         public void SpacesAreInsertedForTheSelectedRooms()
         {
             var model = new RasModel();
@@ -269,7 +284,8 @@ namespace JalvoFen.Tests
                 SelectCells(grid, new[] { "Number" }, "101", "102");
                 MenuItem(grid, "menuItemInsertSpaceBySelectedRooms").PerformClick();
             });
-            Assert.Equal(new[] { "102 Meeting", "101 Office" }, model.Doc.AllElements.OfType<Space>().Select(s => s.Number + " " + s.Name));
+            // With no placement settings saved, they reach the level nearest 4000 mm above.
+            Assert.Equal(new[] { "102 Meeting Level 2", "101 Office Level 2" }, model.Doc.AllElements.OfType<Space>().Select(s => s.Number + " " + s.Name + " " + s.UpperLimit.Name));
             Assert.Contains("Log", shown);
             Assert.Contains("RAS Manager", shown);
         }

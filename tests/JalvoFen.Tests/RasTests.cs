@@ -131,27 +131,63 @@ namespace JalvoFen.Tests
             {
                 var grid = areas.dgData;
                 areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                // Typed as the user does; a refused edit is 0, and taken when the cell is left again.
                 void Type(int row, string text)
                 {
-                    grid.Focus();
                     grid.CurrentCell = grid[4, row];
-                    grid[4, row].Value = text;
-                    areas.buttonSave.Focus();
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    grid.NotifyCurrentCellDirty(true);
+                    seen.Add(grid.EndEdit());
+                    grid.EndEdit();
+                    seen.Add(grid[4, row].Value);
                 }
+                Type(1, "-5");
                 Type(1, "abc");
-                seen.Add(grid[4, 1].Value);
                 seen.Add(grid[4, 2].ReadOnly);
                 Type(3, "1200");
-                seen.Add(grid[4, 3].Value);
                 seen.Add(grid[4, 2].ReadOnly);
                 Type(3, "-5");
-                seen.Add(grid[4, 3].Style.BackColor);
-                Type(3, "0");
                 grid[4, 2].Value = true;
                 seen.Add(grid[4, 1].ReadOnly);
+                areas.buttonSave.PerformClick();
             });
-            Assert.Equal(new object[] { "0", false, "1200", true, Color.Red, true }, seen);
-            Assert.Equal(2, shown.Count(t => t == "RAS Manager"));
+            Assert.Equal(new object[] { false, "0", false, "0", false, true, "1200", true, false, "0", true }, seen);
+            Assert.Equal(3, shown.Count(t => t == "RAS Manager"));
+            var saved = SavedPresets().rules.Single(r => r.name == "Usable Area").rulesParameters;
+            Assert.Equal(("0", "0"), (saved.GetValueString(BuiltInParameter.WALL_ATTR_WIDTH_PARAM), saved.GetValueString(BuiltInParameter.CURTAINGRIDCOL_INNER_ANGLE)));
+        }
+
+        [Fact]
+        public void ADeletedPresetLeavesTheListAndTheGridAndWithAllDeletedTheBuiltInOnesReturn()
+        {
+            var model = new RasModel();
+            var seen = new List<string>();
+            string Shown(AreasInsertConfigurationForm areas) => string.Join(",", areas.dimensionPresetComboBox.Items.Cast<string>())
+                + "|" + areas.dimensionPresetComboBox.SelectedItem + "|" + areas.dgData[4, 1].Value;
+            WithAreasDialog(model, areas =>
+            {
+                areas.dimensionPresetComboBox.SelectedItem = "Usable Area";
+                areas.buttonSaveAs.PerformClick();
+                seen.Add(Shown(areas));
+                areas.buttonDelete.PerformClick();
+                seen.Add(Shown(areas));
+                for (var i = 0; i < 3; i++) areas.buttonDelete.PerformClick();
+                seen.Add(Shown(areas));
+            }, form =>
+            {
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = "A copy";
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            });
+            Assert.Empty(SavedPresets().rules);
+            WithAreasDialog(model, areas => seen.Add(Shown(areas)));
+            Assert.Equal(new[]
+            {
+                "A copy,Gross Area,Net Area,Usable Area|A copy|300",
+                "Gross Area,Net Area,Usable Area|Gross Area|0",
+                "||0",
+                "Gross Area,Net Area,Usable Area|Gross Area|0",
+            }, seen);
         }
 
         [Fact]
@@ -205,6 +241,7 @@ namespace JalvoFen.Tests
             var model = new RasModel();
             model.Doc.ActiveView = model.FloorPlan;
             var before = model.Doc.AllElements.OfType<Room>().ToList();
+            ApplicationData.SerializeXml(new RoomSpaceConfigurationMembers(0.5, 0.25, 6000 / 304.8), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile);
             Console.SetIn(new StringReader("30 5\n"));
             var headers = new List<Color>();
             var marked = Color.Empty;
@@ -235,11 +272,12 @@ namespace JalvoFen.Tests
                 RasModel.Find<Button>(reader, "buttonCreateProjectParameters").PerformClick();
             });
             var room = model.Doc.AllElements.OfType<Room>().Except(before).Single();
-            Assert.Equal(new[] { Color.DarkGray, Control.DefaultBackColor, Color.DarkGray }, headers);
+            Assert.Equal(new[] { Color.DarkGray, Control.DefaultBackColor, Control.DefaultBackColor }, headers);
             Assert.Equal(("Meeting", "102", "R-102", "Administration"),
                 (room.Name, room.Number, room.LookupParameter("HVAC Id").AsString(), room.LookupParameter("Department").AsString()));
             Assert.Equal(3000 / 304.8, room.LookupParameter("Ceiling Height").AsDouble(), 9);
             Assert.Equal(new XYZ(30, 5, 0).ToString(), ((LocationPoint)room.Location).Point.ToString());
+            Assert.Equal(("Level 3", 0.5, 0.25), (room.UpperLimit.Name, room.LimitOffset, room.BaseOffset));
 
             Run((reader, grid) =>
             {
