@@ -70,13 +70,23 @@ namespace JalvoFen.Tests
         }
 
         /// <summary>Runs the place/update command, answering the picks with the lines and each showing of the dialog with the next step.</summary>
-        private static (Result result, List<string> shown) Run(UIApplication app, string picks, params Action<Form>[] rounds)
+        private static (Result result, List<string> shown) Run(UIApplication app, string picks, params Action<Form>[] rounds) =>
+            Run(new InsertUpdateFloorsCommand(), app, picks, rounds);
+
+        /// <summary>Runs the command so, each step in the dialog's own loop, so that the message boxes a step opens are closed meanwhile.</summary>
+        private static (Result result, List<string> shown) Run(IExternalCommand command, UIApplication app, string picks, params Action<Form>[] rounds)
         {
             var round = 0;
-            return Execute(new InsertUpdateFloorsCommand(), app, picks, form =>
+            var busy = false;
+            return Execute(command, app, picks, form =>
             {
-                if (form.Name == "InsertSmartFloorsForm" && round < rounds.Length) rounds[round++](form);
-                else form.Close();
+                if (form.Name != "InsertSmartFloorsForm" || !busy && round == rounds.Length) form.Close();
+                else if (!busy)
+                {
+                    busy = true;
+                    var step = rounds[round++];
+                    form.BeginInvoke((Action)(() => { step(form); busy = false; }));
+                }
             });
         }
 
@@ -240,6 +250,7 @@ namespace JalvoFen.Tests
         public void CutsTheSelectedSmartFloorsAlongTheCutterAndMarksThemCut()
         {
             var app = Placed(0, 3);
+            ((FamilyInstance)app.ActiveUIDocument.Document.GetElement(new ElementId(30))).StructuralMaterialType = StructuralMaterialType.PrecastConcrete;
             var (result, shown) = Execute(new CutFloorsCommand(), app, "30\n", Answer("OK", "OK"));
             Assert.Equal((Result.Succeeded, 2), (result, shown.Count));
             var records = Records(app);
@@ -250,7 +261,7 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
-        public void OnlyWallsLinesGridsAndConcreteSteelOrOtherBeamsCut()
+        public void OnlyWallsLinesGridsAndConcretePrecastOrSteelBeamsCut()
         {
             // The timber beam and the door are refused; the grid crosses only the fourth panel.
             var app = Placed(0, 3);
@@ -324,6 +335,139 @@ namespace JalvoFen.Tests
                     Click("buttonOk")(form);
                 }).result);
                 Assert.DoesNotContain("Void spacing", DirectoryVoidSpacingsExtractor.GetFileNames());
+            });
+        }
+
+        private static Action<Form> Type(string box, string text) => form => Find<TextBox>(form, box).Text = text;
+
+        private static List<long> Ids(UIApplication app) => Records(app).Select(r => r.floorGeneralInformation.smartFloorId).OrderBy(id => id).ToList();
+
+        [Fact]
+        public void EditPicksASupportAndKeepsTheChangedGroupOnOk()
+        {
+            var app = Placed(3);
+            var (result, _) = Run(new EditSmartFloorCommand(), app, "30\n", Click("buttonEndSupport"), form =>
+            {
+                Find<RadioButton>(form, "radioButtonBegining").Checked = true;
+                Type("textBoxNumberOfFloorsToInsert", "5")(form);
+                Click("buttonOk")(form);
+            });
+            Assert.Equal(Result.Succeeded, result);
+            // Five panels from the base wall to the concrete beam at 10 ft, the cast-in-place floor first.
+            var records = Records(app).OrderBy(r => r.floorGeneralInformation.floorDistance).ToList();
+            Assert.Equal((6, true, 0.0), (records.Count, records[0].floorGeneralInformation.castFloor, Mm(records[0].floorGeneralInformation.floorDistance)));
+            Assert.All(records, r => Assert.Equal(3048 - 150, Mm(r.floorGeneralInformation.floorLength)));
+        }
+
+        [Fact]
+        public void LoadSettingsReadsBackWhatSaveSettingsKept()
+        {
+            WithVoidSpacingDefinition(() =>
+            {
+                var app = Model();
+                Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new[]
+                {
+                    Type("textBoxWidth", "1000"), Click("buttonSaveSettings"), Type("textBoxWidth", "1500"), Click("buttonLoadSettings"), Click("buttonOk"),
+                }).ToArray());
+                // Eight panels of 1000 mm and the cast-in-place rest of 844 mm.
+                Assert.Equal(new[] { 844.0, 1000.0 }, Records(app).Select(r => Mm(r.floorGeneralInformation.floorWidth)).Distinct().OrderBy(w => w));
+                Assert.Equal(9, Records(app).Count);
+            });
+        }
+
+        /// <summary>The model with the void-spacing type of the floor type, and a group of seven panels placed with void spacings.</summary>
+        private static void WithVoidSpacings(Action<UIApplication, Document> job) => WithVoidSpacingDefinition(() =>
+        {
+            var app = Model();
+            var doc = app.ActiveUIDocument.Document;
+            using (var t = new Transaction(doc, "family"))
+            {
+                t.Start();
+                doc.AddElement(new FamilySymbol { Name = "Hollow core 200", FamilyName = "Void spacing" });
+                t.Commit();
+            }
+            var listEnabled = false;
+            Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new Action<Form>[]
+            {
+                form =>
+                {
+                    Find<CheckBox>(form, "checkBoxInserHolesPrecast").Checked = true;
+                    listEnabled = Find<ComboBox>(form, "comboBoxSlectVoidSpacing").Enabled;
+                    Click("buttonOk")(form);
+                },
+            }).ToArray());
+            Assert.True(listEnabled);
+            job(app, doc);
+        });
+
+        private static List<long> Hosts(Document doc) => VoidSpacingExtractor.GetVoidSpacesInstancec(doc).Select(v => v.Host.Id.Value).OrderBy(id => id).ToList();
+
+        private static List<long> PrecastIds(UIApplication app) =>
+            Records(app).Where(r => !r.floorGeneralInformation.castFloor).Select(r => r.floorGeneralInformation.smartFloorId).OrderBy(id => id).ToList();
+
+        [Fact]
+        public void TickedVoidSpacingsArePlacedInThePanelsKeptOnUpdateAndGoWithTheDeletedGroup()
+        {
+            WithVoidSpacings((app, doc) =>
+            {
+                Assert.Equal(7, Hosts(doc).Count);
+                Assert.Equal(PrecastIds(app), Hosts(doc));
+                app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(PrecastIds(app)[0]) });
+                var old = Ids(app);
+                Run(app, "", Click("buttonOk"));
+                Assert.DoesNotContain(Ids(app), old.Contains);
+                Assert.Equal(PrecastIds(app), Hosts(doc));
+
+                app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(PrecastIds(app)[0]) });
+                Assert.Equal(Result.Succeeded, Run(app, "", Click("buttonDeleteGroup")).result);
+                Assert.Equal((0, 0), (Records(app).Count, Hosts(doc).Count));
+            });
+        }
+
+        [Fact]
+        public void ALongestPanelShorterThanTheSpanIsRefusedAndItsLayoutCantBeKept()
+        {
+            var app = Placed(3);
+            var during = -1;
+            var (result, _) = Run(app, "", Type("textBoxlFloorPanelMaxLength", "5000"), Click("buttonOk"), form =>
+            {
+                during = Records(app).Count;
+                Type("textBoxlFloorPanelMaxLength", "6000")(form);
+                Click("buttonOk")(form);
+            });
+            // The span is 5796 mm: 5000 leaves no floors and OK keeps the dialog open; 6000 lays the group out again.
+            Assert.Equal((Result.Succeeded, 0, 8), (result, during, Records(app).Count));
+        }
+
+        [Fact]
+        public void ARefusedBearingLeavesNoFloorsOfTheNewGroup()
+        {
+            var app = Model();
+            var during = -1;
+            Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new[] { Type("textBoxInpositionBase", "-5"), form => { during = Records(app).Count; Click("buttonOk")(form); } }).ToArray());
+            Assert.Equal((0, 0), (during, Records(app).Count));
+        }
+
+        [Fact]
+        public void ANewGroupCantTakeTheNameOfAnother()
+        {
+            var app = Placed();
+            var (_, shown) = Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new[] { Type("textBoxSmartFloorGroupId", "smart floors 1"), Click("buttonOk") }).ToArray());
+            Assert.Equal(8, Records(app).Count);
+            Assert.Equal(2, shown.Count(text => text == "JalvoFen"));
+        }
+
+        [Fact]
+        public void AVoidSpacingOnTheCutLineGoesToOneHalf()
+        {
+            WithVoidSpacings((app, doc) =>
+            {
+                var floor = Records(app).OrderBy(r => r.floorGeneralInformation.floorDistance).First().floorGeneralInformation.smartFloorId;
+                app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(floor) });
+                Execute(new CutFloorsCommand(), app, "30\n", Answer("OK", "OK"));
+                Assert.Equal((9, 2), (Records(app).Count, Records(app).Count(r => r.floorGeneralInformation.cut)));
+                Assert.Equal(PrecastIds(app).Count - 1, Hosts(doc).Count);
+                Assert.All(Hosts(doc), id => Assert.Contains(id, PrecastIds(app)));
             });
         }
     }

@@ -7,5 +7,8 @@ namespace JalvoFen.Revit.SmartFloors.Common
 
         /// <summary>The file, in the user's application data, of the chosen width and length parameters.</summary>
         public static string ParameterConfigurationFile = "SmartFloorsWidthLengthParameters.xml";
+
+        /// <summary>The file, in the user's application data, of the figures the dialog's Save settings keeps.</summary>
+        public static string SettingsFile = "SmartFloorsSettings.xml";
     }
 }

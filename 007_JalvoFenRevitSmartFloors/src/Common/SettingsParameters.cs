@@ -12,6 +12,11 @@ namespace JalvoFen.Revit.SmartFloors.Common
         public double panelLength;
         public double floorOffset;
 
+        /// <summary>For reading the figures back from the settings file.</summary>
+        public SettingsParameters()
+        {
+        }
+
         public SettingsParameters(double inpositionBaseWidth, double inpositionEndWidth, double inpositionDirectionWidth,
             double inpositionFieldWidth, double panelWidth, double panelLength, double floorOffset)
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 using JalvoFen.ElementUtils;
 
 namespace JalvoFen.Revit.SmartFloors.Common
@@ -19,6 +20,23 @@ namespace JalvoFen.Revit.SmartFloors.Common
         public static FamilyInstance FindAppropriateVoidSymbolForFloor(List<FamilyInstance> voidSpacings, Floor floor)
         {
             return voidSpacings.FirstOrDefault(instance => instance.Symbol.Name == floor?.FloorType?.Name);
+        }
+
+        /// <summary>
+        /// Places a void spacing of the family in the middle of the floor's outline, hosted by the floor: of the
+        /// type named as the floor's type where there is one, else of the family's first; null when the model
+        /// holds no type of the family.
+        /// </summary>
+        public static FamilyInstance PlaceVoidSpacing(Document doc, string family, Floor floor, List<XYZ> outline)
+        {
+            var symbols = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>().Where(symbol => symbol.FamilyName == family).ToList();
+            var chosen = symbols.FirstOrDefault(symbol => symbol.Name == floor.FloorType?.Name) ?? symbols.FirstOrDefault();
+            if (chosen == null)
+            {
+                return null;
+            }
+            var middle = outline.Aggregate(XYZ.Zero, (sum, point) => sum + point) / outline.Count;
+            return doc.Create.NewFamilyInstance(middle, chosen, floor, StructuralType.NonStructural);
         }
 
         /// <summary>The void spacing that the floor hosts; null when there is none.</summary>

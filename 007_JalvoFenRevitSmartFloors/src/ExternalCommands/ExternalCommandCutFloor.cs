@@ -187,7 +187,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                     {
                                         Element e = pickElement;
                                         // Structural framing is accepted only with a Concrete,
-                                        // Other or Steel material type. Any other material type
+                                        // PrecastConcrete or Steel material type. Any other material type
                                         // shows a message and lets the user pick again, or cancel
                                         // the whole command.
                                         if (e.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
@@ -196,7 +196,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                             // Here we know that it was a beam
 
                                             if (beamElement.StructuralMaterialType == StructuralMaterialType.Concrete ||
-                                                beamElement.StructuralMaterialType == StructuralMaterialType.Other ||
+                                                beamElement.StructuralMaterialType == StructuralMaterialType.PrecastConcrete ||
                                                 beamElement.StructuralMaterialType == StructuralMaterialType.Steel)
                                             {
                                                 cutObject = e;

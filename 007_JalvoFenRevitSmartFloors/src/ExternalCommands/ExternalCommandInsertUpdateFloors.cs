@@ -576,15 +576,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
         //
         static public Result EditSmartExecute(UIApplication uiApp, ref string message, ElementSet elements)
         {
-            //
-            JalvoFen.Revit.SmartFloors.Forms.InsertSmartFloorsForm insertSmartFloor = new InsertSmartFloorsForm(uiApp);
-            //
-            Document uiActDoc = uiApp.ActiveUIDocument.Document;
-            UIDocument uiActDocUI = new UIDocument(uiActDoc);
-            // call the form again for the parameters to be edited by the user
-            insertSmartFloor.ShowDialog();
-            //
-            return Result.Succeeded;
+            // The selected smart floor opens its group in the same dialog loop, with its picks and one
+            // transaction that OK commits.
+            return InserUpdateFloorsExecute(uiApp, ref message, elements);
         }
     }
 }

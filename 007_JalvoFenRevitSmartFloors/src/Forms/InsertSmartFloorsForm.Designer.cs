@@ -98,10 +98,9 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             }
         }
 
-        /// <summary>Selects the floors of the group being updated.</summary>
+        /// <summary>Selects the floors of the group being updated, with those the dialog made before a pick.</summary>
         private void SelectFloorsInProject()
         {
-            _groupElements = new ElementSet();
             foreach (var smartFloor in _smartFloorsGroupForUpdate)
             {
                 var floor = CollectorUtils.GetElement(_document, smartFloor.floorGeneralInformation.smartFloorId);
@@ -114,26 +113,32 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         }
 
         /// <summary>
-        /// Makes the group's floors anew from the calculated layout, in the command's open transaction: the
-        /// floors made before and, on update, the group's old floors go. Without a transaction (the edit
-        /// command) the dialog only shows the figures.
+        /// Makes the group's floors anew from the calculated layout, in the command's open transaction, with
+        /// the chosen void spacing where it is asked for. The floors of a calculation that the boxes' handlers
+        /// ran in between go first.
         /// </summary>
         private void InsertGroupFloors()
         {
-            if (!_document.IsModifiable)
-            {
-                return;
-            }
+            DeleteGroupFloors();
+            var contours = new PointsCollector().GetContourPoints(_document, _floorInformation, _appCreation);
+            var groupName = _update ? _groupName : textBoxSmartFloorGroupId.Text;
+            var insertion = new InsertionFunction(_uiApp, _floorInformation, contours, groupName, AssignInsertionInformation()) { VoidName = comboBoxSlectVoidSpacing.Text };
+            _groupElements = insertion.InsertFloors();
+            SelectionUtils.SelectElements(_uiApp.ActiveUIDocument, _groupElements, false);
+        }
+
+        /// <summary>
+        /// Deletes, in the command's open transaction, the floors the dialog made and, on update, the group's
+        /// old floors, with their records and the void spacings they host.
+        /// </summary>
+        private void DeleteGroupFloors()
+        {
             var oldFloors = _groupElements.Cast<Element>().Where(e => e.IsValidObject).Select(e => e.Id).ToList();
             if (_smartFloorsGroupForUpdate != null)
             {
                 oldFloors.AddRange(_smartFloorsGroupForUpdate.Select(s => new ElementId(s.floorGeneralInformation.smartFloorId)).Where(id => _document.GetElement(id) != null));
             }
             _document.Delete(oldFloors);
-            var contours = new PointsCollector().GetContourPoints(_document, _floorInformation, _appCreation);
-            var groupName = _update ? _groupName : textBoxSmartFloorGroupId.Text;
-            _groupElements = new InsertionFunction(_uiApp, _floorInformation, contours, groupName, AssignInsertionInformation()).InsertFloors();
-            SelectionUtils.SelectElements(_uiApp.ActiveUIDocument, _groupElements, false);
         }
 
         private void ButtonAdjustView_Click(object sender, EventArgs e)
@@ -265,6 +270,12 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             textBoxInpositionField.TextChanged += TextBoxInpositionField_TextChanged;
             textBoxSmartFloorOffset.TextChanged += TextBoxSmartFloorOffset_TextChanged;
             textBoxSmartFloorGroupId.TextChanged += TextBoxSmartFloorGroupId_TextChanged;
+            textBoxlFloorPanelMaxLength.TextChanged += TextBoxlFloorPanelMaxLength_TextChanged;
+            textBoxlFloorPanelMaxLength.Leave += TextBoxlFloorPanelMaxLength_Leave;
+            checkBoxInserHolesPrecast.CheckedChanged += CheckBoxInserHolesPrecast_CheckedChanged;
+            buttonSaveSettings.Click += ButtonSaveSettings_Click;
+            buttonLoadSettings.Click += ButtonLoadSettings_Click;
+            buttonDeleteGroup.Click += ButtonDeleteGroup_Click;
             Load += FormInsertSmartFloors_Load;
             FormClosing += FormInsertSmartFloors_FormClosing;
 

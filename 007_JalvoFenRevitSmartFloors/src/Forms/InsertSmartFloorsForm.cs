@@ -144,6 +144,16 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         {
             // The floors are made once more for the types chosen last.
             CalculationInvoke();
+            // A failed calculation leaves no layout to keep, and a new group takes no name of another.
+            if (!_calculationsOK)
+            {
+                return;
+            }
+            if (!_update && CheckForExistingGroup(textBoxSmartFloorGroupId.Text))
+            {
+                MessageBox.Show(Ac.Mui.Localization.GetString("messageGroupExist"), CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             // The chosen width and length parameter names are saved before the dialog closes, so
             // the next load can restore them.
             SaveSelectedParametersConfiguration();
@@ -689,13 +699,17 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         /// </summary>
         private void FillFromSettings()
         {
-            textBoxWidth.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.panelWidth, _document).ToString();
-            textBoxInpositionBase.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.inpositionBaseWidth, _document).ToString();
-            textBoxInpositionEnd.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.inpositionEndWidth, _document).ToString();
-            textBoxInpositionDirection.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.inpositionDirectionWidth, _document).ToString();
-            textBoxInpositionField.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.inpositionFieldWidth, _document).ToString();
-            textBoxlFloorPanelMaxLength.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.panelLength, _document).ToString();
-            textBoxSmartFloorOffset.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(settings.floorOffset, _document).ToString();
+            // Each box's handler writes the boxes back into settings, so the figures are read from a copy
+            // taken before the first box changes.
+            var values = new SettingsParameters(settings.inpositionBaseWidth, settings.inpositionEndWidth, settings.inpositionDirectionWidth,
+                settings.inpositionFieldWidth, settings.panelWidth, settings.panelLength, settings.floorOffset);
+            textBoxWidth.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.panelWidth, _document).ToString();
+            textBoxInpositionBase.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.inpositionBaseWidth, _document).ToString();
+            textBoxInpositionEnd.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.inpositionEndWidth, _document).ToString();
+            textBoxInpositionDirection.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.inpositionDirectionWidth, _document).ToString();
+            textBoxInpositionField.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.inpositionFieldWidth, _document).ToString();
+            textBoxlFloorPanelMaxLength.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.panelLength, _document).ToString();
+            textBoxSmartFloorOffset.Text = MyUnit.CovertFromApiWithRoundingLengthOnly(values.floorOffset, _document).ToString();
         }
 
         /// <summary>
@@ -1277,6 +1291,8 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             // already passed.
             if (_selectedFloor is null || _update && _calculate && CheckForDublicatedSupports())
             {
+                // The floors of the previous layout go first, so that a failed calculation leaves none.
+                DeleteGroupFloors();
                 string placement = string.Empty;
                 // Placement falls back to "end" when no radio button is checked. These strings are
                 // what the distribution calculation receives.
@@ -2054,6 +2070,97 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                     }
                 }
             }
+        }
+
+        /// <summary>Executes when the text in the longest panel textBox changes: the next calculation checks the span against it.</summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void TextBoxlFloorPanelMaxLength_TextChanged(object sender, EventArgs e)
+        {
+            if (textConverterToNumber.ConvertToDouble(_document, textBoxlFloorPanelMaxLength.Text) != null)
+            {
+                settings.panelLength = (double)textConverterToNumber.ConvertToDouble(_document, textBoxlFloorPanelMaxLength.Text);
+            }
+        }
+
+        /// <summary>Executes when the longest panel textBox is left: the layout is calculated for the typed length.</summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void TextBoxlFloorPanelMaxLength_Leave(object sender, EventArgs e)
+        {
+            // Not on each key: a length half typed is shorter than any span, and a new group's failed layout
+            // clears its supports.
+            CalculationInvoke();
+        }
+
+        /// <summary>Executes when the void spacing checkBox is ticked or cleared: the void-spacing list follows it.</summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void CheckBoxInserHolesPrecast_CheckedChanged(object sender, EventArgs e)
+        {
+            CheckForVoidSpacingCombobox();
+        }
+
+        /// <summary>Keeps the dialog's figures in the settings file, for Load settings to read back.</summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void ButtonSaveSettings_Click(object sender, EventArgs e)
+        {
+            WriteValues();
+            // Saving is best effort, as for the parameter configuration.
+            try
+            {
+                ApplicationData.SerializeXml(settings, GlobalParameters.SettingsFile);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>Reads the figures of the settings file back into the dialog; without a readable file nothing changes.</summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void ButtonLoadSettings_Click(object sender, EventArgs e)
+        {
+            SettingsParameters saved = null;
+            try
+            {
+                saved = (SettingsParameters)ApplicationData.DeserializeXml(typeof(SettingsParameters), GlobalParameters.SettingsFile);
+            }
+            catch
+            {
+            }
+
+            if (saved != null)
+            {
+                settings = saved;
+                FillFromSettings();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the group's floors, with their records and the void spacings they host, and closes the
+        /// dialog so that the command keeps the deletion.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="EventArgs"/>
+        /// instance containing the event data.
+        /// </param>
+        private void ButtonDeleteGroup_Click(object sender, EventArgs e)
+        {
+            DeleteGroupFloors();
+            DialogResult = DialogResult.OK;
+            Close();
         }
 
         #endregion Element Events

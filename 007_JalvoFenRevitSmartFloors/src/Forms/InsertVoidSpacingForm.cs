@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using JalvoFen.ElementUtils;
 using JalvoFen.Revit.SmartFloors.Common;
@@ -19,7 +18,6 @@ namespace JalvoFen.Revit.SmartFloors.Forms
     public class InsertVoidSpacingForm : Form
     {
         private readonly Document _document;
-        private readonly List<FamilySymbol> _symbols;
         private readonly ComboBox comboBoxVoidSpacing = new ComboBox { Name = "comboBoxVoidSpacing", Location = new Point(12, 12), Width = 300, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly Button buttonOk = new Button { Name = "buttonOk", Text = "OK", Location = new Point(146, 46), Width = 80 };
         private readonly Button buttonCancel = new Button { Name = "buttonCancel", Text = "Cancel", Location = new Point(232, 46), Width = 80, DialogResult = DialogResult.Cancel };
@@ -28,7 +26,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         {
             _document = uiApp.ActiveUIDocument.Document;
             var families = DirectoryVoidSpacingsExtractor.GetFileNames();
-            _symbols = new FilteredElementCollector(_document).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+            var symbols = new FilteredElementCollector(_document).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
                 .Where(symbol => families.Contains(symbol.FamilyName)).ToList();
             Name = "InsertVoidSpacingForm";
             Text = "Void spacing";
@@ -39,7 +37,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             AcceptButton = buttonOk;
             CancelButton = buttonCancel;
             Controls.AddRange(new Control[] { comboBoxVoidSpacing, buttonOk, buttonCancel });
-            comboBoxVoidSpacing.Items.AddRange(_symbols.Select(symbol => symbol.FamilyName).Distinct().ToArray<object>());
+            comboBoxVoidSpacing.Items.AddRange(symbols.Select(symbol => symbol.FamilyName).Distinct().ToArray<object>());
             if (comboBoxVoidSpacing.Items.Count > 0)
             {
                 comboBoxVoidSpacing.SelectedIndex = 0;
@@ -65,11 +63,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                     {
                         _document.Delete(old.Id);
                     }
-                    var symbols = _symbols.Where(symbol => symbol.FamilyName == family).ToList();
-                    var symbol = symbols.FirstOrDefault(s => s.Name == floor.FloorType?.Name) ?? symbols[0];
-                    var points = record.floorGeneralInformation.contour.GetPoints();
-                    var middle = points.Aggregate(XYZ.Zero, (sum, point) => sum + point) / points.Count;
-                    _document.Create.NewFamilyInstance(middle, symbol, floor, StructuralType.NonStructural);
+                    VoidSpacingExtractor.PlaceVoidSpacing(_document, family, floor, record.floorGeneralInformation.contour.GetPoints());
                 }
                 DialogResult = DialogResult.OK;
             }

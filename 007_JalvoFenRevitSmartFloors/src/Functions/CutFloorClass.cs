@@ -65,10 +65,12 @@ namespace JalvoFen.Revit.SmartFloors.Functions
                 entity.Set("SmartFloorInformation", Serializer.SerializeXml(record));
                 newFloor.SetEntity(entity);
 
-                foreach (var voidSpacing in hosted.Where(v => Inside(part, ((LocationPoint)v.Location).Point)))
+                // A void spacing on the cut line lies in both parts; it goes to the first only.
+                foreach (var voidSpacing in hosted.Where(v => Inside(part, ((LocationPoint)v.Location).Point)).ToList())
                 {
                     var moved = document.Create.NewFamilyInstance(((LocationPoint)voidSpacing.Location).Point, voidSpacing.Symbol, newFloor, StructuralType.NonStructural);
                     voidSpacings[voidSpacings.IndexOf(voidSpacing)] = moved;
+                    hosted.Remove(voidSpacing);
                 }
             }
             voidSpacings.RemoveAll(v => hosted.Contains(v));

@@ -13,7 +13,8 @@ namespace JalvoFen.Revit.SmartFloors.Functions
         /// <summary>
         /// Makes the floors of the layout in the open transaction, one for each contour: precast panels of
         /// the precast type and the cast-in-place floor of its own type, each raised by the floor offset,
-        /// given the panel's width and length where it has those parameters, and its smart-floor record.
+        /// given the panel's width and length where it has those parameters, and its smart-floor record; where
+        /// void spacings are asked for, each precast panel gets one of the family VoidName.
         /// </summary>
         public ElementSet InsertFloors()
         {
@@ -46,6 +47,10 @@ namespace JalvoFen.Revit.SmartFloors.Functions
                 var entity = new Entity(schema);
                 entity.Set("SmartFloorInformation", Serializer.SerializeXml(record));
                 insertedFloor.SetEntity(entity);
+                if (info.inserVoidSpaces && !castFloor)
+                {
+                    VoidSpacingExtractor.PlaceVoidSpacing(_document, VoidName, insertedFloor, points);
+                }
                 floors.Insert(insertedFloor);
             }
             return floors;
