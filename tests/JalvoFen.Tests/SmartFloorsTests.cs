@@ -252,7 +252,8 @@ namespace JalvoFen.Tests
             var app = Placed(0, 3);
             ((FamilyInstance)app.ActiveUIDocument.Document.GetElement(new ElementId(30))).StructuralMaterialType = StructuralMaterialType.PrecastConcrete;
             var (result, shown) = Execute(new CutFloorsCommand(), app, "30\n", Answer("OK", "OK"));
-            Assert.Equal((Result.Succeeded, 2), (result, shown.Count));
+            // The two messages, whether or not a tick caught the progress window between them.
+            Assert.Equal((Result.Succeeded, 2), (result, shown.Count(text => text != Ac.Mui.Localization.GetString("messageBoxCaptionProcessingData"))));
             var records = Records(app);
             Assert.Equal((10, 4), (records.Count, records.Count(r => r.floorGeneralInformation.cut)));
             Assert.All(records.Where(r => r.floorGeneralInformation.cut), r => Assert.Equal(1200.0, Mm(r.floorGeneralInformation.floorWidth)));
