@@ -347,13 +347,19 @@ namespace JalvoFen.Tests
         public void EditPicksASupportAndKeepsTheChangedGroupOnOk()
         {
             var app = Placed(3);
-            var (result, _) = Run(new EditSmartFloorCommand(), app, "30\n", Click("buttonEndSupport"), form =>
+            var kept = "";
+            var (result, _) = Run(new EditSmartFloorCommand(), app, "30\n", form =>
             {
                 Find<RadioButton>(form, "radioButtonBegining").Checked = true;
                 Type("textBoxNumberOfFloorsToInsert", "5")(form);
+                Click("buttonEndSupport")(form);
+            }, form =>
+            {
+                kept = Find<RadioButton>(form, "radioButtonBegining").Checked + "|" + Find<TextBox>(form, "textBoxNumberOfFloorsToInsert").Text;
                 Click("buttonOk")(form);
             });
-            Assert.Equal(Result.Succeeded, result);
+            // What was chosen before the pick is still chosen when the dialog comes back.
+            Assert.Equal((Result.Succeeded, "True|5"), (result, kept));
             // Five panels from the base wall to the concrete beam at 10 ft, the cast-in-place floor first.
             var records = Records(app).OrderBy(r => r.floorGeneralInformation.floorDistance).ToList();
             Assert.Equal((6, true, 0.0), (records.Count, records[0].floorGeneralInformation.castFloor, Mm(records[0].floorGeneralInformation.floorDistance)));
@@ -376,15 +382,20 @@ namespace JalvoFen.Tests
             });
         }
 
-        /// <summary>The model with the void-spacing type of the floor type, and a group of seven panels placed with void spacings.</summary>
+        /// <summary>
+        /// The model with the void-spacing types of the floor type of two families, and a group of seven panels placed with
+        /// void spacings of the second, "Void spacing B".
+        /// </summary>
         private static void WithVoidSpacings(Action<UIApplication, Document> job) => WithVoidSpacingDefinition(() =>
         {
             var app = Model();
             var doc = app.ActiveUIDocument.Document;
+            File.WriteAllText(Path.Combine(DirectoryVoidSpacingsExtractor.VoidSpacingsFolder, "Void spacing B.rfa"), "");
             using (var t = new Transaction(doc, "family"))
             {
                 t.Start();
                 doc.AddElement(new FamilySymbol { Name = "Hollow core 200", FamilyName = "Void spacing" });
+                doc.AddElement(new FamilySymbol { Name = "Hollow core 200", FamilyName = "Void spacing B" });
                 t.Commit();
             }
             var listEnabled = false;
@@ -394,6 +405,7 @@ namespace JalvoFen.Tests
                 {
                     Find<CheckBox>(form, "checkBoxInserHolesPrecast").Checked = true;
                     listEnabled = Find<ComboBox>(form, "comboBoxSlectVoidSpacing").Enabled;
+                    Find<ComboBox>(form, "comboBoxSlectVoidSpacing").SelectedItem = "Void spacing B";
                     Click("buttonOk")(form);
                 },
             }).ToArray());
@@ -418,6 +430,8 @@ namespace JalvoFen.Tests
                 Run(app, "", Click("buttonOk"));
                 Assert.DoesNotContain(Ids(app), old.Contains);
                 Assert.Equal(PrecastIds(app), Hosts(doc));
+                // The update keeps the group's own void-spacing family.
+                Assert.All(VoidSpacingExtractor.GetVoidSpacesInstancec(doc), v => Assert.Equal("Void spacing B", v.Symbol.FamilyName));
 
                 app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(PrecastIds(app)[0]) });
                 Assert.Equal(Result.Succeeded, Run(app, "", Click("buttonDeleteGroup")).result);
@@ -428,16 +442,20 @@ namespace JalvoFen.Tests
         [Fact]
         public void ALongestPanelShorterThanTheSpanIsRefusedAndItsLayoutCantBeKept()
         {
-            var app = Placed(3);
-            var during = -1;
+            var app = Model();
+            Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new[] { Type("textBoxInpositionBase", "100"), Type("textBoxInpositionEnd", "100"), Click("buttonOk") }).ToArray());
+            app.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(Ids(app)[3]) });
+            var during = "";
             var (result, _) = Run(app, "", Type("textBoxlFloorPanelMaxLength", "5000"), Click("buttonOk"), form =>
             {
-                during = Records(app).Count;
+                during = Records(app).Count + "|" + Find<TextBox>(form, "textBoxInpositionBase").Text + "|" + Find<TextBox>(form, "textBoxInpositionEnd").Text;
                 Type("textBoxlFloorPanelMaxLength", "6000")(form);
                 Click("buttonOk")(form);
             });
-            // The span is 5796 mm: 5000 leaves no floors and OK keeps the dialog open; 6000 lays the group out again.
-            Assert.Equal((Result.Succeeded, 0, 8), (result, during, Records(app).Count));
+            // The span is 5996 mm with its bearings: 5000 leaves no floors, keeps the bearings, and OK keeps the dialog
+            // open; 6000 lays the group out again on its bearings.
+            Assert.Equal((Result.Succeeded, "0|100|100", 8), (result, during, Records(app).Count));
+            Assert.All(Records(app), r => Assert.Equal((100.0, 5996.0), (Mm(r.baseSupport.baseSupportOffset), Mm(r.floorGeneralInformation.floorLength))));
         }
 
         [Fact]
@@ -445,8 +463,11 @@ namespace JalvoFen.Tests
         {
             var app = Model();
             var during = -1;
-            Run(app, "20\n21\n22\n23\n", PickAllFour.Concat(new[] { Type("textBoxInpositionBase", "-5"), form => { during = Records(app).Count; Click("buttonOk")(form); } }).ToArray());
-            Assert.Equal((0, 0), (during, Records(app).Count));
+            Run(app, "20\n21\n22\n23\n20\n21\n22\n23\n", PickAllFour.Concat(new[] { Type("textBoxInpositionBase", "-5"), form => { during = Records(app).Count; Click("buttonOk")(form); } })
+                .Concat(new[] { Type("textBoxInpositionBase", "100") }).Concat(PickAllFour).Concat(new[] { Click("buttonOk") }).ToArray());
+            // Corrected, the bearing lays out the group that the four picks ask for.
+            Assert.Equal((0, 8), (during, Records(app).Count));
+            Assert.All(Records(app), r => Assert.Equal(100.0, Mm(r.baseSupport.baseSupportOffset)));
         }
 
         [Fact]

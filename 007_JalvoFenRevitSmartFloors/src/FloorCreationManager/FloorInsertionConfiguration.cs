@@ -109,6 +109,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
             SetPosition();
 			buttonDefault.Text = Localization.GetString("commandPlaceFloor");
 			buttonDefault.Visible = true;
+			// Here the closing button keeps the preset and closes; it makes no areas.
+			buttonInsertArea.Text = Localization.GetString("buttonOk");
 		}
 
 		/// <summary>

@@ -66,14 +66,13 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                 _selectedFloor = CollectorUtils.GetElement(_document, selected.floorGeneralInformation.smartFloorId);
                 _isSmartFloor = true;
                 _groupName = selected.floorGeneralInformation.groupName;
-                _smartFloorsGroupForUpdate = _smartFloors.Where(s => IsGroup(s.floorGeneralInformation.groupName, _groupName)).ToList();
+                _smartFloorsGroupForUpdate = _smartFloors.Where(s => s.floorGeneralInformation.groupName == _groupName).ToList();
                 SetSelectedSupportsInformation(true);
             }
         }
 
-        private static bool IsGroup(string name, string groupName) => string.Equals(name, groupName, StringComparison.OrdinalIgnoreCase);
-
-        private bool CheckForExistingGroup(string groupName) => _smartFloors.Any(s => IsGroup(s.floorGeneralInformation.groupName, groupName));
+        /// <summary>A group's floors are those of its exact name; a new name is refused when another group has it in any case.</summary>
+        private bool CheckForExistingGroup(string groupName) => _smartFloors.Any(s => string.Equals(s.floorGeneralInformation.groupName, groupName, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>The group's name in the name field, or its existing name on update.</summary>
         private void SetControls()
@@ -270,7 +269,6 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             textBoxInpositionField.TextChanged += TextBoxInpositionField_TextChanged;
             textBoxSmartFloorOffset.TextChanged += TextBoxSmartFloorOffset_TextChanged;
             textBoxSmartFloorGroupId.TextChanged += TextBoxSmartFloorGroupId_TextChanged;
-            textBoxlFloorPanelMaxLength.TextChanged += TextBoxlFloorPanelMaxLength_TextChanged;
             textBoxlFloorPanelMaxLength.Leave += TextBoxlFloorPanelMaxLength_Leave;
             checkBoxInserHolesPrecast.CheckedChanged += CheckBoxInserHolesPrecast_CheckedChanged;
             buttonSaveSettings.Click += ButtonSaveSettings_Click;

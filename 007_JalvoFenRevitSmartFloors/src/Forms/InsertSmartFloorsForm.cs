@@ -61,8 +61,8 @@ namespace JalvoFen.Revit.SmartFloors.Forms
 
                     for (var i = 0; i < _smartFloors.Count; i++)
                     {
-                        // The group names are compared ignoring case.
-                        if (string.Equals(_groupName, _smartFloors[i].floorGeneralInformation.groupName, StringComparison.OrdinalIgnoreCase))
+                        // Only the floors of the group's own name, in its own case, are reset.
+                        if (string.Equals(_groupName, _smartFloors[i].floorGeneralInformation.groupName, StringComparison.Ordinal))
                         {
                             try
                             {
@@ -142,7 +142,8 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         /// <param name="e"></param>
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // The floors are made once more for the types chosen last.
+            // The floors are made once more for the boxes and types as they are last.
+            WriteValues();
             CalculationInvoke();
             // A failed calculation leaves no layout to keep, and a new group takes no name of another.
             if (!_calculationsOK)
@@ -397,8 +398,9 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                 labelCurrentPanelWidth.Text = textBoxWidth.Text;
             }
 
-            // Update mode needs both the picked floor and a loaded group.
-            if ((_selectedFloor != null) && (_smartFloorsGroupForUpdate != null) && (_smartFloorsGroupForUpdate.Count > 0))
+            // Update mode needs both the picked floor and a loaded group. The group's values fill the
+            // dialog when it opens; after a pick it keeps what the user chose.
+            if (initLoad && (_selectedFloor != null) && (_smartFloorsGroupForUpdate != null) && (_smartFloorsGroupForUpdate.Count > 0))
             {
                 _update = true;
 
@@ -495,7 +497,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                 SetSelectedSupportsInformation(true);
             }
 
-            if (_update)
+            if (_update && initLoad)
             {
                 SelectCastInPlacePositionOnUpdate();
             }
@@ -1104,8 +1106,8 @@ namespace JalvoFen.Revit.SmartFloors.Forms
 
         /// <summary>
         /// Collects the void spacing instances that match the floors of the group being edited into
-        /// _voidSpacingInstances and keeps the name of the last match found. Returns true only if
-        /// at least one instance was stored and it had a name.
+        /// _voidSpacingInstances and keeps the family name of the last match found. Returns true only
+        /// if at least one instance was stored and its family had a name.
         /// </summary>
         private bool CheckForGroupVoidSpacings()
         {
@@ -1125,9 +1127,9 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                     if (voidSpaceInstance is not null)
                     {
                         _voidSpacingInstances.Insert(voidSpaceInstance);
-                        if (!string.IsNullOrEmpty(voidSpaceInstance.Name))
+                        if (!string.IsNullOrEmpty(voidSpaceInstance.Symbol.FamilyName))
                         {
-                            _insertedVoidSpacingName = voidSpaceInstance.Name;
+                            _insertedVoidSpacingName = voidSpaceInstance.Symbol.FamilyName;
                         }
                     }
                 }
@@ -1475,11 +1477,10 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                         this.labelPanelLength.Text = "0";
                         return;
                     }
-                    // This runs when any one of the four offset error flags is false, not when all
-                    // are; in that case every inposition width is zeroed in both settings and text
-                    // boxes. Setting those texts raises the inposition TextChanged handlers, which
-                    // call WriteValues and CalculationInvoke again.
-                    if (!calculations.LayoutBeginningOffsetError || !calculations.LayoutEndOffsetError || !calculations.StartOffsetError || !calculations.EndOffsetError)
+                    // This runs when any one of the four bearings is in error; then every inposition
+                    // width is zeroed in both settings and text boxes. Setting those texts raises the
+                    // inposition TextChanged handlers, which call WriteValues and CalculationInvoke again.
+                    if (calculations.LayoutBeginningOffsetError || calculations.LayoutEndOffsetError || calculations.StartOffsetError || calculations.EndOffsetError)
                     {
                         settings.inpositionDirectionWidth = 0;
                         textBoxInpositionDirection.Text = "0";
@@ -1656,9 +1657,11 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         /// <param name="initialUpdate"> When true it ignores the _calculation </param>
         public void WriteValues(bool initialUpdate = false)
         {
-            // Settings are written only after a successful calculation, unless this is the first
-            // fill. Fields that are empty or do not parse keep their old setting value.
-            if (_calculationsOK || initialUpdate)
+            // While the dialog first loads, settings are written only by the first fill; once it is
+            // loaded every write takes the boxes, so that a value corrected after a refused layout
+            // reaches the next calculation. Fields that are empty or do not parse keep their old
+            // setting value.
+            if (_calculationsOK || initialUpdate || _isLoaded)
             {
                 if (textBoxWidth.Text.Length > 0)
                 {
@@ -2072,19 +2075,6 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             }
         }
 
-        /// <summary>Executes when the text in the longest panel textBox changes: the next calculation checks the span against it.</summary>
-        /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="EventArgs"/>
-        /// instance containing the event data.
-        /// </param>
-        private void TextBoxlFloorPanelMaxLength_TextChanged(object sender, EventArgs e)
-        {
-            if (textConverterToNumber.ConvertToDouble(_document, textBoxlFloorPanelMaxLength.Text) != null)
-            {
-                settings.panelLength = (double)textConverterToNumber.ConvertToDouble(_document, textBoxlFloorPanelMaxLength.Text);
-            }
-        }
-
         /// <summary>Executes when the longest panel textBox is left: the layout is calculated for the typed length.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
@@ -2093,7 +2083,8 @@ namespace JalvoFen.Revit.SmartFloors.Forms
         private void TextBoxlFloorPanelMaxLength_Leave(object sender, EventArgs e)
         {
             // Not on each key: a length half typed is shorter than any span, and a new group's failed layout
-            // clears its supports.
+            // clears its supports. An empty box or one that does not parse keeps the length before it.
+            WriteValues();
             CalculationInvoke();
         }
 
