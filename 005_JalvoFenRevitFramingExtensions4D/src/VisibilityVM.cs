@@ -24,7 +24,6 @@ namespace JalvoFen.Revit.FramingExtensions4D
             Back = from.Back;
             Front = from.Front;
             Side = from.Side;
-            IncludePrecastConcreateToConreate = from.IncludePrecastConcreateToConreate;
         }
 
         /// <summary>

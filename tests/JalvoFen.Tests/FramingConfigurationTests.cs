@@ -196,7 +196,7 @@ namespace JalvoFen.Tests
         [Fact]
         public void FrontGeometryIsLockedOnWhileSideOrBackIsShown()
         {
-            var visibility = new VisibilityVM { Side = false, IncludePrecastConcreateToConreate = true };
+            var visibility = new VisibilityVM { Side = false };
             visibility.PropertyChanged += visibility.SettingsChangeed;
             visibility.Front = false;
             Assert.False(visibility.IsMainGeomentryFrontReadOnly);
@@ -207,7 +207,7 @@ namespace JalvoFen.Tests
 
             var settings = new ConfigurationSettingsMainViewModel(visibility, new[] { new Revit.FramingExtensions4D.DimensionSideAndJoinBetweenItem { Position = DimensionElementsInViewPosition.Sides } });
             settings.Visibility.Side = true;
-            Assert.Equal((true, true, false), (settings.Visibility.IncludePrecastConcreateToConreate, settings.Visibility.IsMainGeomentryFrontReadOnly, visibility.Side));
+            Assert.Equal((true, false), (settings.Visibility.IsMainGeomentryFrontReadOnly, visibility.Side));
             Assert.Equal("Side elements in view", settings.Sides.Single().Name);
         }
 

@@ -159,6 +159,49 @@ namespace JalvoFen.Tests
         }
 
         [Fact]
+        public void AListValuePickedInTheRuleGridIsSavedAsItsKeyAndShownAsItsText()
+        {
+            var model = new RasModel();
+            model.App.ActiveUIDocument.Selection.SetElementIds(new[] { model.Office.Id });
+            var shown = "";
+            WithAreasDialog(model, areas =>
+            {
+                var grid = areas.dgData;
+                grid.CurrentCell = grid[4, 0];
+                grid.BeginEdit(true);
+                var list = (ComboBox)grid.EditingControl;
+                list.SelectedIndex = list.FindStringExact("Wall Centerline");
+                grid.NotifyCurrentCellDirty(true);
+                grid.EndEdit();
+                areas.buttonSaveAs.PerformClick();
+                areas.buttonInsertArea.PerformClick();
+            }, form =>
+            {
+                if (form.Controls.Find("textBoxValue", true).Length == 0) { form.Close(); return; }
+                RasModel.Find<TextBox>(form, "textBoxValue").Text = "Test WC";
+                RasModel.Find<Button>(form, "buttonOk").PerformClick();
+            });
+            var saved = SavedPresets().rules.Single(r => r.name == "Test WC").rulesParameters.GetValueString(BuiltInParameter.ELEMHEADER_INSTANCE_PROPERTIES);
+            // Reopened, the list shows its text, opens on it, and a pass through the cell keeps the key.
+            WithAreasDialog(model, areas =>
+            {
+                var grid = areas.dgData;
+                shown = areas.dimensionPresetComboBox.SelectedItem + "|" + grid[4, 0].FormattedValue;
+                grid.CurrentCell = grid[4, 0];
+                grid.BeginEdit(true);
+                shown += "|" + grid.EditingControl.Text;
+                grid.EndEdit();
+                grid.CurrentCell = grid[4, 1];
+                areas.buttonSave.PerformClick();
+            });
+            Assert.Equal("WC", saved);
+            Assert.Equal("Test WC|Wall Centerline|Wall Centerline", shown);
+            Assert.Equal("WC", SavedPresets().rules.Single(r => r.name == "Test WC").rulesParameters.GetValueString(BuiltInParameter.ELEMHEADER_INSTANCE_PROPERTIES));
+            // To the centrelines of the exterior walls and of the interior wall: 20 x 20 ft.
+            Assert.Equal(400, model.Doc.AllElements.OfType<Area>().Single().Area, 6);
+        }
+
+        [Fact]
         public void ADeletedPresetLeavesTheListAndTheGridAndWithAllDeletedTheBuiltInOnesReturn()
         {
             var model = new RasModel();

@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
+using JalvoFen.ElementExtentions.StorageClasses;
 using JalvoFen.ElementUtils;
 using JalvoFen.Revit.Extentions.Common.Controls;
 using JalvoFen.Revit.Extentions.Utilities;
@@ -39,6 +40,9 @@ namespace JalvoFen.Revit.RAS.Forms
     public AreasInsertConfigurationForm()
     {
       InitializeComponent();
+      dgData.CellFormatting += dgData_CellFormatting;
+      dgData.EditingControlShowing += dgData_EditingControlShowing;
+      dgData.CellValueChanged += dgData_ListCellValueChanged;
       if (!DesignMode)
         Ac.Mui.Localization.SetControlsText(this);
       // Every preset read and write in this form goes through this shared file name.
@@ -180,6 +184,39 @@ namespace JalvoFen.Revit.RAS.Forms
       // do not trigger validation.
       dgData.CellValidating += new DataGridViewCellValidatingEventHandler(dgData_CellValidating);
       Refresh();
+    }
+
+    /// <summary>The keys of a list cell with the text shown for each; null for any other cell.</summary>
+    private List<KeyValue> KeyValuesOf(int columnIndex, int rowIndex) =>
+      columnIndex >= 0 && rowIndex >= 0 && dgData[columnIndex, rowIndex] is DataGridViewComboBoxCell cell ? cell.DataSource as List<KeyValue> : null;
+
+    /// <summary>A list cell shows the text of its key.</summary>
+    private void dgData_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+    {
+      var shown = KeyValuesOf(e.ColumnIndex, e.RowIndex)?.FirstOrDefault(k => k.Key == e.Value as string);
+      if (shown != null)
+      {
+        e.Value = shown.Value;
+        e.FormattingApplied = true;
+      }
+    }
+
+    /// <summary>A list opens on the cell's key, so leaving it unchanged keeps that key.</summary>
+    private void dgData_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+    {
+      if (e.Control is ComboBox list && KeyValuesOf(dgData.CurrentCell.ColumnIndex, dgData.CurrentCell.RowIndex) != null)
+        list.SelectedValue = dgData.CurrentCell.Value;
+    }
+
+    /// <summary>
+    /// A list cell keeps the key of the text chosen in it, as its ValueMember says, where the grid hands
+    /// back the text.
+    /// </summary>
+    private void dgData_ListCellValueChanged(object sender, DataGridViewCellEventArgs e)
+    {
+      var chosen = KeyValuesOf(e.ColumnIndex, e.RowIndex)?.FirstOrDefault(k => k.Value == dgData[e.ColumnIndex, e.RowIndex].Value as string);
+      if (chosen != null && chosen.Key != chosen.Value)
+        dgData[e.ColumnIndex, e.RowIndex].Value = chosen.Key;
     }
 
     /// <summary>
