@@ -158,12 +158,28 @@ namespace JalvoFen.Tests
             Assert.Equal(("0", "0"), (saved.GetValueString(BuiltInParameter.WALL_ATTR_WIDTH_PARAM), saved.GetValueString(BuiltInParameter.CURTAINGRIDCOL_INNER_ANGLE)));
         }
 
+        /// <summary>The dark pixels the grid draws in the value cell of the row: a tick adds some.</summary>
+        private static int Ink(DataGridView grid, int row)
+        {
+            var cell = grid.GetCellDisplayRectangle(4, row, false);
+            using (var bitmap = new Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                var ink = 0;
+                for (var x = cell.Left; x < cell.Right; x++)
+                    for (var y = cell.Top; y < cell.Bottom; y++)
+                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.3) ink++;
+                return ink;
+            }
+        }
+
         [Fact]
         public void AListValuePickedInTheRuleGridIsSavedAsItsKeyAndShownAsItsText()
         {
             var model = new RasModel();
             model.App.ActiveUIDocument.Selection.SetElementIds(new[] { model.Office.Id });
             var shown = "";
+            var centreline = new List<string>();
             WithAreasDialog(model, areas =>
             {
                 var grid = areas.dgData;
@@ -192,11 +208,24 @@ namespace JalvoFen.Tests
                 shown += "|" + grid.EditingControl.Text;
                 grid.EndEdit();
                 grid.CurrentCell = grid[4, 1];
+                // The centreline box holds True: it is drawn ticked, a pass through it keeps it, a click unticks it.
+                var ticked = Ink(grid, 2);
+                grid.CurrentCell = grid[4, 2];
+                grid.CurrentCell = grid[4, 3];
                 areas.buttonSave.PerformClick();
+                centreline.Add(SavedPresets().rules.Single(r => r.name == "Test WC").rulesParameters.GetValueString(BuiltInParameter.WALL_KEY_REF_PARAM));
+                grid.CurrentCell = grid[4, 2];
+                typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, 2) });
+                grid.CurrentCell = grid[4, 3];
+                areas.buttonSave.PerformClick();
+                centreline.Add(SavedPresets().rules.Single(r => r.name == "Test WC").rulesParameters.GetValueString(BuiltInParameter.WALL_KEY_REF_PARAM));
+                centreline.Add((ticked > Ink(grid, 2)).ToString());
             });
             Assert.Equal("WC", saved);
             Assert.Equal("Test WC|Wall Centerline|Wall Centerline", shown);
             Assert.Equal("WC", SavedPresets().rules.Single(r => r.name == "Test WC").rulesParameters.GetValueString(BuiltInParameter.ELEMHEADER_INSTANCE_PROPERTIES));
+            Assert.Equal(new[] { "True", "False", "True" }, centreline);
             // To the centrelines of the exterior walls and of the interior wall: 20 x 20 ft.
             Assert.Equal(400, model.Doc.AllElements.OfType<Area>().Single().Area, 6);
         }

@@ -43,6 +43,8 @@ namespace JalvoFen.Revit.RAS.Forms
       dgData.CellFormatting += dgData_CellFormatting;
       dgData.EditingControlShowing += dgData_EditingControlShowing;
       dgData.CellValueChanged += dgData_ListCellValueChanged;
+      dgData.CellPainting += dgData_CellPainting;
+      dgData.CellBeginEdit += dgData_CellBeginEdit;
       if (!DesignMode)
         Ac.Mui.Localization.SetControlsText(this);
       // Every preset read and write in this form goes through this shared file name.
@@ -217,6 +219,34 @@ namespace JalvoFen.Revit.RAS.Forms
       var chosen = KeyValuesOf(e.ColumnIndex, e.RowIndex)?.FirstOrDefault(k => k.Value == dgData[e.ColumnIndex, e.RowIndex].Value as string);
       if (chosen != null && chosen.Key != chosen.Value)
         dgData[e.ColumnIndex, e.RowIndex].Value = chosen.Key;
+    }
+
+    /// <summary>
+    /// A check box cell holds its rule's value as text. Where the grid hands that text on unformatted,
+    /// the box is drawn from it, or from the value being edited.
+    /// </summary>
+    private void dgData_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+    {
+      if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(e.FormattedValue is string) || !(dgData[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell cell))
+        return;
+      e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+      var state = Convert.ToBoolean(cell.EditedFormattedValue) ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
+      var glyph = CheckBoxRenderer.GetGlyphSize(e.Graphics, state);
+      CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.CellBounds.X + (e.CellBounds.Width - glyph.Width) / 2, e.CellBounds.Y + (e.CellBounds.Height - glyph.Height) / 2), state);
+      e.Handled = true;
+    }
+
+    /// <summary>
+    /// A check box starts its edit from the value its text holds, so a click toggles that value and
+    /// passing through the cell keeps it.
+    /// </summary>
+    private void dgData_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+    {
+      if (dgData[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell cell && cell.Value is string text)
+      {
+        cell.EditingCellFormattedValue = Convert.ToBoolean(text);
+        cell.EditingCellValueChanged = true;
+      }
     }
 
     /// <summary>
