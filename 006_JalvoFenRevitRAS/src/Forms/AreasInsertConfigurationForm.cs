@@ -13,6 +13,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 using JalvoFen.Utilities.Comparers;
 using AppDomainUtils = JalvoFen.Utilities.AppDomainUtils;
 using AcUIApplication = Autodesk.Revit.UI.UIApplication;
@@ -230,7 +231,7 @@ namespace JalvoFen.Revit.RAS.Forms
       if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(e.FormattedValue is string) || !(dgData[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell cell))
         return;
       e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
-      var state = Convert.ToBoolean(cell.EditedFormattedValue) ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
+      var state = Convert.ToBoolean(cell.EditedFormattedValue) ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal;
       var glyph = CheckBoxRenderer.GetGlyphSize(e.Graphics, state);
       CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.CellBounds.X + (e.CellBounds.Width - glyph.Width) / 2, e.CellBounds.Y + (e.CellBounds.Height - glyph.Height) / 2), state);
       e.Handled = true;
