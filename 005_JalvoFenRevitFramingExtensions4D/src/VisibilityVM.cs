@@ -24,6 +24,7 @@ namespace JalvoFen.Revit.FramingExtensions4D
             Back = from.Back;
             Front = from.Front;
             Side = from.Side;
+            IncludePrecastConcreateToConreate = from.IncludePrecastConcreateToConreate;
         }
 
         /// <summary>

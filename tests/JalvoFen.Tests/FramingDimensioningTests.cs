@@ -204,6 +204,7 @@ namespace JalvoFen.Tests
             IEnumerable<(ElementId, int)> Dimensioned(AsyncMainViewModel p) => p.DimensionSelection().Select(d => (d.References.get_Item(0).ElementId, d.References.Size));
             Assert.Equal(new[] { (front1.Id, 2), (front2.Id, 2), (side.Id, 2) }, Dimensioned(panel));
 
+            panel.Visibility.IncludePrecastConcreateToConreate = true;
             var settings = new ConfigurationSettingsMainViewModel(panel.Visibility, panel.Sides);
             settings.Visibility.Back = true;
             settings.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Sides).CreateDimensions = false;
@@ -212,7 +213,7 @@ namespace JalvoFen.Tests
             panel.ApplySettings(settings);
 
             var reopened = new AsyncMainViewModel(uiDoc, repository, settingsPath);
-            Assert.Equal((true, true), (reopened.Visibility.Back, reopened.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Front).JoinDimensionsBetweenPositions));
+            Assert.Equal((true, true, true), (reopened.Visibility.Back, reopened.Visibility.IncludePrecastConcreateToConreate, reopened.Sides.Single(s => s.Position == DimensionElementsInViewPosition.Front).JoinDimensionsBetweenPositions));
             Assert.Equal(new[] { (back.Id, 2), (front1.Id, 3) }, Dimensioned(reopened));
         }
 

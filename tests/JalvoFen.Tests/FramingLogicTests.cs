@@ -77,7 +77,7 @@ namespace JalvoFen.Tests
             Assert.Equal((true, false, false, true), (next.IsEndLeft, next.IsTConnectionStart, sloped.IsEndLeft, sloped.IsTConnectionStart));
             setter.NextIsPerpendicularSetCurrent(flat, upright);
             setter.NextIsPerpendicularSetCurrent(next, sloped);
-            Assert.Equal((false, true, true, false), (flat.IsEndRight, flat.IsTConnectionEnd, next.IsEndRight, next.IsTConnectionEnd));
+            Assert.Equal((true, false, false, true), (flat.IsEndRight, flat.IsTConnectionEnd, next.IsEndRight, next.IsTConnectionEnd));
 
             var tilted = Segment(1, 0);
             new StandartLeftRightSetter(true, true, XYZ.BasisX).CurrentIsPerpendicularSetNext(tilted, sloped);
@@ -117,12 +117,11 @@ namespace JalvoFen.Tests
 
             var lines = new VerticalFreeNoggingCalculator(host, sheathing).GetMainFrameLines(false);
             Assert.Equal(new[] { "s0", "s2", "s4" }, lines.Select(l => l.SegmentUID));
-            Assert.False(settings.Settings.OpeningSettings.DontTakeBuildInPlace);
+            Assert.True(settings.Settings.OpeningSettings.DontTakeBuildInPlace);
             Assert.Empty(new VerticalFreeNoggingCalculator(host, sheathing).GetMainFrameLines(true));
             Assert.Empty(new VerticalFreeNoggingCalculator(host, main).GetMainFrameLines(false));
 
             InTransaction(doc, () => doc.Delete(main.Members[1].SegmentBeam.Id));
-            settings.Settings.OpeningSettings.DontTakeBuildInPlace = true;
             Assert.Equal(new[] { "s4" }, Revit.FramingExtensions4D.Classes.Services.GetFrameElement.TotalFrameUtils.GetVerticalLinesAndBeams(main, doc, null, settings.Settings, true).Select(l => l.SegmentUID));
         }
 

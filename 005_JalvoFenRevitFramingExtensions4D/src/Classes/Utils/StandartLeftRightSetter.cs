@@ -41,9 +41,9 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Utils
         {
             if (setLeftRightInPerpendicularJoins)
             {
-                // The test is inverted against the other method: a pitch that is not 90 gives
-                // current a right end, and 90 gives a T-connection end.
-                if (!MitterByParameters.IsAngle90(next.GetRealPitch(_rotateBySlope, _bottomToTopDirection), _bottom))
+                // If next's pitch counts as 90 for this bottom/top side, current gets a right end;
+                // otherwise current gets a T-connection end.
+                if (MitterByParameters.IsAngle90(next.GetRealPitch(_rotateBySlope, _bottomToTopDirection), _bottom))
                 {
                     current.IsEndRight = true;
                 }

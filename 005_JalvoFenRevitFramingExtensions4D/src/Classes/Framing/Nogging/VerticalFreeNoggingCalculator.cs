@@ -41,12 +41,17 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging {
 					// any other settings type leaves the result empty.
 					if (_frame.VerticalFreeNoggingManager.Settings.Settings is DataClasses.DefaultConfig.VerticalFreeNogingInfo verticalSetting) {
 						var settings = verticalSetting.Settings;
-						// Cleared on the shared settings object before the query, so
-						// built-in-place openings are always included; the change stays on the
-						// frame's vertical free nogging settings after this call returns.
+						// Cleared on the shared settings object for the query alone, so
+						// built-in-place openings are always included; the user's value is put back
+						// after it.
+						var dontTakeBuildInPlace = settings.OpeningSettings.DontTakeBuildInPlace;
 						settings.OpeningSettings.DontTakeBuildInPlace = false;
-
-						result = TotalFrameUtils.GetVerticalLinesAndBeams(mainFrame, _frameHost.Document, null, settings, true);
+						try {
+							result = TotalFrameUtils.GetVerticalLinesAndBeams(mainFrame, _frameHost.Document, null, settings, true);
+						}
+						finally {
+							settings.OpeningSettings.DontTakeBuildInPlace = dontTakeBuildInPlace;
+						}
 					}
 				}
 			}

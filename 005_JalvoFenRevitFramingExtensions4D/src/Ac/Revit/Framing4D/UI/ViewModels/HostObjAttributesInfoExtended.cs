@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using JalvoFen.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
@@ -41,17 +42,24 @@ namespace Ac.Revit.Framing4D.UI.ViewModels
             CurtainWallCenterlineIsInCoreLayer = curtainWallCenterlineIsInCoreLayer;
             FrameHostType = frameHostType;
             // The preview is requested at 256x256 and then scaled to 32x32 for the BitmapSource.
-            // If no preview image is returned, PreviewImage stays null.
+            // If no preview image is returned, PreviewImage stays null. The bitmap and its GDI handle
+            // are released once the BitmapSource is made.
             var image = frameHostType.GetPreviewImage(new System.Drawing.Size(256, 256));
             if (image != null)
             {
+                var hBitmap = image.GetHbitmap();
                 PreviewImage = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                    image.GetHbitmap(),
+                    hBitmap,
                     IntPtr.Zero,
                     Int32Rect.Empty,
                     BitmapSizeOptions.FromWidthAndHeight(32, 32));
+                DeleteObject(hBitmap);
+                image.Dispose();
             }
         }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
     }
 }
