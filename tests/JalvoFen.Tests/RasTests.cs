@@ -262,14 +262,14 @@ namespace JalvoFen.Tests
             }, seen);
         }
 
-        [Fact]
-        public void PlacementSettingsSuggestTheUpperLevelAndReopenOnThePickedElementsLevel()
+        /// <summary>
+        /// Runs the placement settings: the first dialog types its height, if any, and sets the level by
+        /// the picked element; the second types its height and presses OK. The rows are kept as seen
+        /// before and after each typing.
+        /// </summary>
+        private static List<string> Place(RasModel model, Element pick, string first, string second)
         {
-            var model = new RasModel();
-            var plan2 = new ViewPlan { Name = "Level 2", LevelId = model.Level2.Id };
-            model.Doc.ActiveView = model.Doc.AddElement(plan2);
-            var wall = model.Doc.AllElements.OfType<Wall>().First();
-            Console.SetIn(new StringReader(wall.Id + "\n"));
+            Console.SetIn(new StringReader(pick.Id + "\n"));
             var seen = new List<string>();
             Result result = Result.Failed;
             var handled = new HashSet<Form>();
@@ -282,29 +282,55 @@ namespace JalvoFen.Tests
                 placement.BeginInvoke((Action)(() =>
                 {
                     seen.Add(Rows());
-                    if (handled.Count == 1)
+                    var height = handled.Count == 1 ? first : second;
+                    if (height != null)
                     {
-                        placement.buttonSelectInsertionLimitByElement.PerformClick();
-                        return;
+                        grid.CurrentCell = grid[1, 4];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = height;
+                        grid.NotifyCurrentCellDirty(true);
+                        grid.EndEdit();
+                        seen.Add(Rows());
                     }
-                    grid.CurrentCell = grid[1, 4];
-                    grid.BeginEdit(true);
-                    grid.EditingControl.Text = "7000";
-                    grid.NotifyCurrentCellDirty(true);
-                    grid.EndEdit();
-                    seen.Add(Rows());
-                    RasModel.Find<Button>(placement, "buttonOk").PerformClick();
+                    if (handled.Count == 1) placement.buttonSelectInsertionLimitByElement.PerformClick();
+                    else RasModel.Find<Button>(placement, "buttonOk").PerformClick();
                 }));
             });
             Assert.Equal(Result.Succeeded, result);
+            return seen;
+        }
+
+        private static RoomSpaceConfigurationMembers SavedPlacement() =>
+            (RoomSpaceConfigurationMembers)ApplicationData.DeserializeXml(typeof(RoomSpaceConfigurationMembers), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile);
+
+        [Fact]
+        public void PlacementSettingsSuggestTheUpperLevelAndReopenOnThePickedElementsLevel()
+        {
+            var model = new RasModel();
+            model.Doc.ActiveView = model.Doc.AddElement(new ViewPlan { Name = "Level 2", LevelId = model.Level2.Id });
             Assert.Equal(new[]
             {
                 "Level 2|Level 3|0|0|4000|3048",
                 "Level 1|Level 2|0|0|4000|3048",
                 "Level 1|Level 3|0|0|7000|6096",
-            }, seen);
-            var saved = (RoomSpaceConfigurationMembers)ApplicationData.DeserializeXml(typeof(RoomSpaceConfigurationMembers), ConfigurationPlaceRoomSpaceCommand.ConfigurationFile);
-            Assert.Equal(7000 / 304.8, saved.DefaultHeight, 9);
+            }, Place(model, model.Doc.AllElements.OfType<Wall>().First(), null, "7000"));
+            Assert.Equal(7000 / 304.8, SavedPlacement().DefaultHeight, 9);
+
+            // In feet, from a 3D view: the first level; a height not a number is set back in feet. On the
+            // top level, with no level above, the height is the default height, also when typed; the limit
+            // offset is kept.
+            var feet = new RasModel();
+            feet.Doc.DisplayUnitSystem = DisplayUnit.IMPERIAL;
+            feet.Doc.ActiveView = feet.Doc.AddElement(new Autodesk.Revit.DB.View { Name = "{3D}", ViewType = ViewType.ThreeD });
+            var top = feet.Doc.AddElement(new ViewPlan { Name = "Level 3", LevelId = feet.Level3.Id });
+            Assert.Equal(new[]
+            {
+                "Level 1|Level 2|0|0|13.123|10",
+                "Level 1|Level 2|0|0|13.123|10",
+                "Level 3||0|0|13.123|13.123",
+                "Level 3||0|0|15|15",
+            }, Place(feet, top, "abc", "15"));
+            Assert.Equal((0.0, 15.0), (SavedPlacement().LimitOffset, SavedPlacement().DefaultHeight));
         }
 
         [Fact]

@@ -259,10 +259,9 @@ namespace JalvoFen.Revit.RAS.Forms
             }
             catch
             {
-                // A non-numeric height does not fail here. _defaultH is replaced and true is
-                // returned.
-                var insertionMinHeight = _defaultH.DUT_MILLIMETERS_ToApi();
-                insertionMinHeight = insertionMinHeight.Document_Length_DUT_FromApi(_document);
+                // A non-numeric height does not fail here. _defaultH, already in document units,
+                // is kept and true is returned.
+                var insertionMinHeight = _defaultH;
                 _defaultH = Math.Round(insertionMinHeight, 3);
             }
 
@@ -555,6 +554,11 @@ namespace JalvoFen.Revit.RAS.Forms
             {
                 InsertionLevel = _uiApp.ActiveUIDocument.ActiveView.GenLevel;
             }
+            else
+            {
+                // A view without a level, such as a 3D view, starts on the first level.
+                InsertionLevel = _levels[0];
+            }
 
             if (InsertionLevel != null)
             {
@@ -607,9 +611,8 @@ namespace JalvoFen.Revit.RAS.Forms
                 catch
                 {
                     // When row 1 holds no known level name, the lookup throws and the default
-                    // height is used in place of the upper elevation.
-                    upperLimitHeight = _defaultH;
-                    LimitOffset = upperLimitHeight;
+                    // height above the insertion level is used in place of the upper elevation.
+                    upperLimitHeight = insertionLevelHeight + _defaultH;
                 }
             }
 
@@ -697,7 +700,8 @@ namespace JalvoFen.Revit.RAS.Forms
             // Insertion level
             if (_levelDic != null && _levelDic.Count > 0)
             {
-                // A name not found in _levelDic leaves that elevation at 0.
+                // An insertion level not found in _levelDic leaves its elevation at 0. With no known
+                // upper level, the default height above the insertion level is used, as on loading.
                 if (_levelDic.ContainsKey(dataGridViewParameters.Rows[0].Cells["Value"].Value.ToString()))
                 {
                     insertionLevelHeight = _levelDic[dataGridViewParameters.Rows[0].Cells["Value"].Value.ToString()].Elevation;
@@ -706,6 +710,10 @@ namespace JalvoFen.Revit.RAS.Forms
                 if (_levelDic.ContainsKey(dataGridViewParameters.Rows[1].Cells["Value"].Value.ToString()))
                 {
                     upperLimitHeight = _levelDic[dataGridViewParameters.Rows[1].Cells["Value"].Value.ToString()].Elevation;
+                }
+                else
+                {
+                    upperLimitHeight = insertionLevelHeight + _defaultH.Document_Length_DUT_ToApi(_document);
                 }
             }
 
@@ -808,8 +816,7 @@ namespace JalvoFen.Revit.RAS.Forms
                             AppDomainUtils.ConfigAppDomain.GetComponentName(),
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Information);
-                            var defaultH = _defaultH.DUT_MILLIMETERS_ToApi();
-                            defaultH = defaultH.Document_Length_DUT_FromApi(_document);
+                            var defaultH = Math.Round(_defaultH, 3);
                             dataGridViewParameters.Rows[e.RowIndex].Cells["Value"].Value = defaultH;
 
                             //abort for further calculations

@@ -266,7 +266,7 @@ namespace JalvoFen.Revit.RAS.Forms
                 // runs only while the caller holds one. A room is created in the first phase and
                 // rolled back straight away, only to learn which of the candidate columns already
                 // exist as parameters on rooms.
-                SubTransaction subTransaction = new SubTransaction(_uiApp.ActiveUIDocument.Document);
+                using (SubTransaction subTransaction = new SubTransaction(_uiApp.ActiveUIDocument.Document))
                 {
                     subTransaction.Start();
                     try
