@@ -191,7 +191,8 @@ namespace JalvoFen.Tests
             {
                 Menu(browser, element);
                 browser.elementBrowser.bidBrowser.GridContextMenu.Items[item].PerformClick();
-                seen.Add(State());
+                // The browser follows the model again after each.
+                seen.Add(State() + "|" + browser.elementBrowser.ExecuteUpdater);
             }
             PreselectedRulesXML.xmlFileName = FloorInsertionConfiguration.FileNameForRules;
             FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
@@ -205,7 +206,7 @@ namespace JalvoFen.Tests
             }, Close);
             var floor = model.Doc.AllElements.OfType<Floor>().Single();
             WithDialog<MODIFY2_TEST>(model, new BrowseFloorsCommand(), browser => Click(browser, floor, "menuItemUpdateFloorByCurrentConfiguration"), Close);
-            Assert.Equal(new[] { "1:", "2:" + floor.Id.Value, "3:" + floor.Id.Value, "4:" + floor.Id.Value }, seen);
+            Assert.Equal(new[] { "1:|True", "2:" + floor.Id.Value + "|True", "3:" + floor.Id.Value + "|True", "4:" + floor.Id.Value + "|True" }, seen);
         }
 
         [Fact]

@@ -90,16 +90,20 @@ namespace JalvoFen.Tests
             });
         }
 
-        /// <summary>Presses the buttons of the given texts in the windows as they come, leaving the progress window be.</summary>
+        /// <summary>
+        /// Presses the buttons of the given texts in the windows as they come, once each and from the window's own loop, so
+        /// that a window the press opens is answered too; leaves the progress window be.
+        /// </summary>
         private static Action<Form> Answer(params string[] buttons)
         {
             var next = 0;
+            var answered = new HashSet<Form>();
             return form =>
             {
-                if (form.Name == "Progress") return;
+                if (form.Name == "Progress" || !answered.Add(form)) return;
                 var button = next < buttons.Length ? Buttons(form).FirstOrDefault(b => b.Text == buttons[next]) : null;
                 next++;
-                if (button != null) button.PerformClick(); else form.Close();
+                if (button != null) form.BeginInvoke((Action)button.PerformClick); else form.Close();
             };
         }
 
@@ -311,12 +315,20 @@ namespace JalvoFen.Tests
                     doc.AddElement(new FamilySymbol { Name = "Hollow core 200", FamilyName = "Void spacing" });
                     t.Commit();
                 }
+                // A plain floor selected with them gets none.
+                var smart = app.ActiveUIDocument.Selection.GetElementIds().OrderBy(id => id.Value).ToList();
+                using (var t = new Transaction(doc, "plain floor"))
+                {
+                    t.Start();
+                    app.ActiveUIDocument.Selection.SetElementIds(smart.Append(doc.AddElement(new Floor { Name = "Plain" }).Id).ToList());
+                    t.Commit();
+                }
                 Assert.Equal(Result.Cancelled, Execute(new InsertVoidSpacingCommand(), app, "", Answer("OK", "Cancel")).result);
                 Assert.Empty(VoidSpacingExtractor.GetVoidSpacesInstancec(doc));
 
                 Assert.Equal(Result.Succeeded, Execute(new InsertVoidSpacingCommand(), app, "", Answer("OK", "OK")).result);
                 var voids = VoidSpacingExtractor.GetVoidSpacesInstancec(doc);
-                Assert.Equal(app.ActiveUIDocument.Selection.GetElementIds().OrderBy(id => id.Value), voids.Select(v => v.Host.Id).OrderBy(id => id.Value));
+                Assert.Equal(smart, voids.Select(v => v.Host.Id).OrderBy(id => id.Value));
                 Assert.All(voids, v => Assert.Equal("Hollow core 200", v.Symbol.Name));
             });
         }
@@ -347,6 +359,14 @@ namespace JalvoFen.Tests
         public void EditPicksASupportAndKeepsTheChangedGroupOnOk()
         {
             var app = Placed(3);
+            var doc = app.ActiveUIDocument.Document;
+            var level1 = doc.ActiveView.GenLevel.Id;
+            using (var t = new Transaction(doc, "plan"))
+            {
+                t.Start();
+                doc.ActiveView = doc.AddElement(new Autodesk.Revit.DB.View { Name = "Level 2", LevelId = doc.AddElement(new Level { Name = "Level 2", Elevation = 10 }).Id });
+                t.Commit();
+            }
             var kept = "";
             var (result, _) = Run(new EditSmartFloorCommand(), app, "30\n", form =>
             {
@@ -364,6 +384,8 @@ namespace JalvoFen.Tests
             var records = Records(app).OrderBy(r => r.floorGeneralInformation.floorDistance).ToList();
             Assert.Equal((6, true, 0.0), (records.Count, records[0].floorGeneralInformation.castFloor, Mm(records[0].floorGeneralInformation.floorDistance)));
             Assert.All(records, r => Assert.Equal(3048 - 150, Mm(r.floorGeneralInformation.floorLength)));
+            // Edited in the plan of Level 2, the group stays on its own level.
+            Assert.All(doc.AllElements.OfType<Floor>(), f => Assert.Equal(level1, f.LevelId));
         }
 
         [Fact]

@@ -345,6 +345,11 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                 // already cut successfully.
                                                 if (cutFloor.CancelCut == true)
                                                 {
+                                                    if (Progress.IsShown)
+                                                    {
+                                                        Progress.Hide(true);
+                                                    }
+
                                                     if (transactionCutFloor.GetStatus() == TransactionStatus.Started)
                                                     {
                                                         transactionCutFloor.RollBack();
@@ -365,6 +370,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                         }
                                         catch
                                         {
+                                            // A floor that fails partway ends the command in the
+                                            // catch below, which rolls back every cut.
+                                            throw;
                                         }
                                     }
                                 }

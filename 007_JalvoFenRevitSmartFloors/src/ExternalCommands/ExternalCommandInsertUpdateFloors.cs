@@ -65,8 +65,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                 {                  
                     // One form instance is shown repeatedly. Its fields (_baseSupport,
                     // _endSupport, _update and the others) carry the user's choices from one round
-                    // to the next, so it must not be recreated inside the loop.
-                    JalvoFen.Revit.SmartFloors.Forms.InsertSmartFloorsForm insertSmartFloor = new InsertSmartFloorsForm(uiApp);
+                    // to the next, so it must not be recreated inside the loop; it is disposed as the
+                    // command leaves.
+                    using JalvoFen.Revit.SmartFloors.Forms.InsertSmartFloorsForm insertSmartFloor = new InsertSmartFloorsForm(uiApp);
                     //
                     Document uiActDoc = uiApp.ActiveUIDocument.Document;
                     // A separate UIDocument wraps the same document. Its Selection object is the

@@ -51,7 +51,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
             //
             try
             {
-                JalvoFen.Revit.SmartFloors.Forms.InsertVoidSpacingForm insertVoidSpacing = new InsertVoidSpacingForm(uiApp);
+                using JalvoFen.Revit.SmartFloors.Forms.InsertVoidSpacingForm insertVoidSpacing = new InsertVoidSpacingForm(uiApp);
                 List<Floor> selectedSmartFloors = new List<Floor>();
                 //
                 List<SmartFloor> existingSmartFloors = GeneralSmartFloorFuctions.GetExistingSmartFloors(uiApp.ActiveUIDocument.Document);
@@ -61,9 +61,10 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                     Document document = uiApp.ActiveUIDocument.Document;
                     UIDocument uiDocument = new UIDocument(document);
                     //
+                    // Only the selected smart floors are taken, as a pick takes only a smart floor.
                     foreach (Element elem in SelectionUtils.GetSelectionElements(uiApp.ActiveUIDocument))
                     {
-                        if (elem is Floor)
+                        if (elem is Floor && existingSmartFloors.Exists(smartFloor => smartFloor.floorGeneralInformation.smartFloorId == elem.Id.Value))
                         {
                             selectedSmartFloors.Add(elem as Floor);
                         }

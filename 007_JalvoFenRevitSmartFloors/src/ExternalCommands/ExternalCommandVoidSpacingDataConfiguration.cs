@@ -11,17 +11,20 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
         {
             try
             {
-                LoadSettingsForm dialog = new LoadSettingsForm();
-                // Only an OK result counts as success; closing the dialog any other way reports
-                // Cancelled, so Revit treats the command as not completed.
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    return Result.Succeeded;
-                return Result.Cancelled;
+                using (LoadSettingsForm dialog = new LoadSettingsForm())
+                {
+                    // Only an OK result counts as success; closing the dialog any other way reports
+                    // Cancelled, so Revit treats the command as not completed.
+                    if (dialog.ShowDialog() == DialogResult.OK)
+                        return Result.Succeeded;
+                    return Result.Cancelled;
+                }
             }
-            catch
+            catch (System.Exception exception)
             {
-                // Any exception also maps to Cancelled, and message stays unset.
-                return Result.Cancelled;
+                // An exception fails the command with its message, which Revit shows.
+                message = exception.Message;
+                return Result.Failed;
             }
         }
     }

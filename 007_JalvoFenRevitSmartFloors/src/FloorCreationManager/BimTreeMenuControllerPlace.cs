@@ -254,6 +254,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 						CommitModelessTransaction(true);
 
+						_elementBrowser.ExecuteUpdater = true;
+
 						NotInsertedElementsViewer.ShowNotInsertedElementsReport(this._elementBrowser.uiApp, notInsertedElementsByTransaction);
 
 						return;
@@ -264,6 +266,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					ProgressUtilities.Hide(true);
 
 					CommitModelessTransaction(true);
+
+					_elementBrowser.ExecuteUpdater = true;
 
 					MessageBox.Show(Ac.Mui.Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"), ConfigAppDomain.GetComponentDisplayName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 					return;
@@ -393,6 +397,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 			}
 			catch
 			{
+				ProgressUtilities.Hide(true);
+
 				CommitModelessTransaction(true);
 			}
 
@@ -523,6 +529,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					ProgressUtilities.Hide(true);
 
 					CommitModelessTransaction(true);
+
+					_elementBrowser.ExecuteUpdater = true;
 
 					MessageBox.Show(Ac.Mui.Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"), ConfigAppDomain.GetComponentDisplayName(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 					return;

@@ -422,7 +422,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
           System.Windows.Forms.MessageBox.Show("messagePleaseDefineFloorTypeInConfiguration".Localize(), ConfigAppDomain.GetComponentDisplayName(),
            System.Windows.Forms.MessageBoxButtons.OK,
            System.Windows.Forms.MessageBoxIcon.Asterisk);
-          // Returning here skips the refresh, so the updater stays off on this path.
+          // Nothing changed, so the refresh is skipped; the updater is turned back on.
+          _elementBrowser.ExecuteUpdater = true;
           return;
         }
 

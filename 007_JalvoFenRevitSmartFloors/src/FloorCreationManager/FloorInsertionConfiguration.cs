@@ -415,7 +415,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					string activeConfigurationName = (string)sen.SelectedItem;
 					// An empty selection, such as after deleting the last preset, leaves the grid
 					// unchanged.
-					if (activeConfigurationName != "")
+					if (!string.IsNullOrEmpty(activeConfigurationName))
 					{
 						var activeConfiguration = GetConfiguration(rulesSerializationInfo, activeConfigurationName);
 						SetActiveConfiguration(activeConfiguration);
@@ -753,7 +753,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				dgData.Refresh();
 
 				_doNothingOpeningCenterLine = false;
-				_doNothingWallCenterLine = true;
+				_doNothingWallCenterLine = false;
 			}
 			// A centreline box locks the offset row that it governs, so that offset cannot be
 			// edited while that centreline is on.
@@ -1297,6 +1297,12 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
             if (rulesSerializationInfo != null)
 			{
+				// The new name must not be another preset's; a clash shows a warning, as Save As does.
+				if (rulesSerializationInfo.rules.Any(x => x.name == newTableName))
+				{
+					MessageBox.Show(Localization.GetString("messagePreselectedSettingExists"), AppDomainUtils.ConfigAppDomain.GetComponentName(), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+					return;
+				}
 				// A renamed preset always becomes the default, whichever preset was the default
 				// before.
 				rulesSerializationInfo.defaultRuleName = newTableName;

@@ -367,9 +367,9 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             {
                 levelFound = true;
 
-                // Index 0 is never chosen by this test, so a view level in the first slot leaves
-                // the current selection as it is.
-                if (comboBoxLevel.Items.IndexOf(_document.ActiveView.GenLevel.Name) > 0)
+                // The plan's level, in any slot, is chosen as the dialog opens; after a pick the
+                // dialog keeps the level chosen since, as an update keeps the group's own.
+                if (initLoad && comboBoxLevel.Items.IndexOf(_document.ActiveView.GenLevel.Name) >= 0)
                 {
                     comboBoxLevel.SelectedIndex = comboBoxLevel.Items.IndexOf(_document.ActiveView.GenLevel.Name);
                 }
@@ -1353,7 +1353,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                         }
                         else
                         {
-                            if (hole < -0.001)
+                            if (hole < 0 && hole > -0.001)
                             {
                                 this.labelHole.BackColor = Color.Red;
                             }
@@ -1515,19 +1515,17 @@ namespace JalvoFen.Revit.SmartFloors.Forms
                         {
                             if (_smartFloorsGroupForUpdate.Count > 0)
                             {
-                                // The loop only checks that some entry has originalSupports, but
-                                // the IDs are always read from entry 0, and it stops after the
-                                // first match.
+                                // The IDs are read from the first entry that has originalSupports.
                                 for (int i = 0; i < _smartFloorsGroupForUpdate.Count; i++)
                                 {
                                     if (_smartFloorsGroupForUpdate[i] is not null)
                                     {
                                         if (_smartFloorsGroupForUpdate[i].originalSupports is not null)
                                         {
-                                            ElementId baseSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[0].originalSupports.originalBaseSupportId);
-                                            ElementId endSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[0].originalSupports.originalEndSupportId);
-                                            ElementId layoutBeginingSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[0].originalSupports.originalLayoutBeginingId);
-                                            ElementId layoutEndSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[0].originalSupports.originalLayoutEndId);
+                                            ElementId baseSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[i].originalSupports.originalBaseSupportId);
+                                            ElementId endSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[i].originalSupports.originalEndSupportId);
+                                            ElementId layoutBeginingSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[i].originalSupports.originalLayoutBeginingId);
+                                            ElementId layoutEndSupportId = ElementIdWrapper.Create(_smartFloorsGroupForUpdate[i].originalSupports.originalLayoutEndId);
                                             _baseSupport = CollectorUtils.GetElement(_document, baseSupportId);
                                             _endSupport = CollectorUtils.GetElement(_document, endSupportId);
                                             _layoutBeginingSupport = CollectorUtils.GetElement(_document, layoutBeginingSupportId);
