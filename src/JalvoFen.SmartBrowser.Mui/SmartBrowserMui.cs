@@ -1,11 +1,7 @@
-using System;
-using System.Text;
-using System.Windows;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Ac.Mui;
-using MlCode = System.String;
 
 namespace JalvoFen.SmartBrowser.Mui
 {
@@ -17,9 +13,9 @@ namespace JalvoFen.SmartBrowser.Mui
         /// assembly of whatever code calls GetString.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetString(MlCode mlCode, string defaultValue = "")
+        public static string GetString(string mlCode, string defaultValue = "")
         {
-            return Localization.GetString(System.Reflection.Assembly.GetExecutingAssembly(), mlCode, defaultValue, null, false, false);
+            return Localization.GetString(Assembly.GetExecutingAssembly(), mlCode, defaultValue, null, false, false);
         }
 
         public static void SetControlsText(Control container)
