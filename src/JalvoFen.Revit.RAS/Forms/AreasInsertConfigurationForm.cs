@@ -406,13 +406,13 @@ namespace JalvoFen.Revit.RAS.Forms
     /// </summary>
     public static RulesPaerametersSerializationEntity GetDefaultConfiguration(RulesParametrsSerializationInfo ds)
     {
-      foreach (var entiry in ds.rules)
+      foreach (var entry in ds.rules)
       {
-        if (entiry.name == ds.defaultRuleName)
+        if (entry.name == ds.defaultRuleName)
         {
-          foreach (var prset in entiry.rulesParameters.RuleParameters)
-            prset.DataType = System.Type.GetType(prset.DataTypeString);
-          return entiry;
+          foreach (var parameter in entry.rulesParameters.RuleParameters)
+            parameter.DataType = System.Type.GetType(parameter.DataTypeString);
+          return entry;
         }
       }
       return null;
@@ -732,14 +732,14 @@ namespace JalvoFen.Revit.RAS.Forms
         DataGridViewCellStyle styleNormal = new DataGridViewCellStyle();
         styleNormal.BackColor = Color.White;
 
-        bool BValue = false;
+        bool centerlineChecked = false;
         try
         {
-          BValue = Convert.ToBoolean(((DataGridViewCheckBoxCell)dgData[e.ColumnIndex, e.RowIndex]).Value);
+          centerlineChecked = Convert.ToBoolean(((DataGridViewCheckBoxCell)dgData[e.ColumnIndex, e.RowIndex]).Value);
         }
         catch (System.Exception) { return; }
 
-        if (BValue)
+        if (centerlineChecked)
         {
           dgData[e.ColumnIndex, 1].Value = 0;
           dgData[e.ColumnIndex, 1].ReadOnly = true;
@@ -763,13 +763,13 @@ namespace JalvoFen.Revit.RAS.Forms
     /// </summary>
     public virtual bool ValidateMOV(DataGridViewCellEventArgs e)
     {
-      bool isEmpty = false;
+      bool isNegative = false;
       try
       {
         if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
-          isEmpty = true;
+          isNegative = true;
         }
         else
         {
@@ -784,7 +784,7 @@ namespace JalvoFen.Revit.RAS.Forms
       string sMessage = Ac.Mui.Localization.GetString("messageEnterPositiveNumber");
       string sCaption = AppDomainUtils.ConfigAppDomain.GetComponentName();
       MessageBox.Show(sMessage, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-      if (isEmpty)
+      if (isNegative)
       {
         return true;
       }
@@ -796,13 +796,13 @@ namespace JalvoFen.Revit.RAS.Forms
 
     public virtual bool ValidateMOV(DataGridViewCellValidatingEventArgs e)
     {
-      bool isEmpty = false;
+      bool isNegative = false;
       try
       {
         if (double.Parse(e.FormattedValue as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
-          isEmpty = true;
+          isNegative = true;
         }
         else
         {
@@ -816,7 +816,7 @@ namespace JalvoFen.Revit.RAS.Forms
       string sMessage = Ac.Mui.Localization.GetString("messageEnterPositiveNumber");
       string sCaption = AppDomainUtils.ConfigAppDomain.GetComponentName();
       MessageBox.Show(sMessage, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-      if (isEmpty)
+      if (isNegative)
       {
         return true;
       }
@@ -832,13 +832,13 @@ namespace JalvoFen.Revit.RAS.Forms
     /// </summary>
     private bool ValidateMIWT(DataGridViewCellEventArgs e)
     {
-      bool isEmpty = false;
+      bool isNegative = false;
       try
       {
         if (double.Parse(dgData[e.ColumnIndex, e.RowIndex].Value as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
-          isEmpty = true;
+          isNegative = true;
         }
         else
         {
@@ -852,7 +852,7 @@ namespace JalvoFen.Revit.RAS.Forms
       string sMessage = Ac.Mui.Localization.GetString("messageEnterPositiveNumber");
       string sCaption = AppDomainUtils.ConfigAppDomain.GetComponentName();
       MessageBox.Show(sMessage, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-      if (isEmpty)
+      if (isNegative)
       {
         return true;
       }
@@ -864,13 +864,13 @@ namespace JalvoFen.Revit.RAS.Forms
 
     private bool ValidateMIWT(DataGridViewCellValidatingEventArgs e)
     {
-      bool isEmpty = false;
+      bool isNegative = false;
       try
       {
         if (double.Parse(e.FormattedValue as string) < 0)
         {
           dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.Red;
-          isEmpty = true;
+          isNegative = true;
         }
         else
         {
@@ -885,7 +885,7 @@ namespace JalvoFen.Revit.RAS.Forms
       string sMessage = Ac.Mui.Localization.GetString("messageEnterPositiveNumber");
       string sCaption = AppDomainUtils.ConfigAppDomain.GetComponentName();
       MessageBox.Show(sMessage, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-      if (isEmpty)
+      if (isNegative)
       {
         return true;
       }
@@ -972,10 +972,10 @@ namespace JalvoFen.Revit.RAS.Forms
         AppDomainUtils.ApplicationData.SerializeXml(allRules, PreselectedRulesXML.xmlFileName);
       }
 
-      var allRules2 = AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true) as RulesParametrsSerializationInfo;
-      if (allRules2 != null)
+      var reloadedRules = AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true) as RulesParametrsSerializationInfo;
+      if (reloadedRules != null)
       {
-        RefreshComboBoxItems(allRules2, configurationName);
+        RefreshComboBoxItems(reloadedRules, configurationName);
       }
       // Re-enabled because deleting the last preset disables these buttons.
       buttonRename.Enabled = true;
@@ -1099,13 +1099,13 @@ namespace JalvoFen.Revit.RAS.Forms
 
     public virtual void dimensionPresetComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
     {
-      var tb = (ComboBox)sender;
+      var presetComboBox = (ComboBox)sender;
       // The preset is always read back from the file, so switching presets discards unsaved grid
       // edits.
       var allRules = AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true) as RulesParametrsSerializationInfo;
       if (allRules != null)
       {
-        var configurationName = tb.SelectedItem as string;
+        var configurationName = presetComboBox.SelectedItem as string;
         if (!string.IsNullOrEmpty(configurationName))
         {
           var entity = GetConfiguration(allRules, configurationName);
@@ -1121,13 +1121,13 @@ namespace JalvoFen.Revit.RAS.Forms
     /// </summary>
     public RulesPaerametersSerializationEntity GetConfiguration(RulesParametrsSerializationInfo ds, string configurationName)
     {
-      foreach (var entiry in ds.rules)
+      foreach (var entry in ds.rules)
       {
-        if (entiry.name == configurationName)
+        if (entry.name == configurationName)
         {
-          foreach (var prset in entiry.rulesParameters.RuleParameters)
-            prset.DataType = System.Type.GetType(prset.DataTypeString);
-          return entiry;
+          foreach (var parameter in entry.rulesParameters.RuleParameters)
+            parameter.DataType = System.Type.GetType(parameter.DataTypeString);
+          return entry;
         }
       }
       return null;
