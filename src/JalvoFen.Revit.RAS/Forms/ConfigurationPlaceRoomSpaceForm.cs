@@ -246,7 +246,7 @@ namespace JalvoFen.Revit.RAS.Forms
             // Default height
             try
             {
-                _defaultH = (double)Convert.ToDouble(dataGridViewParameters.Rows[4].Cells["Value"].Value.ToString());
+                _defaultH = Convert.ToDouble(dataGridViewParameters.Rows[4].Cells["Value"].Value.ToString());
                 // A height below 0.001 is refused and the dialog stays open.
                 if (_defaultH < 0.001)
                 {
@@ -261,8 +261,7 @@ namespace JalvoFen.Revit.RAS.Forms
             {
                 // A non-numeric height does not fail here. _defaultH, already in document units,
                 // is kept and true is returned.
-                var insertionMinHeight = _defaultH;
-                _defaultH = Math.Round(insertionMinHeight, 3);
+                _defaultH = Math.Round(_defaultH, 3);
             }
 
             return true;
@@ -328,15 +327,15 @@ namespace JalvoFen.Revit.RAS.Forms
                 {
                     // The binding is suspended because a bound row at the current position cannot
                     // be made invisible.
-                    CurrencyManager currencyManager1 = (CurrencyManager)this.BindingContext[dataGridViewParameters.DataSource];
-                    currencyManager1.SuspendBinding();
+                    CurrencyManager currencyManager = (CurrencyManager)this.BindingContext[dataGridViewParameters.DataSource];
+                    currencyManager.SuspendBinding();
 
                     foreach (int rowIndex in rowIndexes)
                     {
                         dataGridViewParameters.Rows[rowIndex].Visible = false;
                     }
 
-                    currencyManager1.ResumeBinding();
+                    currencyManager.ResumeBinding();
                 }
             }
             catch
@@ -486,7 +485,7 @@ namespace JalvoFen.Revit.RAS.Forms
                 // Fill the data table with Revit level info
                 foreach (Level level in _levels)
                 {
-                    if ((level != null))
+                    if (level != null)
                     {
                         dataLevels.Rows.Add(new object[] { level.Name, level.Name });
                         // Dictionary.Add throws on a repeated key, so level names must be unique
@@ -637,7 +636,7 @@ namespace JalvoFen.Revit.RAS.Forms
             // Fill the data table with Revit level info
             foreach (Level level in _levels)
             {
-                if ((level != null))
+                if (level != null)
                 {
                     dataLevels.Rows.Add(new object[] { level, level.Name });
                 }
@@ -743,16 +742,16 @@ namespace JalvoFen.Revit.RAS.Forms
             // offsets are applied, because the offsets are already in document units. Example:
             // levels 3000 mm apart in a millimetre document, limit offset 200 and base offset 100
             // give 3100.
-            var intHeight = Math.Round((upperLimitHeight - insertionLevelHeight).Document_Length_DUT_FromApi(_document) + offsetLimit - offsetHeight, 3);
-            dataGridViewParameters.Rows[5].Cells["Value"].Value = intHeight;
+            var calculatedHeight = Math.Round((upperLimitHeight - insertionLevelHeight).Document_Length_DUT_FromApi(_document) + offsetLimit - offsetHeight, 3);
+            dataGridViewParameters.Rows[5].Cells["Value"].Value = calculatedHeight;
 
             // With level selection disabled, row 4 follows the calculated height. This makes
             // insertionAndUpperHeight exactly 0, so CellEndEdit greys row 5.
             if (_disableLevelSelection)
             {
-                _defaultH = intHeight;
-                dataGridViewParameters.Rows[4].Cells["Value"].Value = intHeight;
-                insertionAndUpperHeight = _defaultH - intHeight;
+                _defaultH = calculatedHeight;
+                dataGridViewParameters.Rows[4].Cells["Value"].Value = calculatedHeight;
+                insertionAndUpperHeight = _defaultH - calculatedHeight;
             }
         }
 
@@ -796,8 +795,7 @@ namespace JalvoFen.Revit.RAS.Forms
                     {
                         try
                         {
-                            double defaultH = (double)Convert.ToDouble(dataGridViewParameters.Rows[e.RowIndex].Cells["Value"].Value.ToString());
-                            _defaultH = defaultH;
+                            _defaultH = Convert.ToDouble(dataGridViewParameters.Rows[e.RowIndex].Cells["Value"].Value.ToString());
 
                             //abort for further calculations
                             update = false;
@@ -816,8 +814,7 @@ namespace JalvoFen.Revit.RAS.Forms
                             AppDomainUtils.ConfigAppDomain.GetComponentName(),
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Information);
-                            var defaultH = Math.Round(_defaultH, 3);
-                            dataGridViewParameters.Rows[e.RowIndex].Cells["Value"].Value = defaultH;
+                            dataGridViewParameters.Rows[e.RowIndex].Cells["Value"].Value = Math.Round(_defaultH, 3);
 
                             //abort for further calculations
                             update = false;
@@ -906,7 +903,7 @@ namespace JalvoFen.Revit.RAS.Forms
 
                         nearestLevelObject = LevelUtils.GetNearestLevel(insertionLevelHeight, adjustedUpperBound, _uiApp.ActiveUIDocument.Document);
 
-                        if ((nearestLevelObject != null))
+                        if (nearestLevelObject != null)
                         {
                             if (_levelDic.ContainsKey(nearestLevelObject.Name))
                             {
