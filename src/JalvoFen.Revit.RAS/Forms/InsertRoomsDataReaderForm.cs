@@ -230,22 +230,22 @@ namespace JalvoFen.Revit.RAS.Forms
             }
 
             SetFormNameWithOpendFileName();
-            foreach (DataGridViewColumn dataGridViewTextBoxColumn in dataReader.bidBrowser.DataGridView.Columns)
+            foreach (DataGridViewColumn dataGridViewColumn in dataReader.bidBrowser.DataGridView.Columns)
             {
-                dataGridViewTextBoxColumn.HeaderCell.Style.BackColor = Control.DefaultBackColor;
+                dataGridViewColumn.HeaderCell.Style.BackColor = Control.DefaultBackColor;
                 // ID columns are pink and read-only, except where they serve as grouping fields.
-                if (dataGridViewTextBoxColumn.Name.Contains(DataReaderGlobalParameters.header_ID) && !dataReader.bidBrowser.GroupFields.Contains(dataGridViewTextBoxColumn.Name))
+                if (dataGridViewColumn.Name.Contains(DataReaderGlobalParameters.header_ID) && !dataReader.bidBrowser.GroupFields.Contains(dataGridViewColumn.Name))
                 {
-                    dataReader.bidBrowser.DataGridView.Columns[dataGridViewTextBoxColumn.Name].DefaultCellStyle.BackColor =
+                    dataReader.bidBrowser.DataGridView.Columns[dataGridViewColumn.Name].DefaultCellStyle.BackColor =
                         Color.LightPink;
-                    dataReader.bidBrowser.DataGridView.Columns[dataGridViewTextBoxColumn.Name].ReadOnly = true;
+                    dataReader.bidBrowser.DataGridView.Columns[dataGridViewColumn.Name].ReadOnly = true;
                 }
             }
 
             if (_dataReaderParameterInfo != null && _dataReaderParameterInfo.Count > 0)
             {
                 List<string> paramsName = new List<string>();
-                List<string> _existingParametersTemp = new List<string>();
+                List<string> existingParameters = new List<string>();
                 // A column becomes a candidate only when its mapping points to no built-in
                 // parameter, or when no mapping was loaded at all. When a mapping exists, columns
                 // it does not list are never candidates.
@@ -280,7 +280,7 @@ namespace JalvoFen.Revit.RAS.Forms
                         {
                             if (parameter != null && paramsName.Contains(parameter.Definition.Name))
                             {
-                                _existingParametersTemp.Add(parameter.Definition.Name);
+                                existingParameters.Add(parameter.Definition.Name);
                             }
                         }
                         subTransaction.RollBack();
@@ -305,7 +305,7 @@ namespace JalvoFen.Revit.RAS.Forms
                         {
                             if (_dataReaderParameterInfo.ContainsKey(param))
                             {
-                                if (!_existingParametersTemp.Contains(param))
+                                if (!existingParameters.Contains(param))
                                 {
                                     if (_dataReaderParameterInfo[param].parameterType != null)
                                     {
@@ -477,13 +477,13 @@ namespace JalvoFen.Revit.RAS.Forms
             // component's display name is used instead of a fixed text.
             if (string.IsNullOrEmpty(SharedParametersGroupName))
             {
-                string tempgroupName = ConfigAppDomain.GetComponentName();
-                if (string.IsNullOrEmpty(tempgroupName))
+                string groupName = ConfigAppDomain.GetComponentName();
+                if (string.IsNullOrEmpty(groupName))
                 {
-                    tempgroupName = CurrentComponent.Component.DisplayName;
+                    groupName = CurrentComponent.Component.DisplayName;
                 }
 
-                DataReaderSharedParametersManager.CreateSharedParametersFromColumns(_document, BuiltInCategory.OST_Rooms, RoomSpaceGlobalParameters.tools4RevitSharedFile, tempgroupName, forCreationParamDefs, true);
+                DataReaderSharedParametersManager.CreateSharedParametersFromColumns(_document, BuiltInCategory.OST_Rooms, RoomSpaceGlobalParameters.tools4RevitSharedFile, groupName, forCreationParamDefs, true);
             }
             else
             {
@@ -499,38 +499,35 @@ namespace JalvoFen.Revit.RAS.Forms
         /// A value is written only when the parameter is writable and the column's data type
         /// matches its storage type (double, string or int). Anything else is skipped silently.
         /// </summary>
-        private void SetParameterFromDataGridView(Parameter param, string p, object value)
+        private void SetParameterFromDataGridView(Parameter param, string columnName, object value)
         {
             if (!param.IsReadOnly && param.StorageType == StorageType.Double)
             {
-                if (dataReader.bidBrowser.DataTable.Columns[p].DataType.Equals(typeof(double)))
+                if (dataReader.bidBrowser.DataTable.Columns[columnName].DataType.Equals(typeof(double)))
                 {
-                    if (_dataReaderParameterInfo.ContainsKey(p))
+                    if (_dataReaderParameterInfo.ContainsKey(columnName))
                     {
-                        if (_dataReaderParameterInfo.ContainsKey(p))
+                        if (_dataReaderParameterInfo[columnName].displayUnitType != null)
                         {
-                            if (_dataReaderParameterInfo[p].displayUnitType != null)
+                            try
                             {
+                                // Doubles are converted from display units to internal units.
+                                // Conversion through the document's units is tried first, then
+                                // the column's display unit type. If both fail, or no display
+                                // unit type is known, the raw number is written unchanged.
+                                var valueToRevit = -1.0;
                                 try
                                 {
-                                    // Doubles are converted from display units to internal units.
-                                    // Conversion through the document's units is tried first, then
-                                    // the column's display unit type. If both fail, or no display
-                                    // unit type is known, the raw number is written unchanged.
-                                    var valueToRevit = -1.0;
-                                    try
-                                    {
-                                        valueToRevit = MyUnit.CovertToAPI((double)value, _document, _dataReaderParameterInfo[p].unitType);
-                                    }
-                                    catch
-                                    {
-                                        valueToRevit = MyUnit.CovertToAPI((double)value, _dataReaderParameterInfo[p].displayUnitType);
-                                    }
-                                    value = valueToRevit;
+                                    valueToRevit = MyUnit.CovertToAPI((double)value, _document, _dataReaderParameterInfo[columnName].unitType);
                                 }
                                 catch
                                 {
+                                    valueToRevit = MyUnit.CovertToAPI((double)value, _dataReaderParameterInfo[columnName].displayUnitType);
                                 }
+                                value = valueToRevit;
+                            }
+                            catch
+                            {
                             }
                         }
                     }
@@ -541,14 +538,14 @@ namespace JalvoFen.Revit.RAS.Forms
             }
             else if (!param.IsReadOnly && param.StorageType == StorageType.String)
             {
-                if (dataReader.bidBrowser.DataTable.Columns[p].DataType.Equals(typeof(string)))
+                if (dataReader.bidBrowser.DataTable.Columns[columnName].DataType.Equals(typeof(string)))
                 {
                     param.Set((string)value);
                 }
             }
             else if (!param.IsReadOnly && param.StorageType == StorageType.Integer)
             {
-                if (dataReader.bidBrowser.DataTable.Columns[p].DataType.Equals(typeof(int)))
+                if (dataReader.bidBrowser.DataTable.Columns[columnName].DataType.Equals(typeof(int)))
                 {
                     param.Set((int)value);
                 }
@@ -752,14 +749,14 @@ namespace JalvoFen.Revit.RAS.Forms
                         }
                     }
 
-                    Parameter paramIdd = null;
+                    Parameter hvacIdParameter = null;
                     if (parameterMappingData == null || (parameterMappingData != null && !parameterMappingData.ContainsByToolTipName(RoomSpaceGlobalParameters.parameterName_HVACId)))
                     {
-                        paramIdd = placedRoom.GetParameter(RoomSpaceGlobalParameters.parameterName_HVACId);
+                        hvacIdParameter = placedRoom.GetParameter(RoomSpaceGlobalParameters.parameterName_HVACId);
                     }
                     else
                     {
-                        paramIdd = parameterMappingData.GetParameterMapedDataByToolTipName(RoomSpaceGlobalParameters.parameterName_HVACId).GetParameterByMappingData(placedRoom);
+                        hvacIdParameter = parameterMappingData.GetParameterMapedDataByToolTipName(RoomSpaceGlobalParameters.parameterName_HVACId).GetParameterByMappingData(placedRoom);
                     }
 
                     // The placed room is registered under its HVAC id so the next coloring pass
@@ -767,18 +764,18 @@ namespace JalvoFen.Revit.RAS.Forms
                     // cache has been built by ColorInsertedRooms.
                     if (_roomsWithHVACID != null)
                     {
-                        if (paramIdd != null)
+                        if (hvacIdParameter != null)
                         {
-                            if (paramIdd.HasValue)
+                            if (hvacIdParameter.HasValue)
                             {
-                                if (!_roomsWithHVACID.ContainsKey(paramIdd.AsString()))
+                                if (!_roomsWithHVACID.ContainsKey(hvacIdParameter.AsString()))
                                 {
                                     List<Room> rooms = new List<Room>(); rooms.Add(placedRoom);
-                                    _roomsWithHVACID.Add(paramIdd.AsString(), rooms);
+                                    _roomsWithHVACID.Add(hvacIdParameter.AsString(), rooms);
                                 }
                                 else
                                 {
-                                    _roomsWithHVACID[paramIdd.AsString()].Add(placedRoom);
+                                    _roomsWithHVACID[hvacIdParameter.AsString()].Add(placedRoom);
                                 }
                             }
                         }
