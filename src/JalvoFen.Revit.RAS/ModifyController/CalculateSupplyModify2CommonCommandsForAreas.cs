@@ -86,7 +86,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
             menuItemShowRoomData.Visible = false;
             menuItemCalculateElevations.Visible = false;
             menuItemCalculateCoordinates.Visible = false;
-            bool selectionValudation = false;
+            bool singleColumnSelected = false;
             string currentParameter = string.Empty;
             try
             {
@@ -95,12 +95,12 @@ namespace JalvoFen.Revit.RAS.ModifyController
                 var columns = _elementBrowser.bidBrowser.dataGridView.SelectedCells.Cast<DataGridViewCell>().Select(cell => cell.OwningColumn).Distinct();
                 if (columns != null)
                 {
-                    selectionValudation = true;
+                    singleColumnSelected = true;
                     if (columns.Count() != 1)
                     {
-                        selectionValudation = false;
+                        singleColumnSelected = false;
                     }
-                    if (selectionValudation)
+                    if (singleColumnSelected)
                     {
                         // Set only when exactly one column is selected. In every other case it
                         // stays empty and matches no parameter name.
@@ -112,7 +112,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
             {
                 // Any failure while reading the selection leaves the current parameter empty, so
                 // all commands end up disabled.
-                selectionValudation = false;
+                singleColumnSelected = false;
             }
             if (supplyAirflowForm)
             {
@@ -360,8 +360,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                 {
                                     var exhaustAirPerFixtureUnit = ParametersMappingData.GetParameterByMappingData(thisElement, parameterMappingData, RoomSpaceGlobalParameters.ExhaustAirPerFixtureUnit_ParameterName(parameterMappingData));
                                     var parameterResult = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
-                                    var rsbeFixtureUnitsCount = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER);
-                                    if (rsbeFixtureUnitsCount != null && exhaustAirPerFixtureUnit != null && parameterResult != null)
+                                    var spaceNumberParameter = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER);
+                                    if (spaceNumberParameter != null && exhaustAirPerFixtureUnit != null && parameterResult != null)
                                     {
                                         // The bounding box only narrows the search. A fixture
                                         // inside the box still has to report the same space number
@@ -375,7 +375,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                             string number = string.Empty;
                                             try
                                             {
-                                                number = rsbeFixtureUnitsCount.AsString();
+                                                number = spaceNumberParameter.AsString();
                                             }
                                             catch
                                             {
@@ -385,28 +385,28 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                             // Fixtures that intersect it are candidates even if
                                             // they lie in a neighbouring space whose extents
                                             // overlap the box.
-                                            var rsbeBoundingFilter = new Autodesk.Revit.DB.BoundingBoxIntersectsFilter(new Outline(thisElementBb.Min, thisElementBb.Max));
+                                            var boundingBoxFilter = new Autodesk.Revit.DB.BoundingBoxIntersectsFilter(new Outline(thisElementBb.Min, thisElementBb.Max));
                                             var selectedElements = new FilteredElementCollector(_elementBrowser.uiApp.ActiveUIDocument.Document)
-                                                .WherePasses(rsbeBoundingFilter)
+                                                .WherePasses(boundingBoxFilter)
                                                 .OfClass(typeof(FamilyInstance))
                                                 .OfCategory(BuiltInCategory.OST_PlumbingFixtures)
                                                 .ToElements();
                                             // The count starts at zero. With no matching fixtures,
                                             // the result written is zero airflow.
-                                            var value = 0;
+                                            var fixtureCount = 0;
                                             if (selectedElements != null)
                                             {
-                                                foreach (FamilyInstance f in selectedElements)
+                                                foreach (FamilyInstance fixture in selectedElements)
                                                 {
                                                     // A fixture whose info cannot be built, or that has
                                                     // no space number, is skipped and not counted.
                                                     try
                                                     {
-                                                        var i = new ElementInfoCS(f, true);
+                                                        var fixtureInfo = new ElementInfoCS(fixture, true);
                                                         // Matching is case-insensitive on the number text.
-                                                        if (i.SpaceNumber.ToLower().Equals(number.ToLower()))
+                                                        if (fixtureInfo.SpaceNumber.ToLower().Equals(number.ToLower()))
                                                         {
-                                                            value++;
+                                                            fixtureCount++;
                                                         }
                                                     }
                                                     catch
@@ -419,8 +419,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                             // The rate is converted from API units to L/s,
                                             // multiplied by the integer count, and converted back
                                             // before it is written.
-                                            var rsbeFixture = exhaustAirPerFixtureUnit.AsDouble().DUT_LITERS_PER_SECOND_FromApi() * value;
-                                            parameterResult.Set(rsbeFixture.DUT_LITERS_PER_SECOND_ToApi());
+                                            var exhaustAirflow = exhaustAirPerFixtureUnit.AsDouble().DUT_LITERS_PER_SECOND_FromApi() * fixtureCount;
+                                            parameterResult.Set(exhaustAirflow.DUT_LITERS_PER_SECOND_ToApi());
                                         }
                                     }
                                 }
@@ -458,17 +458,17 @@ namespace JalvoFen.Revit.RAS.ModifyController
                             var thisElement = (_elementBrowser.GetBoundRow(row)["AGAElementHid"] as ElementInfoCS).Element;
                             if (thisElement != null)
                             {
-                                var rsbeOccupantsCount = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
+                                var occupantsCount = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
                                 var exhaustAirPerPerson = ParametersMappingData.GetParameterByMappingData(thisElement, parameterMappingData, RoomSpaceGlobalParameters.ExhaustAirPerPerson_ParameterName(parameterMappingData));
                                 var parameterResult = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_DESIGN_EXHAUST_AIRFLOW_PARAM);
-                                if (rsbeOccupantsCount != null && exhaustAirPerPerson != null && parameterResult != null)
+                                if (occupantsCount != null && exhaustAirPerPerson != null && parameterResult != null)
                                 {
                                     // The occupant count is a plain number and is used without
                                     // unit conversion. Only the per-person rate goes through L/s.
-                                    var calculatedExhaustAirPerPerson = rsbeOccupantsCount.AsDouble();
-                                    var ExhaustAirPerPerson = exhaustAirPerPerson.AsDouble();
-                                    ExhaustAirPerPerson = ExhaustAirPerPerson.DUT_LITERS_PER_SECOND_FromApi();
-                                    var value = calculatedExhaustAirPerPerson * ExhaustAirPerPerson;
+                                    var occupants = occupantsCount.AsDouble();
+                                    var exhaustPerPerson = exhaustAirPerPerson.AsDouble();
+                                    exhaustPerPerson = exhaustPerPerson.DUT_LITERS_PER_SECOND_FromApi();
+                                    var value = occupants * exhaustPerPerson;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -510,8 +510,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                     var calculatedResult = calculatedVolume.AsDouble().DUT_CUBIC_METERS_FromApi();
                                     // The changes-per-hour value is taken as a raw double, with no
                                     // unit conversion applied.
-                                    var ExhaustResult = exhaustAirChangesPerHour.AsDouble();
-                                    var value = calculatedResult * ExhaustResult / 3.6;
+                                    var changesPerHour = exhaustAirChangesPerHour.AsDouble();
+                                    var value = calculatedResult * changesPerHour / 3.6;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -555,9 +555,9 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                     // are multiplied. The result is in L/s and is converted back
                                     // to API units for Set.
                                     var calculatedResult = calculatedArea.AsDouble().DUT_SQUARE_METERS_FromApi();
-                                    var ExhaustPerArea = exhaustAirPerArea.AsDouble();
-                                    ExhaustPerArea = ExhaustPerArea.DUT_LITERS_PER_SECOND_SQUARE_METER_FromApi();
-                                    var value = calculatedResult * ExhaustPerArea;
+                                    var exhaustPerArea = exhaustAirPerArea.AsDouble();
+                                    exhaustPerArea = exhaustPerArea.DUT_LITERS_PER_SECOND_SQUARE_METER_FromApi();
+                                    var value = calculatedResult * exhaustPerArea;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -591,15 +591,15 @@ namespace JalvoFen.Revit.RAS.ModifyController
                             var thisElement = (_elementBrowser.GetBoundRow(row)["AGAElementHid"] as ElementInfoCS).Element;
                             if (thisElement != null)
                             {
-                                var rsbeOccupantsCount = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
+                                var occupantsCount = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_NUMBER_OF_PEOPLE_PARAM);
                                 var supplyAirPerPerson = ParametersMappingData.GetParameterByMappingData(thisElement, parameterMappingData, RoomSpaceGlobalParameters.SupplyAirPerPerson_ParameterName(parameterMappingData));
                                 var parameterResult = ParameterUtilsAc.GetParameter(thisElement, BuiltInParameter.ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM);
-                                if (rsbeOccupantsCount != null && supplyAirPerPerson != null && parameterResult != null)
+                                if (occupantsCount != null && supplyAirPerPerson != null && parameterResult != null)
                                 {
-                                    var calculatedSupplyAirPerPerson = rsbeOccupantsCount.AsDouble();
-                                    var SupplyAirPerPerson = supplyAirPerPerson.AsDouble();
-                                    SupplyAirPerPerson = SupplyAirPerPerson.DUT_LITERS_PER_SECOND_FromApi();
-                                    var value = calculatedSupplyAirPerPerson * SupplyAirPerPerson;
+                                    var occupants = occupantsCount.AsDouble();
+                                    var supplyPerPerson = supplyAirPerPerson.AsDouble();
+                                    supplyPerPerson = supplyPerPerson.DUT_LITERS_PER_SECOND_FromApi();
+                                    var value = occupants * supplyPerPerson;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -639,8 +639,8 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                 if (calculatedVolume != null && supplyAirChangesPerHour != null && parameterResult != null)
                                 {
                                     var calculatedResult = calculatedVolume.AsDouble().DUT_CUBIC_METERS_FromApi();
-                                    var supplyAirPerPerson = supplyAirChangesPerHour.AsDouble();
-                                    var value = calculatedResult * supplyAirPerPerson / 3.6;
+                                    var changesPerHour = supplyAirChangesPerHour.AsDouble();
+                                    var value = calculatedResult * changesPerHour / 3.6;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }
@@ -683,9 +683,9 @@ namespace JalvoFen.Revit.RAS.ModifyController
                                 if (calculatedArea != null && supplyAirPerArea != null && parameterResult != null)
                                 {
                                     var calculatedResult = calculatedArea.AsDouble().DUT_SQUARE_METERS_FromApi();
-                                    var supplyAirPerPerson = supplyAirPerArea.AsDouble();
-                                    supplyAirPerPerson = supplyAirPerPerson.DUT_LITERS_PER_SECOND_SQUARE_METER_FromApi();
-                                    var value = calculatedResult * supplyAirPerPerson;
+                                    var supplyPerArea = supplyAirPerArea.AsDouble();
+                                    supplyPerArea = supplyPerArea.DUT_LITERS_PER_SECOND_SQUARE_METER_FromApi();
+                                    var value = calculatedResult * supplyPerArea;
                                     parameterResult.Set(value.DUT_LITERS_PER_SECOND_ToApi());
                                 }
                             }

@@ -507,13 +507,13 @@ namespace JalvoFen.Revit.RAS.ModifyController
                 }
 
                 ParametersMappingData parameterMappingData = GlobalParameters.GlobalParameters.GetParameterMappingData(this._elementBrowser.uiApp.ActiveUIDocument.Document.DisplayUnitSystem);
-                Dictionary<string, List<Room>> dicResult = new Dictionary<string, List<Room>>();
-                Forms.CommonFunctions.ExtractRoomsWithHvacId(ref dicResult, selectedRooms, parameterMappingData, true);
+                Dictionary<string, List<Room>> roomsByHvacId = new Dictionary<string, List<Room>>();
+                Forms.CommonFunctions.ExtractRoomsWithHvacId(ref roomsByHvacId, selectedRooms, parameterMappingData, true);
 
                 // Placement from a data file needs a supported region, matching turned on, and at
                 // least one room with an id extracted from the mapping. Otherwise spaces are
                 // placed from the project rooms.
-                if (GlobalParameters.GlobalParameters.CheckIfCurrentRegionIsSupported() && matchSetSpaces && dicResult != null && dicResult.Count > 0)
+                if (GlobalParameters.GlobalParameters.CheckIfCurrentRegionIsSupported() && matchSetSpaces && roomsByHvacId != null && roomsByHvacId.Count > 0)
                 {
                     bool cancel = false;
 
@@ -613,7 +613,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
             {
                 List<Element> selectedValues = new List<Element>();
 
-                HashSet<long> catList = new HashSet<long>();
+                HashSet<long> categoryIds = new HashSet<long>();
 
                 foreach (var item in selElementInfoCSList)
                 {
@@ -621,9 +621,9 @@ namespace JalvoFen.Revit.RAS.ModifyController
                     {
                         selectedValues.Add(item.Element);
 
-                        if (item.Element.Category != null && item.Element.Category.Id != null && !catList.Contains(item.Element.Category.Id.IntOrLong()))
+                        if (item.Element.Category != null && item.Element.Category.Id != null && !categoryIds.Contains(item.Element.Category.Id.IntOrLong()))
                         {
-                            catList.Add(item.Element.Category.Id.IntOrLong());
+                            categoryIds.Add(item.Element.Category.Id.IntOrLong());
                         }
                     }
                 }
@@ -631,7 +631,7 @@ namespace JalvoFen.Revit.RAS.ModifyController
                 // Updating requires exactly one category across the selection. Elements without a
                 // category add nothing to the set, so a selection made only of such elements also
                 // gets this message.
-                if (catList.Count > 1 || catList.Count == 0)
+                if (categoryIds.Count > 1 || categoryIds.Count == 0)
                 {
                     MessageBox.Show(Mui.Localization.GetString("messagePleaseSelectOnlyOneCartegory"), AppDomainUtils.ConfigAppDomain.GetComponentName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -685,11 +685,11 @@ namespace JalvoFen.Revit.RAS.ModifyController
                     else
                     {
                         // The picker is limited to the same category as the selected elements.
-                        int count = 0; HashSet<long> hsetCats = new HashSet<long>();
+                        int count = 0; HashSet<long> pickerCategoryIds = new HashSet<long>();
                         if (selectedValues[0].Category.Id.IntOrLong() == -2000160L)
-                            hsetCats.Add(-2000160L);
+                            pickerCategoryIds.Add(-2000160L);
                         else
-                            hsetCats.Add(-2003600L);
+                            pickerCategoryIds.Add(-2003600L);
 
                         // The current model selection is cleared so it does not preselect rows in
                         // the picker dialog.
@@ -698,34 +698,34 @@ namespace JalvoFen.Revit.RAS.ModifyController
                             SelectionUtils.ClearSelection(_elementBrowser.uiApp.ActiveUIDocument);
                         }
 
-                        MODIFY2_TEST MODIFY2 = new MODIFY2_TEST(false, true, string.Empty, string.Empty);
+                        MODIFY2_TEST pickerForm = new MODIFY2_TEST(false, true, string.Empty, string.Empty);
                         // The picker reuses this controller type with an empty initial directory.
-                        MODIFY2.FormController = new Modify2CommonCommandsForAreas(string.Empty);
-                        MODIFY2.CategoryIds = hsetCats;
-                        if (MODIFY2.buttonAdjustView != null)
+                        pickerForm.FormController = new Modify2CommonCommandsForAreas(string.Empty);
+                        pickerForm.CategoryIds = pickerCategoryIds;
+                        if (pickerForm.buttonAdjustView != null)
                         {
-                            MODIFY2.buttonAdjustView.Visible = false;
+                            pickerForm.buttonAdjustView.Visible = false;
                         }
-                        if (count == 0 && MODIFY2 != null)
+                        if (count == 0 && pickerForm != null)
                         {
-                            MODIFY2.DissablePickCategoriesButton(true);
+                            pickerForm.DissablePickCategoriesButton(true);
                         }
-                        MODIFY2.Text = Mui.Localization.GetString("menuItemUpdateRoomSpace");
+                        pickerForm.Text = Mui.Localization.GetString("menuItemUpdateRoomSpace");
                         do
                         {
-                            if (MODIFY2.ShowDialog(this._elementBrowser.uiApp, string.Empty) != DialogResult.OK)
+                            if (pickerForm.ShowDialog(this._elementBrowser.uiApp, string.Empty) != DialogResult.OK)
                                 break;
 
-                            List<Element> selectedTargetValues = MODIFY2.elementBrowser.GetSelectedElements();
+                            List<Element> selectedTargetValues = pickerForm.elementBrowser.GetSelectedElements();
 
                             // Exactly one target row must be picked. Its parameters are copied
                             // onto every selected element, then the grid reloads. Any other count
                             // asks again until the user cancels.
                             if (selectedTargetValues != null && selectedTargetValues.Count == 1)
                             {
-                                foreach (var itemd1 in selectedValues)
+                                foreach (var selectedValue in selectedValues)
                                 {
-                                    SpatialElementUtils.MatchSpaceRoomParameters(selectedTargetValues[0], itemd1);
+                                    SpatialElementUtils.MatchSpaceRoomParameters(selectedTargetValues[0], selectedValue);
                                 }
                                 _elementBrowser.RefreshAllData(true);
                                 return;
