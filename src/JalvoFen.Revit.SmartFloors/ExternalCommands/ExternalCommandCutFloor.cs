@@ -60,10 +60,10 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                     UIDocument activeUIDocument = new UIDocument(doc);
 
                     // FIRST we need to see if we have a selection and if we have we need to have only floors selected
-                    List<Element> elgetSelectionElements = SelectionUtils.GetSelectionElements(uiApp.ActiveUIDocument);
+                    List<Element> selectionElements = SelectionUtils.GetSelectionElements(uiApp.ActiveUIDocument);
                     bool flagWeHaveSelectedFloors = false;
                     List<Floor> selectedFloors = new List<Floor>();
-                    foreach (Element element in elgetSelectionElements)
+                    foreach (Element element in selectionElements)
                     {
                         if (element is Floor)
                         {
@@ -74,7 +74,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                     // The flag reads inverted: true means the user still has to pick a floor.
                     // Picking is skipped only when the current selection already holds at least
                     // one Floor. Non-floor elements in the same selection are ignored.
-                    if (!(elgetSelectionElements.Count > 0))
+                    if (selectionElements.Count == 0)
                     {
                         flagWeHaveSelectedFloors = true;
                     }

@@ -74,7 +74,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                     // one used for every PickObject call below.
                     UIDocument uiActDocUI = new UIDocument(uiActDoc);
                     //
-                    Autodesk.Revit.UI.Selection.Selection uiSelectedOld = uiActDocUI.Selection; ;
+                    Autodesk.Revit.UI.Selection.Selection uiSelection = uiActDocUI.Selection;
                     // Holds the last picked reference. It is shared by every pick branch and
                     // reassigned on each pick.
                     Reference refer = null;
@@ -102,7 +102,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                     // below.
                                     while (true)
                                     {
-                                        refer = uiSelectedOld.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
+                                        refer = uiSelection.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
                                         if (refer != null)
                                         {
                                             // The reference is resolved against the document the
@@ -113,14 +113,14 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                             {
                                                 if (elem != null)
                                                 {
-                                                    Element elemt = null;
-                                                    elemt = elem as Element;
+                                                    Element pickedElement = null;
+                                                    pickedElement = elem;
                                                     Line locationLine = null;
                                                     // A support needs a straight location line. Elements
                                                     // that give none, such as curved or point-based
                                                     // ones, leave locationLine null and are rejected
                                                     // with a message, and the user then picks again.
-                                                    LayoutDistributionCalculations.GetLocationLineForSupport(elemt, ref locationLine);
+                                                    LayoutDistributionCalculations.GetLocationLineForSupport(pickedElement, ref locationLine);
                                                     if (locationLine == null)
                                                     {
                                                         // After this message the outer while continues, so
@@ -128,19 +128,19 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                         // of returning to the dialog.
                                                         MessageBox.Show(Ac.Mui.Localization.GetString("messageLocationLineNoRetireved"), CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
-                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(elemt))
+                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(pickedElement))
                                                     {
                                                         // Structural framing is tested first because a beam
                                                         // is accepted only for certain material types. The
                                                         // category id is compared through IntOrLong so that
                                                         // the comparison works whether element ids are
                                                         // 32-bit or 64-bit.
-                                                        if (elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        if (pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
                                                             // Structural framing elements are family instances,
                                                             // and StructuralMaterialType is read from the
                                                             // instance.
-                                                            FamilyInstance structBeam = elemt as FamilyInstance;
+                                                            FamilyInstance structBeam = pickedElement as FamilyInstance;
                                                             // Only concrete, precast concrete and steel beams
                                                             // are accepted as supports. Other materials, such as
                                                             // wood, are refused.
@@ -152,7 +152,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 // WriteValues(false) then refreshes the form from
                                                                 // the stored fields before the dialog is shown
                                                                 // again.
-                                                                insertSmartFloor._baseSupport = elemt;
+                                                                insertSmartFloor._baseSupport = pickedElement;
                                                                 //
                                                                 if (insertSmartFloor._update == true)
                                                                 {
@@ -170,9 +170,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 break;
                                                             }
                                                         }
-                                                        else if (elemt is Wall || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        else if (pickedElement is Wall || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            insertSmartFloor._baseSupport = elemt;
+                                                            insertSmartFloor._baseSupport = pickedElement;
                                                             //
                                                             if (insertSmartFloor._update == true)
                                                             {
@@ -229,7 +229,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                 {
                                     while (true)
                                     {
-                                        refer = uiSelectedOld.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
+                                        refer = uiSelection.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
                                         if (refer != null)
                                         {
                                             Element elem = uiActDoc.GetElement(refer);
@@ -237,23 +237,23 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                             {
                                                 if (elem != null)
                                                 {
-                                                    Element elemt = elem as Element;
+                                                    Element pickedElement = elem;
                                                     Line locationLine = null;
-                                                    LayoutDistributionCalculations.GetLocationLineForSupport(elemt, ref locationLine);
+                                                    LayoutDistributionCalculations.GetLocationLineForSupport(pickedElement, ref locationLine);
                                                     if (locationLine == null)
                                                     {
                                                         MessageBox.Show(Ac.Mui.Localization.GetString("messageLocationLineNoRetireved"), CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
-                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(elemt))
+                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(pickedElement))
                                                     {
-                                                        if (elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        if (pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            FamilyInstance structBeam = elemt as FamilyInstance;
+                                                            FamilyInstance structBeam = pickedElement as FamilyInstance;
                                                             if (structBeam.StructuralMaterialType == StructuralMaterialType.Concrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.PrecastConcrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.Steel)
                                                             {
-                                                                insertSmartFloor._endSupport = elemt;
+                                                                insertSmartFloor._endSupport = pickedElement;
                                                                 //
                                                                 if (insertSmartFloor._update == true)
                                                                 {
@@ -268,9 +268,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 break;
                                                             }
                                                         }
-                                                        else if (elemt is Wall || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        else if (pickedElement is Wall || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            insertSmartFloor._endSupport = elemt;
+                                                            insertSmartFloor._endSupport = pickedElement;
                                                             //
                                                             if (insertSmartFloor._update == true)
                                                             {
@@ -322,7 +322,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                 {
                                     while (true)
                                     {
-                                        refer = uiSelectedOld.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
+                                        refer = uiSelection.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
                                         if (refer != null)
                                         {
                                             Element elem = uiActDoc.GetElement(refer);
@@ -330,23 +330,23 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                             {
                                                 if (elem != null)
                                                 {
-                                                    Element elemt = elem as Element;
+                                                    Element pickedElement = elem;
                                                     Line locationLine = null;
-                                                    LayoutDistributionCalculations.GetLocationLineForSupport(elemt, ref locationLine);
+                                                    LayoutDistributionCalculations.GetLocationLineForSupport(pickedElement, ref locationLine);
                                                     if (locationLine == null)
                                                     {
                                                         MessageBox.Show(Ac.Mui.Localization.GetString("messageLocationLineNoRetireved"), CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
-                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(elemt))
+                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(pickedElement))
                                                     {
-                                                        if (elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        if (pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            FamilyInstance structBeam = elemt as FamilyInstance;
+                                                            FamilyInstance structBeam = pickedElement as FamilyInstance;
                                                             if (structBeam.StructuralMaterialType == StructuralMaterialType.Concrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.PrecastConcrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.Steel)
                                                             {
-                                                                insertSmartFloor._layoutBeginingSupport = elemt;
+                                                                insertSmartFloor._layoutBeginingSupport = pickedElement;
                                                                 //
                                                                 if (insertSmartFloor._update == true)
                                                                 {
@@ -361,9 +361,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 break;
                                                             }
                                                         }
-                                                        else if (elemt is Wall || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        else if (pickedElement is Wall || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            insertSmartFloor._layoutBeginingSupport = elemt;
+                                                            insertSmartFloor._layoutBeginingSupport = pickedElement;
                                                             //
                                                             if (insertSmartFloor._update == true)
                                                             {
@@ -410,7 +410,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                 {
                                     while (true)
                                     {
-                                        refer = uiSelectedOld.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
+                                        refer = uiSelection.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
                                         if (refer != null)
                                         {
                                             Element elem = uiActDoc.GetElement(refer);
@@ -418,23 +418,23 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                             {
                                                 if (elem != null)
                                                 {
-                                                    Element elemt = elem as Element;
+                                                    Element pickedElement = elem;
                                                     Line locationLine = null;
-                                                    LayoutDistributionCalculations.GetLocationLineForSupport(elemt, ref locationLine);
+                                                    LayoutDistributionCalculations.GetLocationLineForSupport(pickedElement, ref locationLine);
                                                     if (locationLine == null)
                                                     {
                                                         MessageBox.Show(Ac.Mui.Localization.GetString("messageLocationLineNoRetireved"), CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     }
-                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(elemt))
+                                                    else if (insertSmartFloor.CheckSelectedElementForDublicate(pickedElement))
                                                     {
-                                                        if (elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        if (pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            FamilyInstance structBeam = elemt as FamilyInstance;
+                                                            FamilyInstance structBeam = pickedElement as FamilyInstance;
                                                             if (structBeam.StructuralMaterialType == StructuralMaterialType.Concrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.PrecastConcrete ||
                                                                 structBeam.StructuralMaterialType == StructuralMaterialType.Steel)
                                                             {
-                                                                insertSmartFloor._layoutEndSupport = elemt;
+                                                                insertSmartFloor._layoutEndSupport = pickedElement;
                                                                 //
                                                                 if (insertSmartFloor._update == true)
                                                                 {
@@ -449,9 +449,9 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 break;
                                                             }
                                                         }
-                                                        else if (elemt is Wall || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || elemt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
+                                                        else if (pickedElement is Wall || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_CLines || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Grids || pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                                                         {
-                                                            insertSmartFloor._layoutEndSupport = elemt;
+                                                            insertSmartFloor._layoutEndSupport = pickedElement;
                                                             //
                                                             if (insertSmartFloor._update == true)
                                                             {
@@ -497,7 +497,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                 {
                                     while (true)
                                     {
-                                        refer = uiSelectedOld.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
+                                        refer = uiSelection.PickObject(Autodesk.Revit.UI.Selection.ObjectType.Element);
                                     }
                                 }
                                 catch
@@ -532,13 +532,11 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                         {
                             // Abort and every other result (Cancel, closing the window) discard
                             // all edits made during every dialog round.
-                            TransactionStatus statuss = transAction.GetStatus();
                             transAction.RollBack();
                             return Result.Succeeded;
                         }
                         else
                         {
-                            TransactionStatus statuss = transAction.GetStatus();
                             transAction.RollBack();
                             return Result.Succeeded;
                         }

@@ -86,40 +86,40 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                 //
                                 if (refer != null)
                                 {
-                                    Element elemnt = document.GetElement(refer);
+                                    Element pickedElement = document.GetElement(refer);
                                     //
-                                    if (elemnt != null)
+                                    if (pickedElement != null)
                                     {
                                         //
-                                        if (elemnt.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Floors)
+                                        if (pickedElement.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_Floors)
                                         {
                                             try
                                             {
                                                 // Smart floors are recognised by an
                                                 // extensible-storage entity holding a serialized
                                                 // SmartFloor record.
-                                                Entity entity = elemnt.GetEntity(schema);
+                                                Entity entity = pickedElement.GetEntity(schema);
                                                 //
                                                 if (entity.IsValid())
                                                 {
                                                     try
                                                     {
                                                         string info = entity.Get<string>(schema.GetField("SmartFloorInformation"));
-                                                        SmartFloor objectS = null;
+                                                        SmartFloor pickedSmartFloor = null;
                                                         //                                                      
                                                         try
                                                         {
                                                             // The stored string is XML. When it cannot be read,
                                                             // the floor is treated as not smart and the user is
                                                             // asked to pick again.
-                                                            objectS = Serializer.DeserializeXml(info, typeof(SmartFloor), true) as SmartFloor;
+                                                            pickedSmartFloor = Serializer.DeserializeXml(info, typeof(SmartFloor), true) as SmartFloor;
                                                         }
                                                         catch
                                                         {
                                                             continue;
                                                         }
                                                         //
-                                                        if (objectS != null)
+                                                        if (pickedSmartFloor != null)
                                                         {
                                                             if (selectedSmartFloors != null)
                                                             {
@@ -133,7 +133,7 @@ namespace JalvoFen.Revit.SmartFloors.ExternalCommands
                                                                 selectedSmartFloors = new List<Floor>();
                                                             }
                                                             //
-                                                            selectedSmartFloors.Add(elemnt as Floor);
+                                                            selectedSmartFloors.Add(pickedElement as Floor);
                                                             //                                          
                                                         }
                                                         else
