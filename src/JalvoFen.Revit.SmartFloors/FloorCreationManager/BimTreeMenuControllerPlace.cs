@@ -202,9 +202,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 				if (floorTypeName != null && floorTypesDic.ContainsKey(floorTypeName))
 				{
-					FloorCreationManager instance = new FloorCreationManager();
-					instance.uiApp = _elementBrowser.uiApp;
-					instance.InsertionFloorType = floorTypesDic[floorTypeName];
+					FloorCreationManager floorCreationManager = new FloorCreationManager();
+					floorCreationManager.uiApp = _elementBrowser.uiApp;
+					floorCreationManager.InsertionFloorType = floorTypesDic[floorTypeName];
 
 					// allCount includes skipped rows, so the result message reads as placed out of
 					// selected, e.g. 3 of 5 when two rooms already had floors.
@@ -238,7 +238,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 						ElementSet successfullInsertedElements = new ElementSet();
 
-						instance.CreateFloors(rooms, ruleParametrs, ref successfullInsertedElements, ref notInsertedElementsByTransaction);
+						floorCreationManager.CreateFloors(rooms, ruleParametrs, ref successfullInsertedElements, ref notInsertedElementsByTransaction);
 
 						ProgressUtilities.Hide(true);
 
@@ -314,8 +314,8 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 			try
 			{
-				FloorCreationManager instance = new FloorCreationManager();
-				instance.uiApp = _elementBrowser.uiApp;
+				FloorCreationManager floorCreationManager = new FloorCreationManager();
+				floorCreationManager.uiApp = _elementBrowser.uiApp;
 
 				int allCount = selectedElements.Count;
 				// count starts at 1 so the comment shows 1/5 for the first of five rows.
@@ -345,24 +345,24 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 						try
 						{
-							SmartFloorsInsertionData floorInsertionConfiguration = SmartFloorsInsertionData.GetInfoFromElement(info.Floor);
+							SmartFloorsInsertionData insertionData = SmartFloorsInsertionData.GetInfoFromElement(info.Floor);
 
 							// Only floors with stored rule parameters can be rebuilt. Other floors
 							// are left as they are.
-							if (floorInsertionConfiguration != null && floorInsertionConfiguration.ParameterSet != null && floorInsertionConfiguration.ParameterSet.RuleParameters != null && floorInsertionConfiguration.ParameterSet.RuleParameters.Count > 0)
+							if (insertionData != null && insertionData.ParameterSet != null && insertionData.ParameterSet.RuleParameters != null && insertionData.ParameterSet.RuleParameters.Count > 0)
 							{
-								Floor oldTestFloor = info.Floor;
+								Floor oldFloor = info.Floor;
 
-								if (oldTestFloor != null)
+								if (oldFloor != null)
 								{
 									// The new floor keeps the old floor's type, not the type in
 									// the current configuration.
-									instance.InsertionFloorType = oldTestFloor.FloorType;
+									floorCreationManager.InsertionFloorType = oldFloor.FloorType;
 
 									ElementSet successfullInsertedElements = new ElementSet();
 
-									instance.CreateFloors(new List<Room>() { info.Element as Room },
-																		floorInsertionConfiguration.ParameterSet,
+									floorCreationManager.CreateFloors(new List<Room>() { info.Element as Room },
+																		insertionData.ParameterSet,
 																		ref successfullInsertedElements,
 																		ref notInsertedElementsByTransaction);
 
@@ -371,7 +371,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 									// rolled back below, so the room keeps its old floor.
 									if (successfullInsertedElements != null && successfullInsertedElements.Size == 1)
 									{
-										DocumentUtils.DeleteElement(oldTestFloor);
+										DocumentUtils.DeleteElement(oldFloor);
 
 										subTransaction.Commit();
 									}
@@ -461,14 +461,14 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				ProgressUtilities.SetStatus(Ac.Mui.Localization.GetString("messagePreparingData"));
 				ProgressUtilities.AllowProgressChange = false;
 
-				FloorCreationManager instance = new FloorCreationManager();
-				instance.uiApp = _elementBrowser.uiApp;
+				FloorCreationManager floorCreationManager = new FloorCreationManager();
+				floorCreationManager.uiApp = _elementBrowser.uiApp;
 
 				// An unknown floor type name closes the transaction with true before any room is
 				// touched.
 				if (floorTypeName != null && floorTypesDic.ContainsKey(floorTypeName))
 				{
-					instance.InsertionFloorType = floorTypesDic[floorTypeName];
+					floorCreationManager.InsertionFloorType = floorTypesDic[floorTypeName];
 
 					int allCount = selectedElements.Count;
 					int count = 1;
@@ -490,13 +490,13 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 							try
 							{
-								Floor oldTestFloor = info.Floor;
+								Floor oldFloor = info.Floor;
 
-								if (oldTestFloor != null)
+								if (oldFloor != null)
 								{
 									ElementSet successfullInsertedElements = new ElementSet();
 
-									instance.CreateFloors(new List<Room>() { info.Element as Room },
+									floorCreationManager.CreateFloors(new List<Room>() { info.Element as Room },
 																		ruleParametrs,
 																		ref successfullInsertedElements,
 																		ref notInsertedElementsByTransaction);
@@ -505,7 +505,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 									// replaced only when exactly one new floor was made.
 									if (successfullInsertedElements != null && successfullInsertedElements.Size == 1)
 									{
-										DocumentUtils.DeleteElement(oldTestFloor);
+										DocumentUtils.DeleteElement(oldFloor);
 
 										subTransaction.Commit();
 									}

@@ -176,7 +176,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
       // not trigger it one at a time. It is turned back on after the refresh.
       _elementBrowser.ExecuteUpdater = false;
 
-      List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>> NotInsertedElements = new List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>>();
+      List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>> notInsertedElements = new List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>>();
 
 
       StartTransactionForModeless(menuItemUpdateFloorGeometry.Text);
@@ -220,7 +220,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
                   floorCreationManager.InsertionFloorType = floor.FloorType;
                   ElementSet insertedElements = new ElementSet();
 
-                  floorCreationManager.CreateFloors(new List<Room> { item.Room }, data.ParameterSet, ref insertedElements, ref NotInsertedElements);
+                  floorCreationManager.CreateFloors(new List<Room> { item.Room }, data.ParameterSet, ref insertedElements, ref notInsertedElements);
 
                   // The old floor is deleted and the sub-transaction committed only when exactly
                   // one new floor was created for the room. With zero or several new floors,
@@ -271,7 +271,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
       // The report lists every room whose floor could not be inserted. CreateFloors fills this
       // list through a ref argument across all rooms.
-      NotInsertedElementsViewer.ShowNotInsertedElementsReport(_elementBrowser.uiApp, NotInsertedElements);
+      NotInsertedElementsViewer.ShowNotInsertedElementsReport(_elementBrowser.uiApp, notInsertedElements);
     }
 
 
@@ -332,7 +332,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
       // The updater is turned off for the batch and restored after the refresh.
       _elementBrowser.ExecuteUpdater = false;
 
-      List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>> NotInsertedElements = new List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>>();
+      List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>> notInsertedElements = new List<Tuple<Element, FloorInsertionConfiguration.FloorInsertionError>>();
 
 
 
@@ -346,7 +346,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
         // The key is the floor type name from the default configuration. It is looked up in the
         // document's floor types below.
-        string Key = ps.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM);
+        string floorTypeName = ps.GetValueString(BuiltInParameter.ELEM_TYPE_PARAM);
 
         ProgressUtilities.ShowProgress("messageInsertingFloors".Localize(), true, false);
         ProgressUtilities.SetStatus("messagePreparingData".Localize());
@@ -357,9 +357,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
         // If the configured type is not in the document, the whole outer transaction is closed
         // with the failure flag and a message is shown before any floor is touched.
-        if (Key != null && floorTypesDic.ContainsKey(Key))
+        if (floorTypeName != null && floorTypesDic.ContainsKey(floorTypeName))
         {
-          floorCreationManager.InsertionFloorType = floorTypesDic[Key];
+          floorCreationManager.InsertionFloorType = floorTypesDic[floorTypeName];
 
 
 
@@ -385,7 +385,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
                 {
                   ElementSet insertedElements = new ElementSet();
 
-                  floorCreationManager.CreateFloors(new List<Room> { item.Room }, ps, ref insertedElements, ref NotInsertedElements);
+                  floorCreationManager.CreateFloors(new List<Room> { item.Room }, ps, ref insertedElements, ref notInsertedElements);
 
                   // The same rule as the stored-settings command applies: the old floor is
                   // replaced only when exactly one new floor was inserted.
@@ -439,7 +439,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
       _elementBrowser.ExecuteUpdater = true;
 
 
-      NotInsertedElementsViewer.ShowNotInsertedElementsReport(_elementBrowser.uiApp, NotInsertedElements);
+      NotInsertedElementsViewer.ShowNotInsertedElementsReport(_elementBrowser.uiApp, notInsertedElements);
 
     }
 

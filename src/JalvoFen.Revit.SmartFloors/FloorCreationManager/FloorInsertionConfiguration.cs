@@ -256,9 +256,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 						{
 							// Only the three length parameters are stored in API units. The flags,
 							// the floor type and any other parameter keep their text as is.
-							if((BuiltInParameter)p.Id == FloorBoundaryExteriorWallOffsetParameter || (BuiltInParameter)p.Id == FloorBoundaryInteriorWallOffsetParameter || (BuiltInParameter)p.Id == FloorOffsetParameter)
+							if(p.Id == FloorBoundaryExteriorWallOffsetParameter || p.Id == FloorBoundaryInteriorWallOffsetParameter || p.Id == FloorOffsetParameter)
 							{
-								double valueApi = rule.rulesParameters.GetValueDouble((BuiltInParameter)p.Id);
+								double valueApi = rule.rulesParameters.GetValueDouble(p.Id);
 								// There are two conversions of the same value: result1 is rounded
 								// to 3 decimals here, and result2 uses the unit helper's own
 								// rounding.
@@ -296,9 +296,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 					{
 						foreach (var p in rule.rulesParameters.RuleParameters)
 						{
-							if ((BuiltInParameter)p.Id == FloorBoundaryExteriorWallOffsetParameter || (BuiltInParameter)p.Id == FloorBoundaryInteriorWallOffsetParameter || (BuiltInParameter)p.Id == FloorOffsetParameter)
+							if (p.Id == FloorBoundaryExteriorWallOffsetParameter || p.Id == FloorBoundaryInteriorWallOffsetParameter || p.Id == FloorOffsetParameter)
 							{
-								double value = rule.rulesParameters.GetValueDouble((BuiltInParameter)p.Id);
+								double value = rule.rulesParameters.GetValueDouble(p.Id);
 								p.ValueString = value.Document_Length_DUT_ToApi(doc).ToString();
 							}
 						}
@@ -323,7 +323,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 				{
 					foreach(var p in rule.rulesParameters.RuleParameters)
 					{
-						if((BuiltInParameter)p.Id == FloorTypeParameter)
+						if(p.Id == FloorTypeParameter)
 						{
 							// Stale entries are removed before the missing ones are added, so a
 							// preset only ever offers types that exist in the current document.
@@ -400,19 +400,19 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 			if (!string.IsNullOrWhiteSpace(dimensionPresetComboBox.Text))
 			{
 				// The built-in default preset cannot be deleted or renamed from the buttons.
-				buttonDelete.Enabled = dimensionPresetComboBox.Text != Localization.GetString("globalCaptionDefaultConfiguration") ? true : false;
+				buttonDelete.Enabled = dimensionPresetComboBox.Text != Localization.GetString("globalCaptionDefaultConfiguration");
 				buttonRename.Enabled = buttonDelete.Enabled;
 			}
 			if((!_dataSourceAdded && _setSelected) || (_dataSourceAdded && _updateAfterSaveAs))
 			{
-				ComboBox sen = (ComboBox)sender;
+				ComboBox presetComboBox = (ComboBox)sender;
 				RulesParametrsSerializationInfo rulesSerializationInfo = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName);
 
                 ConvertValuesFromApi(ref rulesSerializationInfo, uiApp.ActiveUIDocument.Document);
 
 				if (rulesSerializationInfo != null && ClearIfNotExistAndAddNewFloorTypesKeyValuePairToFloorTypeParameter(rulesSerializationInfo))
 				{
-					string activeConfigurationName = (string)sen.SelectedItem;
+					string activeConfigurationName = (string)presetComboBox.SelectedItem;
 					// An empty selection, such as after deleting the last preset, leaves the grid
 					// unchanged.
 					if (!string.IsNullOrEmpty(activeConfigurationName))
@@ -1129,9 +1129,9 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 
 		private void dataGrid_SelectionChanged(object sender, EventArgs e)
 		{
-			if (sender is DataGridView b)
+			if (sender is DataGridView grid)
 			{
-				if(b.SelectedRows != null && b.SelectedRows.Count > 0)
+				if(grid.SelectedRows != null && grid.SelectedRows.Count > 0)
 				{
 					SelectionUtils.ClearSelection(uiApp.ActiveUIDocument);
 					try
@@ -1139,7 +1139,7 @@ namespace JalvoFen.Revit.SmartFloors.FloorCreationManager
 						List<ElementId> eIds = new List<ElementId>();
 						List<Element> elements = new List<Element>();
 
-						foreach (DataGridViewRow selectedRow in b.SelectedRows)
+						foreach (DataGridViewRow selectedRow in grid.SelectedRows)
 						{
 							if (selectedRow.Cells["Element"].Value is Element element)
 							{
