@@ -1165,19 +1165,19 @@ namespace JalvoFen.Revit.SmartFloors.Forms
 
         private void ChangeSelectedLevel()
         {
-            // The level is taken from a support whose category ID is -2001320, trying the base
+            // The level is taken from a support that is structural framing, trying the base
             // support first and then the end support. If neither matches, the level selection is
             // left as it is.
             if (_baseSupport is not null && _endSupport is not null)
             {
-                if (_baseSupport.Category.Id.IntOrLong() == -2001320)
+                if (_baseSupport.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                 {
                     ElementInfoCS element = new ElementInfoCS(_baseSupport, true);
                     // IndexOf gives -1 when the level name is not listed, and setting
                     // SelectedIndex to -1 clears the selection.
                     this.comboBoxLevel.SelectedIndex = this.comboBoxLevel.Items.IndexOf(element.Level);
                 }
-                else if (_endSupport.Category.Id.IntOrLong() == -2001320)
+                else if (_endSupport.Category.Id.IntOrLong() == (int)BuiltInCategory.OST_StructuralFraming)
                 {
                     ElementInfoCS element = new ElementInfoCS(_endSupport, true);
                     this.comboBoxLevel.SelectedIndex = this.comboBoxLevel.Items.IndexOf(element.Level);
@@ -1747,7 +1747,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             labelCastFloorThickness.Text = GeneralSmartFloorFuctions.GetFloorThicness(_document, _floorTypes[comboBoxCastInPlaceFloortType.SelectedIndex]);
         }
 
-        /// <summary>Executes when the checked state of the Middle regionButton changes.</summary>
+        /// <summary>Executes when the checked state of the Middle radio button changes.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
         /// instance containing the event data.
@@ -1763,7 +1763,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             CalculationInvoke();
         }
 
-        /// <summary>Executes when the checked state of the Begining regionButton changes.</summary>
+        /// <summary>Executes when the checked state of the Begining radio button changes.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
         /// instance containing the event data.
@@ -1779,7 +1779,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             CalculationInvoke();
         }
 
-        /// <summary>Executes when the checked state of the End regionButton changes.</summary>
+        /// <summary>Executes when the checked state of the End radio button changes.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
         /// instance containing the event data.
@@ -1795,7 +1795,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             CalculationInvoke();
         }
 
-        /// <summary>Executes when the Click event of the buttonAdd regionButton occurs.</summary>
+        /// <summary>Executes when the Click event of the buttonAdd button occurs.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
         /// instance containing the event data.
@@ -1820,7 +1820,7 @@ namespace JalvoFen.Revit.SmartFloors.Forms
             }
         }
 
-        /// <summary>Executes when the Click event of the buttonDecrease regionButton occurs.</summary>
+        /// <summary>Executes when the Click event of the buttonDecrease button occurs.</summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/>
         /// instance containing the event data.
