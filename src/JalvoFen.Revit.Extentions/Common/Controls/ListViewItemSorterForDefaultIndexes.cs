@@ -9,9 +9,9 @@ namespace JalvoFen.Revit.Extentions.Common.Controls
         /// <summary>
         /// Restores default order by comparing defaultIndex alone; a null row throws.
         /// </summary>
-        public int Compare(ListViewFieldsOrderListClass index1, ListViewFieldsOrderListClass index2)
+        public int Compare(ListViewFieldsOrderListClass row1, ListViewFieldsOrderListClass row2)
         {
-            return index1.defaultIndex.CompareTo(index2.defaultIndex);
+            return row1.defaultIndex.CompareTo(row2.defaultIndex);
         }
     }
 }
