@@ -17,11 +17,7 @@ namespace JalvoFen.Revit.Extentions.Forms
             /// </summary>
             public FailureProcessingResult PreprocessFailures( FailuresAccessor failuresAccessor )
             {
-                List<FailureResolutionType> usedOptions_list = new List<FailureResolutionType>();
-                List<FailureMessageAccessor> usedF_list = new List<FailureMessageAccessor>();
-
                 IList<FailureMessageAccessor> failures = failuresAccessor.GetFailureMessages();
-                String transactionName = failuresAccessor.GetTransactionName();
                 foreach (FailureMessageAccessor failure in failures)
                 {
                     // roll back once a failure has been attempted three times or more
