@@ -45,10 +45,10 @@ namespace JalvoFen.Revit.FramingDimensioning.BusinessLogic.Measure
 
         private void Initialize()
         {
-            References = new Autodesk.Revit.DB.ReferenceArray();
+            References = new ReferenceArray();
             DuplicateReferences = new Dictionary<string, Reference>();
             // Starts as the zero vector, which has no direction, until a real one is assigned.
-            Direction = Autodesk.Revit.DB.XYZ.Zero;
+            Direction = XYZ.Zero;
         }
 
         /// <summary>
