@@ -18,11 +18,11 @@ namespace JalvoFen.CommonControls.HelperClasses
             {
                 byte[] data = client.DownloadData(url);
                 // Decoded as UTF-8 whatever encoding the server declares.
-                string deserialized = Encoding.UTF8.GetString(data);
+                string json = Encoding.UTF8.GetString(data);
 
                 try
                 {
-                    return JsonConvert.DeserializeObject<T>(deserialized);
+                    return JsonConvert.DeserializeObject<T>(json);
                 }
                 catch (Exception)
                 {
@@ -60,11 +60,11 @@ namespace JalvoFen.CommonControls.HelperClasses
         /// <summary>
         /// T is unused here; returns null if serialization throws.
         /// </summary>
-        public static string Serialize(object json)
+        public static string Serialize(object value)
         {
             try
             {
-                return JsonConvert.SerializeObject(json);
+                return JsonConvert.SerializeObject(value);
             }
             catch
             {
