@@ -19,7 +19,7 @@ namespace JalvoFen.ElementExtentions.StorageClasses
             InsertedElementDataItem it = new InsertedElementDataItem();
             it.RelatedElement = RelatedElement;
             it.InsertedElement = InsertedElement;
-            this.AddItem(it);
+            AddItem(it);
             return it;
         }
 
