@@ -31,15 +31,14 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Utils
             var initialPath = GetPathToCommonToolFolderNotChanging();
 
             // Builds the provider without showing a dialog, so this can run silently at startup.
-            var configurePathsShower = new ConfigurePathsShower()
+            var settingsProvider = new ConfigurePathsShower()
                 .SetRepositoryDirectory(configDirectoryPath)
                 .SetInitialPersonalPath(initialPath)
                 .CreateDockSettingsProvider();
-            var settingsFileData = configurePathsShower.Load();
+            var settingsFileData = settingsProvider.Load();
 
             // True only when the loaded settings already list at least one configuration.
-            var configurationsExist = settingsFileData.Configs.Count > 0;
-            return configurationsExist;
+            return settingsFileData.Configs.Count > 0;
         }
 
         /// <summary>
@@ -70,8 +69,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Utils
                     .SetDirectoryPath(configDirectoryPath)
                     .GetActiveLocation();
 
-                bool directoryExists = InputOutputUtilities.DirectoryExists(activeLocation);
-                if (directoryExists)
+                if (InputOutputUtilities.DirectoryExists(activeLocation))
                 {
                     // The saved location is the chosen folder plus "Tool Settings"; it is stored
                     // only when the chosen folder exists, so a missing folder leaves the previous
@@ -91,25 +89,25 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Utils
         /// <returns></returns>
         public static string GetPathToCommonToolFolderNotChanging()
         {
-            string productFramingExtensions4DMenu;
+            string commonToolFolder;
             if (GLOBAL_PARAMETERS.IsTruss)
             {
-                productFramingExtensions4DMenu = ApplicationData.GetApplicationDataAndToolFolder();
+                commonToolFolder = ApplicationData.GetApplicationDataAndToolFolder();
             }
             else
             {
                 var toolFolderPath = ApplicationData.GetFolderNameInFolder(ApplicationData.GetToolNameFolderName(), Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
-                productFramingExtensions4DMenu = ApplicationData.GetFolderNameInFolder(GLOBAL_STATE.CommonSettingFolderName, toolFolderPath);
+                commonToolFolder = ApplicationData.GetFolderNameInFolder(GLOBAL_STATE.CommonSettingFolderName, toolFolderPath);
             }
 
             // Creating the folder here means every caller, including the path builders below, gets
             // a folder that exists.
-            if (!Directory.Exists(productFramingExtensions4DMenu))
+            if (!Directory.Exists(commonToolFolder))
             {
-                Directory.CreateDirectory(productFramingExtensions4DMenu);
+                Directory.CreateDirectory(commonToolFolder);
             }
 
-            return productFramingExtensions4DMenu;
+            return commonToolFolder;
         }
 
         /// <summary>
@@ -123,24 +121,24 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Utils
             // the sub-product folder appended; the stored path settings are never read.
             if (GLOBAL_PARAMETERS.IsTruss)
             {
-                var productFramingExtensions4DMenu = GetPathToCommonToolFolderNotChanging();
+                var toolFolder = GetPathToCommonToolFolderNotChanging();
                 if (ConfigAppDomain.IsWoodFramingCltOrSmartDocumentation())
                 {
                     // If the sub-product value is missing the empty default leaves the combined
                     // path unchanged.
                     var productExtension = ConfigAppDomain.GetValue("ApplicationData_SubProductE18CLT", "");
-                    productFramingExtensions4DMenu = System.IO.Path.Combine(productFramingExtensions4DMenu, productExtension);
+                    toolFolder = System.IO.Path.Combine(toolFolder, productExtension);
                 }
-                return productFramingExtensions4DMenu;
+                return toolFolder;
             }
             // Outside truss mode the stored path wins; when none is stored, the fixed folder is
             // saved as the path so later calls return the same location.
-            var pathProductFramingExtensions = FramingConfigurationPathConfigUtils.GetPathSettingsOld();
-            var folderPath = pathProductFramingExtensions.GetPath();
+            var oldPathSetting = FramingConfigurationPathConfigUtils.GetPathSettingsOld();
+            var folderPath = oldPathSetting.GetPath();
             if (folderPath == null)
             {
                 folderPath = GetPathToCommonToolFolderNotChanging();
-                FramingConfigurationPathConfigUtils.SetPath(pathProductFramingExtensions, folderPath);
+                FramingConfigurationPathConfigUtils.SetPath(oldPathSetting, folderPath);
             }
             // For wood framing, CLT or smart documentation the path is read again from the current
             // settings, replacing the one found above, and the sub-product folder is appended to
