@@ -1179,106 +1179,106 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms
             {
                 if (treeTabs != null)
                 {
-                    foreach (NameIRuleParameterProviderExtended nn in treeTabs)
+                    foreach (NameIRuleParameterProviderExtended treeTab in treeTabs)
                     {
                         try
                         {
-                            if (nn?.RuleParamProvider != null)
+                            if (treeTab?.RuleParamProvider != null)
                             {
                                 // Tabs with these tags keep the names they already have.
-                                if (nn.TAG != "DetailsOnHorElements" && nn.TAG != "VerHoleElements"
-                                    && nn.TAG != "DetailsOnStud" && nn.TAG != "AdditionalDetails"
-                                    && nn.TAG != "HorAdditionalElements")
+                                if (treeTab.TAG != "DetailsOnHorElements" && treeTab.TAG != "VerHoleElements"
+                                    && treeTab.TAG != "DetailsOnStud" && treeTab.TAG != "AdditionalDetails"
+                                    && treeTab.TAG != "HorAdditionalElements")
                                 {
-                                    foreach (IRuleParameterExtendedProvider m in nn.RuleParamProvider)
+                                    foreach (IRuleParameterExtendedProvider ruleRow in treeTab.RuleParamProvider)
                                     {
                                         // A row holding a user-entered name is never renamed, so
                                         // custom captions survive this pass.
-                                        if (m.TAG == "CustomDisplayName")
+                                        if (ruleRow.TAG == "CustomDisplayName")
                                         {
                                             continue;
                                         }
                                         // These rows keep their current names. The nested loop
                                         // below does rename the two Joined... tags when they
                                         // appear inside a double tab.
-                                        if (m.TAG != "CustomHeaderSill" &&
-                                            m.TAG != "JoinedOpeningBottomTrimmer" &&
-                                            m.TAG != "JoinedTrimmerCustomType")
+                                        if (ruleRow.TAG != "CustomHeaderSill" &&
+                                            ruleRow.TAG != "JoinedOpeningBottomTrimmer" &&
+                                            ruleRow.TAG != "JoinedTrimmerCustomType")
                                         {
                                             string dispName = GetTabName(Ct,
-                                                m.TAG,
-                                                m.GroupName,
-                                                m.StudsType,
+                                                ruleRow.TAG,
+                                                ruleRow.GroupName,
+                                                ruleRow.StudsType,
                                                 mt);
                                             // Repeated nogging rows get an index suffix. The
                                             // "SkipFirst" helper is given the row's Index, so rows
                                             // are told apart by that index.
-                                            if (m is Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM noggingInfoDriver)
+                                            if (ruleRow is Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM noggingInfo)
                                             {
 
-                                                m.DisplayName = dispName +
+                                                ruleRow.DisplayName = dispName +
                                   Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM.
-                                      GetRomanNumberFromIndexSkipFirst(noggingInfoDriver.Index);
+                                      GetRomanNumberFromIndexSkipFirst(noggingInfo.Index);
                                             }
                                             else
-                                            if (m is Classes.DataClasses.DefaultConfig.ViewModel.Noggings.NoggingBlockVm noggingBlockVm)
+                                            if (ruleRow is Classes.DataClasses.DefaultConfig.ViewModel.Noggings.NoggingBlockVm noggingBlockVm)
                                             {
 
 
-                                                m.DisplayName = dispName +
+                                                ruleRow.DisplayName = dispName +
                                   noggingBlockVm.GetIndexString();
                                             }
                                             else
                                             {
-                                                m.DisplayName = dispName;
+                                                ruleRow.DisplayName = dispName;
                                             }
                                         }
 
                                         // Double-tab opening rows hold further rule rows in each
                                         // parameter's value. Those are renamed by the same rules,
                                         // one level deep only.
-                                        if (m is Classes.DataClasses.DefaultConfig.ViewModel.Openings.DoubleTabOpeningRuleParameterProviderBase)
+                                        if (ruleRow is Classes.DataClasses.DefaultConfig.ViewModel.Openings.DoubleTabOpeningRuleParameterProviderBase doubleTabRow)
                                         {
                                             try
                                             {
 
-                                                foreach (var op in (m as Classes.DataClasses.DefaultConfig.ViewModel.Openings.DoubleTabOpeningRuleParameterProviderBase).RuleParameters)
+                                                foreach (var ruleParameter in doubleTabRow.RuleParameters)
                                                 {
                                                     // Parameters whose value is not a rule collection
                                                     // give null here and are skipped.
-                                                    ObservableCollectionEx<IRuleParameterExtendedProvider> coll = op.ValueObject as ObservableCollectionEx<IRuleParameterExtendedProvider>;
-                                                    if (coll != null)
+                                                    ObservableCollectionEx<IRuleParameterExtendedProvider> innerRows = ruleParameter.ValueObject as ObservableCollectionEx<IRuleParameterExtendedProvider>;
+                                                    if (innerRows != null)
                                                     {
-                                                        foreach (IRuleParameterExtendedProvider m2 in coll)
+                                                        foreach (IRuleParameterExtendedProvider innerRow in innerRows)
                                                         {
-                                                            if (m2 != null)
+                                                            if (innerRow != null)
                                                             {
-                                                                if (m2.TAG != "CustomHeaderSill" &&
-                                                                    m2.TAG != "CustomDisplayName")
+                                                                if (innerRow.TAG != "CustomHeaderSill" &&
+                                                                    innerRow.TAG != "CustomDisplayName")
                                                                 {
                                                                     string dispName = GetTabName(Ct,
-                                                   m2.TAG,
-                                                   m2.GroupName,
-                                                   m2.StudsType,
+                                                   innerRow.TAG,
+                                                   innerRow.GroupName,
+                                                   innerRow.StudsType,
                                                    mt);
-                                                                    if (m2 is Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM noggingInfoDriver)
+                                                                    if (innerRow is Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM noggingInfo)
                                                                     {
 
-                                                                        m2.DisplayName = dispName +
+                                                                        innerRow.DisplayName = dispName +
                                           Classes.DataClasses.DefaultConfig.ViewModel.NoggingInfoVM.
-                                              GetRomanNumberFromIndexSkipFirst(noggingInfoDriver.Index);
+                                              GetRomanNumberFromIndexSkipFirst(noggingInfo.Index);
                                                                     }
                                                                     else
-                                                if (m2 is Classes.DataClasses.DefaultConfig.ViewModel.Noggings.NoggingBlockVm noggingBlockVm)
+                                                if (innerRow is Classes.DataClasses.DefaultConfig.ViewModel.Noggings.NoggingBlockVm noggingBlockVm)
                                                                     {
 
 
-                                                                        m2.DisplayName = dispName +
+                                                                        innerRow.DisplayName = dispName +
                                           noggingBlockVm.GetIndexString();
                                                                     }
                                                                     else
                                                                     {
-                                                                        m2.DisplayName = dispName;
+                                                                        innerRow.DisplayName = dispName;
                                                                     }
                                                                 }
                                                             }
@@ -1318,9 +1318,9 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms
             {
                 if (st != StudType.INVALID)
                 {
-                    var tName = StudTypeUtilities.GetEnumName(st, ct, mt, tabTag);
-                    if (!string.IsNullOrWhiteSpace(tName))
-                        return tName;
+                    var studTypeName = StudTypeUtilities.GetEnumName(st, ct, mt, tabTag);
+                    if (!string.IsNullOrWhiteSpace(studTypeName))
+                        return studTypeName;
                 }
             }
             catch
