@@ -24,7 +24,7 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging
         /// Stud type defaults to INVALID when omitted; the gap is stored as given, with no range
         /// check.
         /// </summary>
-        public ElementToSplitInfo(Line segmentLine, string segmentUid, FamilyInstance segmentBeam, double gap, StudType typeOStud = StudType.INVALID, ItemInJoinVm item = null) : base(segmentLine, segmentUid, segmentBeam, typeOStud)
+        public ElementToSplitInfo(Line segmentLine, string segmentUid, FamilyInstance segmentBeam, double gap, StudType studType = StudType.INVALID, ItemInJoinVm item = null) : base(segmentLine, segmentUid, segmentBeam, studType)
         {
             CustomItemRepresentingBeam = item;
             Gap = gap;

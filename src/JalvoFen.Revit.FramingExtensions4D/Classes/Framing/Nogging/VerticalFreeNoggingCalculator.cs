@@ -16,8 +16,8 @@ namespace JalvoFen.Revit.FramingExtensions4D.Classes.Framing.Nogging {
 		TwoArrayNoggingsManager _twoArrayManager;
 
 		public VerticalFreeNoggingCalculator(FramingHost frameHost, TotalFrame frame) {
-			this._frameHost = frameHost;
-			this._frame = frame;
+			_frameHost = frameHost;
+			_frame = frame;
 		}
 
 		/// <summary>
