@@ -55,16 +55,16 @@ namespace JalvoFen.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewMo
             _eventAggregator = new EventAggregator();
             _availableParameterFiltersRepository = availableParameterFiltersRepository;
             FilterParametersCategoryComboboxVm = new FilterParametersCategoryComboboxVm(rule, _eventAggregator);
-            _eventAggregator.GetEvent<CategoriesForParametersChangedEvent>().Subscribe(CategoriesForParametersChangedEvent);
+            _eventAggregator.GetEvent<CategoriesForParametersChangedEvent>().Subscribe(OnCategoriesForParametersChanged);
             _commonMeasureDetails = commonMeasureDetails;
-            CategoriesForParametersChangedEvent();
+            OnCategoriesForParametersChanged();
             OnPropertyChanged(nameof(FilterParametersCategoryComboboxVm));
         }
 
         /// <summary>
         /// Based combobox category changes rebuild all filtering conditions
         /// </summary>
-        private void CategoriesForParametersChangedEvent()
+        private void OnCategoriesForParametersChanged()
         {
             try
             {
