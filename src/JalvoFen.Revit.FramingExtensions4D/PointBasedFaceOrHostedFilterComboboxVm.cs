@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using JalvoFen.CommonControls.UI.DisplayModel;
 using JalvoFen.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
-using JalvoFen.Revit.FramingExtensions4D;
 using Ac.Mui;
 using Localization = Ac.Mui.Localization;
 
